@@ -1,0 +1,7 @@
+namespace FitTestGUI
+{
+    public class OperatorHolder 
+    {
+        public static string Operator = string.Empty;
+    }
+}
