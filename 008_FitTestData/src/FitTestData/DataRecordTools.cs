@@ -651,7 +651,7 @@ namespace FitTestData
 
           // A duplicate person, or any other refusal by the destination, makes the whole people
           // copy return false.
-          if (!destinationDBFlash.AddNewTestSubjectRecord(person, dontAllowDuplicate: true))
+          if (!destinationDBFlash.AddNewTestSubjectRecord(person, skipDuplicate: true))
           {
             return false;
           }
@@ -794,7 +794,7 @@ namespace FitTestData
           }
           // The destination rejects duplicates. A refusal stops the daily-check copy and returns
           // false.
-          if (!destinationDBFlash.SaveDailyCheckRecord(dailyCheck, dontAllowDuplicate: true))
+          if (!destinationDBFlash.SaveDailyCheckRecord(dailyCheck, skipDuplicate: true))
           {
             return false;
           }
@@ -851,7 +851,7 @@ namespace FitTestData
           mask.N95Class     = Convert.ToBoolean(dr["N95ENABLE"]);
           mask.AutoDescription = Convert.ToBoolean(dr["AUTODESC"]);
 
-          if (!destinationDBFlash.AddNewMaskRecord(mask, dontAllowDuplicate: true))
+          if (!destinationDBFlash.AddNewMaskRecord(mask, skipDuplicate: true))
           {
             return false;
           }

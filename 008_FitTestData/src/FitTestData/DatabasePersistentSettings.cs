@@ -1,9 +1,9 @@
+using System.Data.OleDb;
 namespace FitTestData
 {
 	using System;
 	using System.Collections.Generic;
 	using System.Text;
-	using System.Data.OleDb;
 	using System.IO;
 	using ADODB;
 	using ADOX;

@@ -389,6 +389,14 @@ namespace FitTestData
             CUSTOM_RPT_INDEX,
         }
 
+        // Report list positions by the names the report forms use (the same as REPORT_INDEX).
+        public const int TE_PEOPLE = (int)REPORT_INDEX.PEOPLE_RPT_INDEX, TE_RESP = (int)REPORT_INDEX.RESPIR_RPT_INDEX,
+            TE_NEXTDUE = (int)REPORT_INDEX.NEXTDUE_RPT_INDEX, TE_PASTDUE = (int)REPORT_INDEX.PASTDUE_RPT_INDEX,
+            TE_DAILYCHECK = (int)REPORT_INDEX.DAILYCHK_RPT_INDEX, TE_FITTEST = (int)REPORT_INDEX.FITTEST_RPT_INDEX,
+            TE_INDIVIDUALFITTEST = (int)REPORT_INDEX.FITTEST_CARD_INDEX, TE_MRFITTEST = (int)REPORT_INDEX.FITTEST_MRCARD_INDEX,
+            TE_SAMPLECUSTOM = (int)REPORT_INDEX.CUSTOM_RPT_INDEX,
+            FitTestReport = TE_FITTEST, PassCard = TE_INDIVIDUALFITTEST, MRCardReport = TE_MRFITTEST;
+
         /// <summary>
         /// The values index XML_ReportName in the same order as REPORT_INDEX. A report added to one
         /// list needs an entry at the same position in both arrays and both enums.

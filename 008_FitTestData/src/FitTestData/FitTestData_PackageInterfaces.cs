@@ -146,14 +146,14 @@ namespace FitTestData
         /// <param name="columns">A string array of the column names of the fields in the database</param>
         /// <param name="sortOrder">A string array containing the column names by which the dataset is to be sorted</param>
         /// <returns>true if accesses worked, false otherwise</returns>
-        bool SearchPeople(SearchExpression searchExpression, out DataSet dataSet, string[] columns, string[] sortOrder);
+        bool SearchPeople(SearchExpression searchExpression, out DataSet dataSet, string[] columns = null, string[] sortOrder = null);
 
         /// <summary>Accesses a subject record list from the database.</summary>
         /// <param name="searchExpression">The search terms to be processed when the WHERE clause of the SQL is constructed</param>
         /// <param name="recordList">A List of PersonRecord records that fulfill the criteria</param>
         /// <param name="sortOrder">A string array containing the column names by which the list is to be sorted</param>
         /// <returns>true if accesses worked, false otherwise</returns>
-        bool SearchPeople(SearchExpression searchExpression, out List<PersonRecord> recordList, string[] sortOrder);
+        bool SearchPeople(SearchExpression searchExpression, out List<PersonRecord> recordList, string[] sortOrder = null);
 
         /// <summary>Accesses a dataset of mask records from the database.</summary>
         /// <param name="searchExpression">The search terms to be processed when the WHERE clause of the SQL is constructed</param>
@@ -161,14 +161,14 @@ namespace FitTestData
         /// <param name="columns">A string array of the column names of the fields in the database</param>
         /// <param name="sortOrder">A string array containing the column names by which the dataset is to be sorted</param>
         /// <returns>true if accesses worked, false otherwise</returns>
-        bool SearchMask(SearchExpression searchExpression, out DataSet dataSet, string[] columns, string[] sortOrder);
+        bool SearchMask(SearchExpression searchExpression, out DataSet dataSet, string[] columns = null, string[] sortOrder = null);
 
         /// <summary>Accesses a mask record list from the database.</summary>
         /// <param name="searchExpression">The search terms to be processed when the WHERE clause of the SQL is constructed</param>
         /// <param name="recordList">A List of MaskRecord records that fulfill the criteria</param>
         /// <param name="sortOrder">A string array containing the column names by which the list is to be sorted</param>
         /// <returns>true if accesses worked, false otherwise</returns>
-        bool SearchMask(SearchExpression searchExpression, out List<MaskRecord> recordList, string[] sortOrder);
+        bool SearchMask(SearchExpression searchExpression, out List<MaskRecord> recordList, string[] sortOrder = null);
 
         /// <summary>Accesses a dataset of protocol records from the database.</summary>
         /// <param name="searchExpression">The search terms to be processed when the WHERE clause of the SQL is constructed</param>
@@ -176,14 +176,14 @@ namespace FitTestData
         /// <param name="columns">A string array of the column names of the fields in the database</param>
         /// <param name="sortOrder">A string array containing the column names by which the dataset is to be sorted</param>
         /// <returns>true if accesses worked, false otherwise</returns>
-        bool SearchProtocol(SearchExpression searchExpression, out DataSet dataSet, string[] columns, string[] sortOrder);
+        bool SearchProtocol(SearchExpression searchExpression, out DataSet dataSet, string[] columns = null, string[] sortOrder = null);
 
         /// <summary>Accesses a protocol record list from the database.</summary>
         /// <param name="searchExpression">The search terms to be processed when the WHERE clause of the SQL is constructed</param>
         /// <param name="recordList">A List of ProtocolRecord records that fulfill the criteria</param>
         /// <param name="sortOrder">A string array containing the column names by which the list is to be sorted</param>
         /// <returns>true if accesses worked, false otherwise</returns>
-        bool SearchProtocol(SearchExpression searchExpression, out List<ProtocolRecord> recordList, string[] sortOrder);
+        bool SearchProtocol(SearchExpression searchExpression, out List<ProtocolRecord> recordList, string[] sortOrder = null);
 
         /// <summary>Accesses a dataset of fit test records from the database.</summary>
         /// <param name="searchExpression">The search terms to be processed when the WHERE clause of the SQL is constructed</param>
@@ -191,14 +191,14 @@ namespace FitTestData
         /// <param name="columns">A string array of the column names of the fields in the database</param>
         /// <param name="sortOrder">A string array containing the column names by which the dataset is to be sorted</param>
         /// <returns>true if accesses worked, false otherwise</returns>
-        bool SearchFitTestData(SearchExpression searchExpression, out DataSet dataSet, string[] columns, string[] sortOrder);
+        bool SearchFitTestData(SearchExpression searchExpression, out DataSet dataSet, string[] columns = null, string[] sortOrder = null);
 
         /// <summary>Accesses a fit test record list from the database.</summary>
         /// <param name="searchExpression">The search terms to be processed when the WHERE clause of the SQL is constructed</param>
         /// <param name="recordList">A List of FitTestDataRecord records that fulfill the criteria</param>
         /// <param name="sortOrder">A string array containing the column names by which the list is to be sorted</param>
         /// <returns>true if accesses worked, false otherwise</returns>
-        bool SearchFitTestData(SearchExpression searchExpression, out List<FitTestDataRecord> recordList, string[] sortOrder);
+        bool SearchFitTestData(SearchExpression searchExpression, out List<FitTestDataRecord> recordList, string[] sortOrder = null);
 
         /// <summary>Accesses a dataset of Daily Check records from the database.</summary>
         /// <param name="searchExpression">The search terms to be processed when the WHERE clause of the SQL is constructed</param>
@@ -206,14 +206,14 @@ namespace FitTestData
         /// <param name="columns">A string array of the column names of the fields in the database</param>
         /// <param name="sortOrder">A string array containing the column names by which the dataset is to be sorted</param>
         /// <returns>true if accesses worked, false otherwise</returns>
-        bool SearchDailyCheck(SearchExpression searchExpression, out DataSet dataSet, string[] columns, string[] sortOrder);
+        bool SearchDailyCheck(SearchExpression searchExpression, out DataSet dataSet, string[] columns = null, string[] sortOrder = null);
 
         /// <summary>Accesses a Daily Check record list from the database.</summary>
         /// <param name="searchExpression">The search terms to be processed when the WHERE clause of the SQL is constructed</param>
         /// <param name="recordList">A List of DailyCheckRecord records that fulfill the criteria</param>
         /// <param name="sortOrder">A string array containing the column names by which the list is to be sorted</param>
         /// <returns>true if accesses worked, false otherwise</returns>
-        bool SearchDailyCheck(SearchExpression searchExpression, out List<DailyCheckRecord> recordList, string[] sortOrder);
+        bool SearchDailyCheck(SearchExpression searchExpression, out List<DailyCheckRecord> recordList, string[] sortOrder = null);
 
         //
         // UPDATES TO DB ===========================================================================================

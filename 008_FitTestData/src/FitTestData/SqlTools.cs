@@ -226,7 +226,7 @@ namespace FitTestData
             return returnValue;
         }
     
-        public static OleDbCommand CreateSearchQueryCommand(string connectionString, SearchExpression searchExpression, string tableName, Dictionary<string, string> columnMap, string[] columnList, string[] sortOrder)
+        public static OleDbCommand CreateSearchQueryCommand(string connectionString, SearchExpression searchExpression, string tableName, Dictionary<string, string> columnMap, string[] columnList = null, string[] sortOrder = null)
         {
             SqlWhereClause whereClause = new SqlWhereClause(searchExpression, columnMap);
 
