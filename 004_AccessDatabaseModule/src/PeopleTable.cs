@@ -146,7 +146,7 @@ namespace AccessDatabaseModule
         /// </summary>
         public bool RecordExists(PersonRecord personRecord)
         {
-            const SearchCriteria.Comparer C = SearchCriteria.Comparer.Equal;
+            const SearchCriteria.Comparer C = SearchCriteria.Comparer.EqualTo;
             var se = new SearchExpression("LastName", C, personRecord.LastName);
             se.Add("FirstName", C, personRecord.FirstName);
             se.Add("IdNumber", C, personRecord.IdNumber);
@@ -517,7 +517,7 @@ WHERE
                 command.Parameters.AddWithValue("", obj);
             }
 
-            var ret = SqlTools.ExecuteNonQueryCommand(command, ref lastError);
+            var ret = SqlTools.ExecuteNonQueryCommand(command, out lastError);
             return ret;
         }
         

@@ -146,7 +146,7 @@ namespace AccessDatabaseModule
         /// </summary>
         public bool RecordExists(ProtocolRecord protocolRecord)
         {
-            var se = new SearchExpression("PROTOCOL", SearchCriteria.Comparer.Equal, protocolRecord.Name);
+            var se = new SearchExpression("PROTOCOL", SearchCriteria.Comparer.EqualTo, protocolRecord.Name);
             List<ProtocolRecord> recordList;
             if (Search(se, out  recordList, null))
             {
@@ -406,12 +406,12 @@ namespace AccessDatabaseModule
         {
             // GetDistinctValuesFromTableColumn receives the column name first and the table name
             // second.
-            return SqlTools.GetDistinctValuesFromTableColumn(connectionString, "PROTOCOL", "PROTOCOL", ref lastError);
+            return SqlTools.GetDistinctValuesFromTableColumn(connectionString, "PROTOCOL", "PROTOCOL", out lastError);
         }
 
         public string[] GetProtocolModelList()
         {
-            return SqlTools.GetDistinctValuesFromTableColumn(connectionString, "MODEL", "PROTOCOL", ref lastError);
+            return SqlTools.GetDistinctValuesFromTableColumn(connectionString, "MODEL", "PROTOCOL", out lastError);
         }
 
         #endregion

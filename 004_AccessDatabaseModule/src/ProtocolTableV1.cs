@@ -4,7 +4,7 @@ using System.Data.OleDb;
 using System.Text;
 
 using FitTestData;
-using FitTestData.SearchCriteria;
+using static FitTestData.SearchCriteria;
 
 namespace AccessDatabaseModule
 {
@@ -226,8 +226,8 @@ namespace AccessDatabaseModule
             SearchExpression temp;
             // Name and Model together, both required to match, are the identity used by exists,
             // update and delete.
-            temp = new SearchExpression("Name", Comparer.IsMatch, protocolRecord.Name);
-            temp.Add("Model", Comparer.IsMatch, protocolRecord.Model );
+            temp = new SearchExpression("Name", Comparer.EqualTo, protocolRecord.Name);
+            temp.Add("Model", Comparer.EqualTo, protocolRecord.Model );
             temp.JoinOperator = SearchExpression.Joiner.And;
             return temp;
         }
