@@ -15,6 +15,12 @@ namespace FitPro.Tests
     {
         public static void Run(string step, TempFolder settings, TempFolder data)
         {
+            Run(typeof(AccessDatabaseTests), step, settings, data);
+        }
+
+        /// <summary>Runs the private static step(settings, data) of the given test class.</summary>
+        public static void Run(Type tests, string step, TempFolder settings, TempFolder data)
+        {
             string bin = Path.GetDirectoryName(typeof(ProgramStart).Assembly.Location);
             AppDomain domain = AppDomain.CreateDomain(step, null, new AppDomainSetup { ApplicationBase = bin });
             string folder = Environment.CurrentDirectory;
@@ -22,7 +28,7 @@ namespace FitPro.Tests
             {
                 Environment.CurrentDirectory = bin;
                 ProgramStart start = (ProgramStart)domain.CreateInstanceAndUnwrap(typeof(ProgramStart).Assembly.FullName, typeof(ProgramStart).FullName);
-                string failure = start.Invoke(step, settings.Path, data.Path);
+                string failure = start.Invoke(tests.FullName, step, settings.Path, data.Path);
                 Assert.True(failure == null, failure);
             }
             finally
@@ -33,11 +39,11 @@ namespace FitPro.Tests
         }
 
         /// <summary>Returns null, or the step's failure as text (exceptions of this assembly do not cross domains).</summary>
-        public string Invoke(string step, string settings, string data)
+        public string Invoke(string tests, string step, string settings, string data)
         {
             try
             {
-                typeof(AccessDatabaseTests).GetMethod(step, BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { settings, data });
+                typeof(ProgramStart).Assembly.GetType(tests).GetMethod(step, BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { settings, data });
                 return null;
             }
             catch (TargetInvocationException e)

@@ -105,3 +105,37 @@ namespace FitPro.Tests
         }
     }
 }
+
+namespace FitPro.Tests
+{
+    public class DbToolsExportTests
+    {
+        [Fact]
+        public void PeopleExportWritesHeaderAndOneLinePerRecord()
+        {
+            using (TempFolder settings = new TempFolder())
+            using (TempFolder data = new TempFolder())
+            {
+                ProgramStart.Run(typeof(DbToolsExportTests), nameof(export), settings, data);
+            }
+        }
+
+        private static void export(string settings, string data)
+        {
+            Assert.True(DatabaseManager.Initialize(settings, data, "FitTestAccessModule", "Default"));
+            IFitTestDatabase db = DatabaseManager.GetCurrentDatabase();
+            Assert.True(db.AddNewTestSubjectRecord(new PersonRecord { FirstName = "ANN", LastName = "LEE", IdNumber = "7", Company = "ACME" }));
+            Assert.True(db.AddNewTestSubjectRecord(new PersonRecord { FirstName = "BO", LastName = "KIM", IdNumber = "8" }));
+
+            string file = data + "people.txt";
+            string status;
+            Assert.True(DbTools.ExportPeopleRecords(db, file, new SearchExpression("LastName", SearchCriteria.Comparer.EqualTo, "lee"), '\t', System.Text.Encoding.Unicode, out status, null));
+            string[] lines = File.ReadAllLines(file, System.Text.Encoding.Unicode);
+            Assert.Equal(2, lines.Length);
+            Assert.Equal(PersonRecord.DelimitedHeaderString('\t'), lines[0]);
+            // Only the record the search expression finds, with its fields quoted.
+            Assert.Contains("\"LEE\"", lines[1]);
+            Assert.Contains("\"ACME\"", lines[1]);
+        }
+    }
+}
