@@ -177,10 +177,10 @@ namespace SqlDatabaseModule
         /// </summary>
         public bool RecordExists(DailyCheckRecord dailyCheckRecord)
         {
-            SearchExpression searchExpression = new SearchExpression("SN", SearchCriteria.Comparer.EQUALS, dailyCheckRecord.SN);
+            SearchExpression searchExpression = new SearchExpression("SN", SearchCriteria.Comparer.EqualTo, dailyCheckRecord.SN);
             // The time is passed as text in the SQL date format so it compares the same way the
             // search builder expects.
-            searchExpression.Add("TestDateTime", SearchCriteria.Comparer.EQUALS,
+            searchExpression.Add("TestDateTime", SearchCriteria.Comparer.EqualTo,
                                  dailyCheckRecord.TestDateTime.ToString(SqlTools.SqlDateTimeFormat));
 
             return Search(searchExpression, out List<DailyCheckRecord> recordList, null) && recordList.Count > 0;
@@ -331,8 +331,8 @@ namespace SqlDatabaseModule
 
             updateCommand.AppendFormat("DELETE FROM {0} ", tableName);
 
-            var searchExpression = new SearchExpression("SN", SearchCriteria.Comparer.EQUALS, dailyCheckRecord.SN);
-            searchExpression.Add("TestDateTime", SearchCriteria.Comparer.EQUALS,
+            var searchExpression = new SearchExpression("SN", SearchCriteria.Comparer.EqualTo, dailyCheckRecord.SN);
+            searchExpression.Add("TestDateTime", SearchCriteria.Comparer.EqualTo,
                                  dailyCheckRecord.TestDateTime.ToString(SqlTools.SqlDateTimeFormat));
 
             var whereClause = new SqlWhereClause(searchExpression, dailyCheckPropertyToColumnMap);

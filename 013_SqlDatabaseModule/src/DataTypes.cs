@@ -478,7 +478,7 @@ namespace SqlDatabaseModule
             StringBuilder sb = new StringBuilder();
             sb.AppendFormat("DELETE FROM {0} ", tableName);
             SearchExpression searchExpression = new SearchExpression("Description", SearchCriteria.Comparer.EqualTo, maskRecord.Description);
-            searchExpression.JoinOperator = SearchExpression.Joiner.OR;
+            searchExpression.JoinOperator = SearchExpression.Joiner.Or;
             SqlWhereClause whereClause = new SqlWhereClause(searchExpression, maskPropertyToColumnMap);
             sb.AppendLine(whereClause.WhereClause);
             string exceptionText;

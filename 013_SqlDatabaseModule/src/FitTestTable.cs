@@ -1,9 +1,9 @@
+using System.Data.OleDb;
 namespace SqlDatabaseModule
 {
    using System;
    using System.Collections.Generic;
    using System.Text;
-   using System.Data.OleDb;
    using System.Windows.Forms;
    using System.Data;
 
@@ -999,19 +999,19 @@ namespace SqlDatabaseModule
          bool success = SqlTools.ExecuteNonQueryCommand(connectionString, commandText, whereClause.QueryArgs.ToArray(), out lastError);
 
          // These were half hearted attempts at removing the orphaned records left behind.
-         SearchExpression se = new SearchExpression("RESPIRATORID", SearchCriteria.Comparer.Equals, respiratorID);
+         SearchExpression se = new SearchExpression("RESPIRATORID", SearchCriteria.Comparer.EqualTo, respiratorID);
          int count1 = CountRecords(se);
          
-         se = new SearchExpression("PROTID", SearchCriteria.Comparer.Equals, protocolID);
+         se = new SearchExpression("PROTID", SearchCriteria.Comparer.EqualTo, protocolID);
          int count2 = CountRecords(se);
          
-         se = new SearchExpression("RESULTID", SearchCriteria.Comparer.Equals, resultID);
+         se = new SearchExpression("RESULTID", SearchCriteria.Comparer.EqualTo, resultID);
 
          // The results row is removed only when no FTfittest row still refers to it. The property
          // map is not used here, so the raw column names RESULTID and RESULTSID are passed.
          if (CountRecords(se) == 0)
          {
-            se = new SearchExpression("RESULTSID", SearchCriteria.Comparer.Equals, resultID);
+            se = new SearchExpression("RESULTSID", SearchCriteria.Comparer.EqualTo, resultID);
             SqlWhereClause resultWhere = new SqlWhereClause(se, null);
 
             string resultCommandText = string.Format("DELETE FROM {0} {1}", "FTresults", resultWhere.WhereClause);
@@ -1049,12 +1049,12 @@ namespace SqlDatabaseModule
       private SqlWhereClause createFitTestSelectionClause(FitTestDataRecord fitTestDataRecord)
       {
          // Start building the where clause for the delete record that matches the original edited record
-         SearchExpression se = new SearchExpression("TestDateTime", SearchCriteria.Comparer.Equals, fitTestDataRecord.TestDateTime);            
-         se.Add("Person.LastName", SearchCriteria.Comparer.Equals, fitTestDataRecord.Person.LastName);
-         se.Add("Person.FirstName", SearchCriteria.Comparer.Equals, fitTestDataRecord.Person.FirstName);
-         se.Add("Person.IdNumber", SearchCriteria.Comparer.Equals, fitTestDataRecord.Person.IdNumber);
-         se.Add("MaskType", SearchCriteria.Comparer.Equals, fitTestDataRecord.MaskType);
-         se.JoinOperator = SearchExpression.Joiner.AndOperator;
+         SearchExpression se = new SearchExpression("TestDateTime", SearchCriteria.Comparer.EqualTo, fitTestDataRecord.TestDateTime);            
+         se.Add("Person.LastName", SearchCriteria.Comparer.EqualTo, fitTestDataRecord.Person.LastName);
+         se.Add("Person.FirstName", SearchCriteria.Comparer.EqualTo, fitTestDataRecord.Person.FirstName);
+         se.Add("Person.IdNumber", SearchCriteria.Comparer.EqualTo, fitTestDataRecord.Person.IdNumber);
+         se.Add("MaskType", SearchCriteria.Comparer.EqualTo, fitTestDataRecord.MaskType);
+         se.JoinOperator = SearchExpression.Joiner.And;
 
          SqlWhereClause whereClause = new SqlWhereClause(se, fitTestPropertyToColumnMap);
 

@@ -193,11 +193,10 @@ WHERE
         /// <returns>true if a matching PersonRecord exists in the People table.</returns>
         public bool RecordExists(PersonRecord personRecord)
         {
-            // Contains-matching means "Ann" also matches an existing "Joanne". Empty values likely
-            // match every record.
-            SearchExpression se = new SearchExpression("LastName", SearchCriteria.Comparer.Containing, personRecord.LastName);
-            se.Add("FirstName", SearchCriteria.Comparer.Containing, personRecord.FirstName);
-            se.Add("IdNumber", SearchCriteria.Comparer.Containing, personRecord.IdNumber);
+            // LIKE without wildcards matches whole values, ignoring case.
+            SearchExpression se = new SearchExpression("LastName", SearchCriteria.Comparer.Like, personRecord.LastName);
+            se.Add("FirstName", SearchCriteria.Comparer.Like, personRecord.FirstName);
+            se.Add("IdNumber", SearchCriteria.Comparer.Like, personRecord.IdNumber);
             List<PersonRecord> records;
             bool result;
             result = Search(se, out records, null);
@@ -384,7 +383,7 @@ WHERE
                 command.Parameters.AddWithValue("", obj);
             }
 
-            return SqlTools.ExecuteNonQueryCommand(command, ref lastError);
+            return SqlTools.ExecuteNonQueryCommand(command, out lastError);
         }
 
         /// <summary>

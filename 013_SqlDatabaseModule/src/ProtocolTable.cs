@@ -705,7 +705,7 @@ namespace SqlDatabaseModule
         {
             // The distinct values come back as strings. Any error message is written into
             // lastError through the ref argument.
-            return SqlTools.GetDistinctValuesFromTableColumn(connectionString, "PROTOCOL", "PROTOCOL", ref lastError);
+            return SqlTools.GetDistinctValuesFromTableColumn(connectionString, "PROTOCOL", "PROTOCOL", out lastError);
         }
 
         /// <summary>
@@ -715,7 +715,7 @@ namespace SqlDatabaseModule
         public string[] GetProtocolModelList()
         {
             // Models are listed across all protocols, not per protocol name.
-            return SqlTools.GetDistinctValuesFromTableColumn(connectionString, "MODEL", "PROTOCOL", ref lastError);
+            return SqlTools.GetDistinctValuesFromTableColumn(connectionString, "MODEL", "PROTOCOL", out lastError);
         }        
     }
 }

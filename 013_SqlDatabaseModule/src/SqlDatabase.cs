@@ -424,7 +424,7 @@ namespace SqlDatabaseModule
             // order puts the newest check at index 0.
             string[]     sortOrder = new string[] { "TestDateTime", "DESC" };
             List<DailyCheckRecord> recordList = null;
-            SearchExpression searchExpression = new SearchExpression("SN", SearchCriteria.Comparer.Equal, SN);
+            SearchExpression searchExpression = new SearchExpression("SN", SearchCriteria.Comparer.EqualTo, SN);
 
             if (dailyCheckTable.Search(searchExpression, out recordList, sortOrder) && recordList.Count > 0)
             {
