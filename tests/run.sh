@@ -4,6 +4,8 @@ set -e
 cd "$(dirname "$0")/.."
 dotnet build FitPro.sln -v q -nologo
 dotnet build tests/FitPro.Tests.csproj -v q -nologo
+# The shim lets Mono's SerialPort open the pseudo-terminal of the 8020M stand-in (stubs/PtyShim).
+gcc -shared -fPIC -O2 -o bin/libptyshim.so stubs/PtyShim/ptyshim.c -ldl
 export MONO_IOMAP=all MONO_WINFORMS_XIM_STYLE=disabled
 runner=$(ls ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe)
-xvfb-run -a -s "-screen 0 1280x1024x24" mono "$runner" bin/FitPro.Tests.dll -noshadow -parallel none "$@"
+bash stubs/start-host.sh xvfb-run -a -s "-screen 0 1280x1024x24" env LD_PRELOAD="$PWD/bin/libptyshim.so" mono "$runner" bin/FitPro.Tests.dll -noshadow -parallel none "$@"

@@ -5,7 +5,6 @@ using System.Text;
 using System.Windows.Forms;
 using FitTestData;
 using PortaCountIF;
-using FitTestTranslations;
 
 
 namespace FTDriverModule_8020M

@@ -1,5 +1,4 @@
 using FTDriverModule_8020M;
-using FitTestSys;
 using System;
 using System.IO.Ports;
 using System.Collections.Generic;
@@ -11,7 +10,7 @@ namespace FTDriverModule_8020M
     /// Command layer for the instrument. Every query pauses auto data transmission so data lines do
     /// not mix with replies, then restores it from the saved flag.
     /// </summary>
-    public class PC8020MCommandIF : FTDriverModule_8020M.CommMgr
+    public class PC8020MCommandIF : CommMgr
     {
         #region Private data
         private PC8020MProperties portaCountParams = new PC8020MProperties();
@@ -115,7 +114,7 @@ namespace FTDriverModule_8020M
         #endregion utility functions and definitions
         #region device operations
 
-        public FitTestSys.PC8020MProperties PortaCountParams { get { return portaCountParams; } }
+        public PC8020MProperties PortaCountParams { get { return portaCountParams; } }
 
         /// <summary>
         /// Reads battery and alcohol status from the R reply. The second character is battery and

@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using System.Diagnostics;
 using System.Threading;
 using System.Runtime.InteropServices;
-using TranslationConnectorCls;
 using System.Globalization;
 
 using FitTestCommon;

@@ -346,6 +346,13 @@ namespace PortaCountIF
       ArrayList candidates = new ArrayList();
       String currentAddr = "";
 
+      // A settings file naming the instrument addresses, one a line, replaces the gateway scan.
+      string hostsFile = this.SettingsFolder + "FTDriverModule_803x.hosts";
+      if (File.Exists(hostsFile))
+      {
+        return new ArrayList(File.ReadAllLines(hostsFile));
+      }
+
       foreach (System.Net.NetworkInformation.NetworkInterface nic in System.Net.NetworkInformation.NetworkInterface.GetAllNetworkInterfaces() )
       {
         foreach (System.Net.NetworkInformation.GatewayIPAddressInformation item in nic.GetIPProperties().GatewayAddresses)

@@ -16,7 +16,7 @@ namespace PortaCountIF
     /// <summary>
     /// Class PortaCount used to interface to the 803xx series PortaCounts.
     /// </summary>
-    public class PortaCount : PortaCountModule.IPortaCount
+    public class PortaCount : PortaCountIF.IPortaCount
     {
         const int maxNumberofExercises = 12;
 

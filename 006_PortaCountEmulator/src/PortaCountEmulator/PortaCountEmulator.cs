@@ -766,14 +766,14 @@ namespace PortaCountEmulator
                         {
                             // The OSHA_QNFT algorithm takes a fresh ambient reading after every
                             // exercise, and that reading is where the exercise is graded.
-                            case (int)FitTestData.ProtocolRecord.Algorithm.OSHA_QNFT:
+                            case (int)FitTestData.ProtocolRecord.Algorithm.ORIGINAL:
                                 EmulatorState = "AMBIENT_PURGE";
                                 break;
 
                             // The OSHA_TELDEVIA algorithm goes straight to the next mask sample and
                             // grades the exercise here. Ambient is sampled again only at the end
                             // of the test.
-                            case (int)FitTestData.ProtocolRecord.Algorithm.OSHA_TELDEVIA:
+                            case (int)FitTestData.ProtocolRecord.Algorithm.FAST_FIT:
                                 EmulatorState = (endOfTest) ? "AMBIENT_PURGE" : "MASK_SAMPLE";
 
                                 double num2 = (maskConc + 0.000001);

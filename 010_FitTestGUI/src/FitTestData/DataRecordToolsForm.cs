@@ -837,7 +837,7 @@ namespace FitTestData
 		private void button5_Click(object sender, EventArgs e)
 		{
 			DataSet ds;
-			sourceDB.SearchPeople(new SearchExpression("LastName", SearchCriteria.Comparer.InBlock, "!@#$%"), out ds, null, null);
+			sourceDB.SearchPeople(new SearchExpression("LastName", SearchCriteria.Comparer.EqualTo, "!@#$%"), out ds, null, null);
 			StringWriter sw = new StringWriter();
 			ds.Tables[0].WriteXml(sw, XmlWriteMode.WriteSchema);
 			sw.ToString();
@@ -963,8 +963,8 @@ namespace FitTestData
 					}
 					else if (this.radioExportFitTest.Checked && fitTestRecordSelector1.GetSearchExpressionAndDisplayColumns(out sx, out strings))
 					{
-						// Fit test export passes the date format ID ReportWriterFriendlyDates.
-						if (!DbTools.ExportFitTestRecords(DbTools.FitTestExportDateFormatID.ReportWriterFriendlyDates, sourceDB, this.ExportPath, sx, delimiter, textEncoding, out statusMessage, recordProgressReportDelegate, false))
+						// Fit test export passes the date format ID YyyyMmDd.
+						if (!DbTools.ExportFitTestRecords(DbTools.FitTestExportDateFormatID.YyyyMmDd, sourceDB, this.ExportPath, sx, delimiter, textEncoding, out statusMessage, recordProgressReportDelegate, false))
 							success = false;
 					}
 					else if (this.radioExportDailyCheck.Checked && this.dailyCheckRecordSelector1.GetSearchExpressionAndDisplayColumns(out sx, out strings))

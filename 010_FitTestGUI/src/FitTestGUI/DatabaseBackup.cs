@@ -98,7 +98,7 @@ namespace FitTestGUI {
 					var Encoding = System.Text.Encoding.UTF8; //Everything wants to be UTF-8 these days.
 					var ExportDelimiter = ',';
 					// Export DATE format.
-					var ExportDateFormatID = DbTools.FitTestExportDateFormatID.YEAR_MONTH_DAY;
+					var ExportDateFormatID = DbTools.FitTestExportDateFormatID.YyyyMmDd;
 					DbToolsProgressDelegate Progress = CopyProgress;
 
 					// Delete the exported file, incase it already exists

@@ -246,6 +246,13 @@ namespace FitTestGUI {
 			}
 
 			file.Close();
+
+			// Write the parsed records into the chosen database, skipping those it already holds.
+			foreach (PersonRecord record in importedPeople) destinationDB.AddNewTestSubjectRecord(record, true);
+			foreach (MaskRecord record in importedMasks) destinationDB.AddNewMaskRecord(record, true);
+			foreach (ProtocolRecord record in importedProtocols) destinationDB.AddNewProtocolRecord(record, true);
+			foreach (FitTestDataRecord record in importedFitTests) destinationDB.AddNewTestResultRecord(record, true);
+			foreach (DailyCheckRecord record in importedDailyChecks) destinationDB.SaveDailyCheckRecord(record, true);
 			return parsingStatus.Success;
 		}
 	}

@@ -646,11 +646,11 @@ namespace FitTestGUI
             // The list shows either active or inactive records, never both.
             if (!ShowInactiveRecords.Checked)
             {
-                searchExpression = new SearchExpression("PersonInactive", SearchCriteria.Comparer.IsEqual, false);
+                searchExpression = new SearchExpression("PersonInactive", SearchCriteria.Comparer.EqualTo, false);
             }
             else
             {
-                searchExpression = new SearchExpression("PersonInactive", SearchCriteria.Comparer.IsEqual, true);
+                searchExpression = new SearchExpression("PersonInactive", SearchCriteria.Comparer.EqualTo, true);
             }
 
             database.SearchPeople(searchExpression, out testSubjectRecords, null);

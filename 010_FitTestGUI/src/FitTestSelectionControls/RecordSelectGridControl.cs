@@ -66,13 +66,13 @@ namespace FitTestSelectionControls
         };
 
         private SearchCriteria.Comparer[] comparers = new SearchCriteria.Comparer[] {
-            SearchCriteria.Comparer.Equal, SearchCriteria.Comparer.GreaterThan, SearchCriteria.Comparer.LesserThan, SearchCriteria.Comparer.StartsWithCaseInsensitive, SearchCriteria.Comparer.NotEqual,
-            SearchCriteria.Comparer.GreaterThanEqual, SearchCriteria.Comparer.LesserThanEqual,
-            SearchCriteria.Comparer.Undefined
+            SearchCriteria.Comparer.EqualTo, SearchCriteria.Comparer.GreaterThan, SearchCriteria.Comparer.LessThan, SearchCriteria.Comparer.Like, SearchCriteria.Comparer.NotEqualTo,
+            SearchCriteria.Comparer.GreaterThanOrEqualTo, SearchCriteria.Comparer.LessThanOrEqualTo,
+            SearchCriteria.Comparer.NoOp
         };
 
         private SearchExpression.Joiner[] joiners = new SearchExpression.Joiner[] {
-            SearchExpression.Joiner.Null, SearchExpression.Joiner.And, SearchExpression.Joiner.Or
+            SearchExpression.Joiner.None, SearchExpression.Joiner.And, SearchExpression.Joiner.Or
         };
         /// <summary>
         /// The table name is needed because DataTable.WriteXml refuses a table without one.
@@ -390,7 +390,11 @@ namespace FitTestSelectionControls
 
             this.dataGridView1.DataSource = this.expressionParameterTable;
 
+            // The new-row line is made again once all columns exist: Mono sizes AllCells columns
+            // over a new-row line that lacks the cells of the columns still being added.
+            this.dataGridView1.AllowUserToAddRows = false;
             this.dataGridView1.Columns.AddRange(new DataGridViewColumn[] { fieldNameColumn, comparisonColumn, valueColumn, logicColumn });
+            this.dataGridView1.AllowUserToAddRows = true;
             // Index 2 is the Value column; the format applies to DateTime values only.
             this.dataGridView1.Columns[2].DefaultCellStyle.Format = this.ShortDateFormat;
         }
@@ -470,7 +474,7 @@ namespace FitTestSelectionControls
             //Initialize the base head searhc expression
             SearchExpression headSearchExpression = new SearchExpression();
             SearchExpression openSearchExpression = headSearchExpression;
-            openSearchExpression.JoinOperator = SearchExpression.Joiner.Null;
+            openSearchExpression.JoinOperator = SearchExpression.Joiner.None;
 
             // Default display properties come first, then each property used by a row, each once.
             // Example: defaults SN plus a row on Ambient give SN, Ambient.
@@ -493,7 +497,7 @@ namespace FitTestSelectionControls
                 SearchCriteria.Comparer comparer = this.getComparer(row.ItemArray[1].ToString());
                 
                 // skip malformed searchCriteria
-                if (comparer == SearchCriteria.Comparer.Undefined)
+                if (comparer == SearchCriteria.Comparer.NoOp)
                 {
                     // The column was already added above, so a row with the blank comparer still
                     // adds its column.
@@ -506,25 +510,25 @@ namespace FitTestSelectionControls
                 // Only a real DateTime value takes this path; a date held as text does not.
                 if (propValue.ToString().Trim() != String.Empty && propertyType[propertyName] == typeof(DateTime) && propValue.GetType() == typeof(DateTime))
                 {
-                    if (comparer == SearchCriteria.Comparer.Equal || comparer == SearchCriteria.Comparer.NotEqual)
+                    if (comparer == SearchCriteria.Comparer.EqualTo || comparer == SearchCriteria.Comparer.NotEqualTo)
                     {
                         DateTime propDateTime = (DateTime)propValue;
                         // Example: 5 March EQUAL_TO gives >= 5 Mar 00:00:00 AND <= 5 Mar 23:59:59.
                         // NOT_EQUAL_TO gives < 00:00:00 OR > 23:59:59 of that day.
                         DateTime dateStathMin = new DateTime(propDateTime.Year, propDateTime.Month, propDateTime.Day, 0, 0, 0);
                         DateTime dateStathMax = new DateTime(propDateTime.Year, propDateTime.Month, propDateTime.Day, 23, 59, 59);
-                        SearchExpression.Joiner j = SearchExpression.Joiner.Null;
+                        SearchExpression.Joiner j = SearchExpression.Joiner.None;
                         SearchCriteria se1;
                         SearchCriteria se2;
-                        if (comparer == SearchCriteria.Comparer.Equal)
+                        if (comparer == SearchCriteria.Comparer.EqualTo)
                         {
-                            se1 = new SearchCriteria(propertyName, SearchCriteria.Comparer.GreaterThanEqual, dateStathMin);
-                            se2 = new SearchCriteria(propertyName, SearchCriteria.Comparer.LesserThanEqual, dateStathMax);
+                            se1 = new SearchCriteria(propertyName, SearchCriteria.Comparer.GreaterThanOrEqualTo, dateStathMin);
+                            se2 = new SearchCriteria(propertyName, SearchCriteria.Comparer.LessThanOrEqualTo, dateStathMax);
                             j = SearchExpression.Joiner.And;
                         }
                         else
                         {
-                            se1 = new SearchCriteria(propertyName, SearchCriteria.Comparer.LesserThan, dateStathMin);
+                            se1 = new SearchCriteria(propertyName, SearchCriteria.Comparer.LessThan, dateStathMin);
                             se2 = new SearchCriteria(propertyName, SearchCriteria.Comparer.GreaterThan, dateStathMax);
                             j = SearchExpression.Joiner.Or;
                         }
@@ -545,18 +549,18 @@ namespace FitTestSelectionControls
                     {
                         propValue = DBNull.Value;
                     }
-                    else if (comparer == SearchCriteria.Comparer.GreaterThan || comparer == SearchCriteria.Comparer.LesserThanEqual)
+                    else if (comparer == SearchCriteria.Comparer.GreaterThan || comparer == SearchCriteria.Comparer.LessThanOrEqualTo)
                     {
                         DateTime dt = (DateTime)propValue;
                         propValue = new DateTime(dt.Year, dt.Month, dt.Day, 23, 59, 59);
                     }
-                    else if (comparer == SearchCriteria.Comparer.GreaterThanEqual || comparer == SearchCriteria.Comparer.LesserThan)
+                    else if (comparer == SearchCriteria.Comparer.GreaterThanOrEqualTo || comparer == SearchCriteria.Comparer.LessThan)
                     {
                         DateTime dt = (DateTime)propValue;
                         propValue = new DateTime(dt.Year, dt.Month, dt.Day, 0, 0, 0);
                     }
                 }
-                else if (comparer == SearchCriteria.Comparer.StartsWithCaseInsensitive && propValue.ToString() != String.Empty)
+                else if (comparer == SearchCriteria.Comparer.Like && propValue.ToString() != String.Empty)
                 {
                     propValue = propValue.ToString() + "%";
                 }
@@ -593,11 +597,11 @@ namespace FitTestSelectionControls
         private void manageExpressionList(ref SearchExpression openSearchExpression, ref SearchExpression existingExpression, SearchExpression.Joiner currentJoinOperator)
         {
             // An empty group takes the joiner of its first row.
-            if (openSearchExpression.JoinOperator == SearchExpression.Joiner.Null)
+            if (openSearchExpression.JoinOperator == SearchExpression.Joiner.None)
             {
                 openSearchExpression.JoinOperator = currentJoinOperator;
             }
-            else if (currentJoinOperator != openSearchExpression.JoinOperator && currentJoinOperator != SearchExpression.Joiner.Null)
+            else if (currentJoinOperator != openSearchExpression.JoinOperator && currentJoinOperator != SearchExpression.Joiner.None)
             {
                 // At the first switch the group is also the root, so a new root is made with the
                 // new joiner.

@@ -127,11 +127,11 @@ namespace FitTestReportModule
             {
                 // Width and height are swapped in landscape because PrintableArea keeps the
                 // portrait orientation.
-                float w = (!e.PageSettings.Landscape ? e.PageSettings.PrintableArea.Width : e.PageSettings.PrintableArea.Height);
-                float h = (!e.PageSettings.Landscape ? e.PageSettings.PrintableArea.Height : e.PageSettings.PrintableArea.Width);
+                float w = (!e.PageSettings.Landscape ? e.PageSettings.PrintableAreaOrPaper().Width : e.PageSettings.PrintableAreaOrPaper().Height);
+                float h = (!e.PageSettings.Landscape ? e.PageSettings.PrintableAreaOrPaper().Height : e.PageSettings.PrintableAreaOrPaper().Width);
                 //Note printableArea is adjusted for rotation while
                 //the defaultPageSetting.PrintableArea is not!!!
-                printableArea = new RectangleF(e.PageSettings.PrintableArea.X, e.PageSettings.PrintableArea.Y, w, h);
+                printableArea = new RectangleF(e.PageSettings.PrintableAreaOrPaper().X, e.PageSettings.PrintableAreaOrPaper().Y, w, h);
                 int pageWidth = (int)printableArea.Width;
                 this.PageHeight = (int)printableArea.Height;
                 this.PageLeft = e.PageSettings.Margins.Left;

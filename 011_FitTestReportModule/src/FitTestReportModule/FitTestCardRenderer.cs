@@ -73,8 +73,8 @@ namespace FitTestReportModule
             Font respFont = new Font("Arial", 8, FontStyle.Regular);
 
             // One StringFormat is shared by every row, so each draw sets its own Alignment,
-            // Trimming and FormatFlags before use.
-            StringFormat Style = new StringFormat();
+            // Trimming and FormatFlags before use; NoWrap is added and removed so that NoClip stays.
+            StringFormat Style = new StringFormat(StringFormatFlags.NoClip); // NoClip: Mono printer graphics clip layout-rectangle text away
 
             Style.Trimming = StringTrimming.None;
 
@@ -156,7 +156,7 @@ namespace FitTestReportModule
             Style.Trimming = StringTrimming.EllipsisCharacter;
             // Single line with an ellipsis, so a long ID cannot grow past its box into the next
             // row.
-            Style.FormatFlags = StringFormatFlags.NoWrap;
+            Style.FormatFlags |= StringFormatFlags.NoWrap;
             box = new Rectangle(late, yPos, wb1, lineHeight);
             e.Graphics.DrawString(text, fieldFont, Brushes.Black, box, Style);
             // Only NoWrap is cleared; the ellipsis trimming stays set into the label drawn next.
@@ -204,7 +204,7 @@ namespace FitTestReportModule
             text = record.Mask.Manufacturer;
             Style.Alignment = StringAlignment.Near;
             Style.Trimming = StringTrimming.EllipsisCharacter;
-            Style.FormatFlags = StringFormatFlags.NoWrap;
+            Style.FormatFlags |= StringFormatFlags.NoWrap;
             box = new Rectangle(late, yPos, wb1, lineHeight);
             e.Graphics.DrawString(text, fieldFont, Brushes.Black, box, Style);
             Style.FormatFlags &= ~StringFormatFlags.NoWrap;
@@ -238,7 +238,7 @@ namespace FitTestReportModule
             text = record.Mask.Model;
             Style.Alignment = StringAlignment.Near;
             Style.Trimming = StringTrimming.EllipsisCharacter;
-            Style.FormatFlags = StringFormatFlags.NoWrap;
+            Style.FormatFlags |= StringFormatFlags.NoWrap;
             box = new Rectangle(late, yPos, wb1, lineHeight);
             e.Graphics.DrawString(text, fieldFont, Brushes.Black, box, Style);
             Style.FormatFlags &= ~StringFormatFlags.NoWrap;
@@ -267,7 +267,7 @@ namespace FitTestReportModule
             text = record.Mask.Style;
             Style.Alignment = StringAlignment.Near;
             Style.Trimming = StringTrimming.EllipsisCharacter;
-            Style.FormatFlags = StringFormatFlags.NoWrap;
+            Style.FormatFlags |= StringFormatFlags.NoWrap;
             box = new Rectangle(late, yPos, wb1, lineHeight);
             e.Graphics.DrawString(text, fieldFont, Brushes.Black, box, Style);
             Style.FormatFlags &= ~StringFormatFlags.NoWrap;
@@ -293,7 +293,7 @@ namespace FitTestReportModule
             text = record.MaskSize;
             Style.Alignment = StringAlignment.Near;
             Style.Trimming = StringTrimming.EllipsisCharacter;
-            Style.FormatFlags = StringFormatFlags.NoWrap;
+            Style.FormatFlags |= StringFormatFlags.NoWrap;
             box = new Rectangle(late, yPos, wb1, lineHeight);
             e.Graphics.DrawString(text, fieldFont, Brushes.Black, box, Style);
             Style.FormatFlags &= ~StringFormatFlags.NoWrap;
@@ -307,7 +307,7 @@ namespace FitTestReportModule
             Style.Trimming = StringTrimming.EllipsisCharacter;
             // The operator name is cut with an ellipsis at the 71-unit value column so it stays on
             // one line.
-            Style.FormatFlags = StringFormatFlags.NoWrap;
+            Style.FormatFlags |= StringFormatFlags.NoWrap;
             box = new Rectangle(lb3, yPos, wb2, lineHeight);
             e.Graphics.DrawString(text, fieldFont, Brushes.Black, box, Style);
             Style.FormatFlags &= ~StringFormatFlags.NoWrap;

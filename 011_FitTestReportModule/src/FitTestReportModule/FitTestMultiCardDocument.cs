@@ -80,15 +80,15 @@ namespace FitTestReportModule
 		{
 			// In landscape the printable area is reported unrotated, so width and height are
 			// swapped to get the page as it is drawn.
-			int width = !e.PageSettings.Landscape ? (int)e.PageSettings.PrintableArea.Width : (int)e.PageSettings.PrintableArea.Height;
-			int height = !e.PageSettings.Landscape ? (int)e.PageSettings.PrintableArea.Height : (int)e.PageSettings.PrintableArea.Width;
+			int width = !e.PageSettings.Landscape ? (int)e.PageSettings.PrintableAreaOrPaper().Width : (int)e.PageSettings.PrintableAreaOrPaper().Height;
+			int height = !e.PageSettings.Landscape ? (int)e.PageSettings.PrintableAreaOrPaper().Height : (int)e.PageSettings.PrintableAreaOrPaper().Width;
 
 			if (printAction == PrintAction.PrintToPreview)
 			{
 				// Only in preview is the drawing shifted by the printable-area offset and clipped
 				// to the printable size, so the preview matches where the printer can actually put
 				// ink.
-				e.Graphics.TranslateTransform(e.PageSettings.PrintableArea.X, e.PageSettings.PrintableArea.Y);
+				e.Graphics.TranslateTransform(e.PageSettings.PrintableAreaOrPaper().X, e.PageSettings.PrintableAreaOrPaper().Y);
 				e.Graphics.SetClip(new Rectangle(0, 0, width, height));
 			}
 
@@ -131,7 +131,7 @@ namespace FitTestReportModule
 			Font smallF = new Font("Arial", 6, FontStyle.Regular);
 
 			int width = cardwidth - gap * 2;
-			StringFormat sf = new StringFormat();
+			StringFormat sf = new StringFormat(StringFormatFlags.NoClip); // NoClip: Mono printer graphics clip layout-rectangle text away
 			sf.Trimming = StringTrimming.EllipsisCharacter;
 			sf.Alignment = StringAlignment.Center;
 			sf.LineAlignment = StringAlignment.Near;

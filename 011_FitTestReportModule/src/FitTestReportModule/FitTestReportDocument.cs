@@ -58,7 +58,7 @@ namespace FitTestReportModule
         private Font boldFont = new Font("Arial", 8, FontStyle.Bold);
         private Font boldUnderlineFont = new Font("Arial", 8, FontStyle.Bold | FontStyle.Underline);
 
-        private StringFormat sf = new StringFormat();
+        private StringFormat sf = new StringFormat(StringFormatFlags.NoClip); // NoClip: Mono printer graphics clip layout-rectangle text away
 
         private PrintAction printAction = PrintAction.PrintToPreview;
         /// <summary>
@@ -157,12 +157,12 @@ namespace FitTestReportModule
             {
                 // We must do this manually since x50 printers will print the same value for 
                 // width and 35mm when in landscape mode (Width is height when in landscape mode)
-                var width = e.PageSettings.Landscape ? e.PageSettings.PrintableArea.Height : e.PageSettings.PrintableArea.Width;
-                var height = e.PageSettings.Landscape ? e.PageSettings.PrintableArea.Width : e.PageSettings.PrintableArea.Height;
+                var width = e.PageSettings.Landscape ? e.PageSettings.PrintableAreaOrPaper().Height : e.PageSettings.PrintableAreaOrPaper().Width;
+                var height = e.PageSettings.Landscape ? e.PageSettings.PrintableAreaOrPaper().Width : e.PageSettings.PrintableAreaOrPaper().Height;
 
                 // Keeps the printable area's offset but uses the width and height swapped for
                 // orientation.
-                printableArea = new RectangleF(e.PageSettings.PrintableArea.X, e.PageSettings.PrintableArea.Y, width, height);
+                printableArea = new RectangleF(e.PageSettings.PrintableAreaOrPaper().X, e.PageSettings.PrintableAreaOrPaper().Y, width, height);
                 
                 int PrintableWidth = (int)printableArea.Width;
                 PageHeight = (int)printableArea.Height;

@@ -23,6 +23,25 @@ namespace PortaCountIF
     }
 
     /// <summary>
+    /// Marks a driver class with the description that is shown to the user.
+    /// </summary>
+    [AttributeUsage(AttributeTargets.Class)]
+    public class PCMDescriptionAttribute : Attribute
+    {
+        private String _description;
+
+        public PCMDescriptionAttribute(String Description)
+        {
+            _description = Description;
+        }
+
+        public override string ToString()
+        {
+            return _description;
+        }
+    }
+
+    /// <summary>
     /// Marks a driver class with the name that is shown to the user.
     /// </summary>
     [AttributeUsage(AttributeTargets.Class)]

@@ -1,0 +1,92 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using FitTestData;
+using FitTestGUI;
+using Xunit;
+
+namespace FitPro.Tests
+{
+    /// <summary>Copying between databases (DataRecordToolsForm) and backup and restore through a text file.</summary>
+    public class DataToolsTests
+    {
+        private static void Choose(ComboBox list, DatabaseManager.DbInfo info)
+        {
+            list.SelectedIndex = list.FindStringExact(info.ToString());
+            GuiKit.Pump();
+        }
+
+        [Fact]
+        public void DataRecordToolsCopiesPeopleIntoAnotherDatabase()
+        {
+            DatabaseManager.DbInfo sourceInfo, destinationInfo;
+            IFitTestDatabase source = GuiKit.NewDatabase(out sourceInfo);
+            IFitTestDatabase destination = GuiKit.NewDatabase(out destinationInfo);
+            Assert.True(source.AddNewTestSubjectRecord(GuiKit.Person("ONE", "ANN", "1")));
+            Assert.True(source.AddNewTestSubjectRecord(GuiKit.Person("TWO", "BOB", "2")));
+
+            using (TempFolder settings = new TempFolder())
+            using (DataRecordToolsForm form = new DataRecordToolsForm(settings.Path, new ExportFlashParameters(), FitTestSettings.PersistentSettings.Instance))
+            {
+                form.Show();
+                GuiKit.Pump();
+                Choose(GuiKit.Get<ComboBox>(form, "databaseList"), sourceInfo);
+                Choose(GuiKit.Get<ComboBox>(form, "destinationList"), destinationInfo);
+                GuiKit.Get<CheckBox>(form, "includePeopleRecords").Checked = true;
+                GuiKit.Pump();
+                List<string> messages = GuiKit.AnsweringYes(() => GuiKit.Click(form, "BtnCopy"));
+                Assert.Equal(2, messages.Count);
+                Assert.Equal("DB_COPY_CONFIRM", messages[0]);
+            }
+            Assert.Equal(new[] { "ONE", "TWO" }, GuiKit.People(destination).Select(p => p.LastName).OrderBy(n => n));
+            Assert.Equal(2, GuiKit.People(source).Count);
+        }
+
+        [Fact]
+        public void BackupWritesTextFileAndRestoreFillsAnotherDatabase()
+        {
+            DatabaseManager.DbInfo sourceInfo, destinationInfo;
+            IFitTestDatabase source = GuiKit.NewDatabase(out sourceInfo);
+            IFitTestDatabase destination = GuiKit.NewDatabase(out destinationInfo);
+            PersonRecord person = GuiKit.Person("BACK", "UP", "B1");
+            Assert.True(source.AddNewTestSubjectRecord(person));
+            MaskRecord mask = new MaskRecord { Manufacturer = "MK", Model = "M2", Style = "FULL", Description = "MK M2 FULL", PassLevel = 500 };
+            Assert.True(source.AddNewMaskRecord(mask));
+            List<ProtocolRecord> protocols;
+            Assert.True(source.SearchProtocol(new SearchExpression(), out protocols, null));
+            FitTestDataRecord fitTest = new FitTestDataRecord { Person = person, Mask = mask, Protocol = protocols[0], TestDateTime = new DateTime(2024, 5, 6, 7, 8, 9), PortaCountSN = "12345" };
+            Assert.True(source.AddNewTestResultRecord(fitTest));
+
+            using (TempFolder folder = new TempFolder())
+            {
+                string file = folder.Path + "backup.txt";
+                using (DatabaseBackup form = new DatabaseBackup())
+                {
+                    form.Show();
+                    GuiKit.Pump();
+                    Choose(GuiKit.Get<ComboBox>(form, "databaseList"), sourceInfo);
+                    GuiKit.Get<TextBox>(form, "exportFilePathField").Text = file;
+                    List<string> messages = GuiKit.AnsweringYes(() => GuiKit.Click(form, "selectDatabaseBtn"));
+                    Assert.StartsWith("DB_EXCHANGE_EXPORT_SUCCESS", messages.Single());
+                }
+                string[] lines = File.ReadAllLines(file);
+                Assert.Equal("FitProV3.0.0", lines[0]);
+                Assert.Contains(lines, l => l.StartsWith("\"BACK\""));
+                Assert.Contains(lines, l => l.Contains("\"12345\""));
+
+                using (DatabaseRestore form = new DatabaseRestore())
+                {
+                    form.Show();
+                    GuiKit.Pump();
+                    Choose(GuiKit.Get<ComboBox>(form, "databaseList"), destinationInfo);
+                    GuiKit.Get<TextBox>(form, "restoreFilePathField").Text = file;
+                    GuiKit.Click(form, "restoreBtn");
+                }
+            }
+            Assert.Equal("BACK", GuiKit.People(destination).Single().LastName);
+            Assert.Contains(GuiKit.Masks(destination), m => m.Manufacturer == "MK" && m.PassLevel == 500);
+        }
+    }
+}

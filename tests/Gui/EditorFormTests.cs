@@ -1,0 +1,137 @@
+using System.Linq;
+using System.Windows.Forms;
+using FitTestData;
+using FitTestGUI;
+using Xunit;
+
+namespace FitPro.Tests
+{
+    /// <summary>The people, respirator and custom field editors of 010 on an Access database.</summary>
+    public class EditorFormTests
+    {
+        private static void Type(Form form, string field, string text)
+        {
+            GuiKit.Get<Control>(form, field).Text = text;
+        }
+
+        [Fact]
+        public void PeopleEditorAddsEditsAndDeletesAPerson()
+        {
+            IFitTestDatabase database = GuiKit.NewDatabase();
+            using (PeopleEditorForm form = new PeopleEditorForm(database, null, true, false, false))
+            {
+                form.Show();
+                GuiKit.Pump();
+                Type(form, "FEditPer_TbxLastName", "doe");
+                Type(form, "FEditPer_TbxFirstName", "jane");
+                Type(form, "FEditPer_TbxIDnumber", "id1");
+                Assert.Equal(new[] { "CONFIRM_RECORD_SAVE" }, GuiKit.AnsweringYes(() => GuiKit.Click(form, "FEditPer_BtnSave")));
+                PersonRecord saved = GuiKit.People(database).Single();
+                Assert.Equal("DOE", saved.LastName);
+                Assert.Equal("ID1", saved.IdNumber);
+
+                // The saved person is selected in the list; a changed company is written back.
+                Type(form, "FEditPer_CbxCompany", "acme");
+                GuiKit.AnsweringYes(() => GuiKit.Click(form, "FEditPer_BtnSave"));
+                Assert.Equal("ACME", GuiKit.People(database).Single().Company);
+
+                Assert.Equal(new[] { "CONFIRM_DELETE_RECORD" }, GuiKit.AnsweringYes(() => GuiKit.Click(form, "FEditPer_BtnDelete")));
+                Assert.Empty(GuiKit.People(database));
+            }
+        }
+
+        [Fact]
+        public void PeopleEditorRefusesMissingFieldsAndStripsIllegalCharacters()
+        {
+            IFitTestDatabase database = GuiKit.NewDatabase();
+            using (PeopleEditorForm form = new PeopleEditorForm(database, null, true, false, false))
+            {
+                form.Show();
+                GuiKit.Pump();
+                Type(form, "FEditPer_TbxLastName", "doe");
+                Type(form, "FEditPer_TbxFirstName", "jane");
+                Assert.Equal(new[] { "MBX_REQUIRED_PEOPLE" }, GuiKit.AnsweringYes(() => GuiKit.Click(form, "FEditPer_BtnSave")));
+
+                // Illegal characters are removed on request and nothing is saved by that click.
+                Type(form, "FEditPer_TbxIDnumber", "a<b");
+                Assert.Equal(new[] { "ILLEGAL_CHAR_REMOVE" }, GuiKit.AnsweringYes(() => GuiKit.Click(form, "FEditPer_BtnSave")));
+                Assert.Equal("ab", GuiKit.Get<Control>(form, "FEditPer_TbxIDnumber").Text);
+                Assert.Empty(GuiKit.People(database));
+
+                // Declining the confirmation saves nothing either.
+                GuiKit.Answering(text => DialogResult.No, () => GuiKit.Click(form, "FEditPer_BtnSave"));
+                Assert.Empty(GuiKit.People(database));
+            }
+        }
+
+        [Fact]
+        public void RespiratorEditorAddsEditsAndDeletesARespirator()
+        {
+            IFitTestDatabase database = GuiKit.NewDatabase();
+            using (RespiratorEditorForm form = new RespiratorEditorForm(database, null, RespiratorEditorForm.StartState.AddNew))
+            {
+                form.Show();
+                GuiKit.Pump();
+                Type(form, "FDRspTbl_TbxManufac", "maker");
+                Type(form, "FDRspTbl_TbxModel", "m1");
+                Type(form, "FDRspTbl_TbxStyle", "half");
+                Type(form, "FDRspTbl_TbxFFpassLvl", "100");
+                Type(form, "FDRspTbl_TbxDescrip", "maker m1 half");
+                Assert.Equal(new[] { "CONFIRM_RECORD_SAVE" }, GuiKit.AnsweringYes(() => GuiKit.Click(form, "FDRspTbl_BtnSave")));
+                MaskRecord saved = GuiKit.Masks(database).Single(m => m.Manufacturer == "MAKER");
+                Assert.Equal(100, saved.PassLevel);
+
+                Type(form, "FDRspTbl_TbxFFpassLvl", "500");
+                GuiKit.AnsweringYes(() => GuiKit.Click(form, "FDRspTbl_BtnSave"));
+                Assert.Equal(500, GuiKit.Masks(database).Single(m => m.Manufacturer == "MAKER").PassLevel);
+
+                Assert.Equal(new[] { "CONFIRM_DELETE_RECORD" }, GuiKit.AnsweringYes(() => GuiKit.Click(form, "FDRspTbl_BtnDelete")));
+                Assert.DoesNotContain(GuiKit.Masks(database), m => m.Manufacturer == "MAKER");
+            }
+        }
+
+        [Fact]
+        public void RespiratorEditorRefusesIncompleteRecords()
+        {
+            IFitTestDatabase database = GuiKit.NewDatabase();
+            int before = GuiKit.Masks(database).Count;
+            using (RespiratorEditorForm form = new RespiratorEditorForm(database, null, RespiratorEditorForm.StartState.AddNew))
+            {
+                form.Show();
+                GuiKit.Pump();
+                Type(form, "FDRspTbl_TbxManufac", "maker");
+                Type(form, "FDRspTbl_TbxModel", "m1");
+                Type(form, "FDRspTbl_TbxDescrip", "no style");
+                Type(form, "FDRspTbl_TbxFFpassLvl", "100");
+                Assert.Equal(new[] { "MBX_RESP_REQEMPTY_CAPTION" }, GuiKit.AnsweringYes(() => GuiKit.Click(form, "FDRspTbl_BtnSave")));
+                Assert.Equal(before, GuiKit.Masks(database).Count);
+            }
+        }
+
+        [Fact]
+        public void CustomFieldLabelsAreSavedAndReadBack()
+        {
+            IFitTestDatabase database = GuiKit.NewDatabase();
+            using (CustomFieldConfig form = new CustomFieldConfig(database))
+            {
+                form.Show();
+                GuiKit.Pump();
+                Type(form, "FuserConfg_txtBxCustFieldName1", "Shift");
+                Type(form, "FuserConfg_txtBxCustFieldName4", "Badge");
+                GuiKit.Click(form, "FuserConfg_BtnSave");
+            }
+            CustomFieldRecord labels;
+            Assert.True(database.GetCustomLabelConfig(out labels));
+            Assert.Equal("Shift", labels.CustomLabel1.Trim());
+            Assert.Equal("Badge", labels.CustomLabel4.Trim());
+
+            // A new editor shows the stored labels.
+            using (CustomFieldConfig form = new CustomFieldConfig(database))
+            {
+                form.Show();
+                GuiKit.Pump();
+                Assert.Equal("Shift", GuiKit.Get<Control>(form, "FuserConfg_txtBxCustFieldName1").Text.Trim());
+            }
+        }
+    }
+}
