@@ -193,7 +193,7 @@ namespace OleDbStandIn
 		}
 
 		/// <summary>
-		/// A T-SQL CREATE TABLE in SQLite's terms. Text columns compare without regard to case, as in Jet and SQL Server.
+		/// A T-SQL or Jet CREATE TABLE in SQLite's terms. Text columns compare without regard to case, as in Jet and SQL Server.
 		/// </summary>
 		public static string CreateTable(string sql)
 		{
@@ -204,6 +204,7 @@ namespace OleDbStandIn
 			sql = Regex.Replace(sql, @"PRIMARY\s+KEY\s+CLUSTERED\s*\(([^)]*)\)\s*WITH\s*\([^)]*\)\s*ON\s+PRIMARY", m =>
 				(identity ? "UNIQUE(" : "PRIMARY KEY(") + Regex.Replace(m.Groups[1].Value, @"\s+(ASC|DESC)\b", string.Empty, Options).Trim() + ")", Options);
 			sql = Regex.Replace(sql, @"\)\s*ON\s+PRIMARY", ")", Options);
+			sql = Regex.Replace(sql, @"\bCOUNTER\b", "INTEGER PRIMARY KEY AUTOINCREMENT", Options);
 			sql = Regex.Replace(sql, @"\btimestamp\s+NOT\s+NULL", "BLOB", Options);
 			sql = Regex.Replace(sql, @"DEFAULT\s*\(\s*getdate\(\)\s*\)", "DEFAULT CURRENT_TIMESTAMP", Options);
 			sql = Regex.Replace(sql, @"\((\s*max\s*)\)", string.Empty, Options);

@@ -90,6 +90,23 @@ namespace FitPro.Tests
         }
 
         [Fact]
+        public void FitTestRecordReadsBackItsOwnExportLine()
+        {
+            ProtocolRecord protocol = new ProtocolRecord { Delimiter = ',' };
+            protocol.FromDelimitedString(DefaultProtocolSettings.Protocols[0]);
+            protocol.ProtocolAlgorithm = (int)ProtocolRecord.Algorithm.FAST_FIT;
+            FitTestDataRecord record = new FitTestDataRecord { Protocol = protocol, Delimiter = '\t', OverallFitFactor = 150 };
+            record.Person.LastName = "LEE";
+
+            // A backup line holds every block, the protocol's algorithm included (DatabaseBackup / DatabaseRestore).
+            FitTestDataRecord restored = new FitTestDataRecord { Delimiter = '\t' };
+            restored.FromDelimitedString(record.ToDelimitedString());
+            Assert.Equal("LEE", restored.Person.LastName);
+            Assert.Equal(150, restored.OverallFitFactor);
+            Assert.Equal((int)ProtocolRecord.Algorithm.FAST_FIT, restored.Protocol.ProtocolAlgorithm);
+        }
+
+        [Fact]
         public void DefaultProtocolsAreParsableRecords()
         {
             List<string[]> names = DefaultProtocolSettings.GetNamesAndDescriptionsOfDefaultProtocols();

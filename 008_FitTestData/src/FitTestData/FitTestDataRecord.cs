@@ -26,7 +26,7 @@ namespace FitTestData
         /// <summary>
         /// Maximum number of data fields expected for a fit test data record.
         /// </summary>
-        private const int dsMaxFields = 96;
+        private const int dsMaxFields = 98;
 
         /// <summary>
         /// Number of store exercise results.
@@ -642,7 +642,7 @@ namespace FitTestData
         public void FromDelimitedString(string delimitedString)
         {
             // The count is checked before trimming, so a trailing delimiter adds an empty token
-            // that counts toward the limit of 96.
+            // that counts toward the limit of 98.
             string[] token = delimitedString.Split(delimiter);
             if ((token.Length < dsMinFields) || (token.Length > dsMaxFields))
             {
@@ -717,11 +717,10 @@ namespace FitTestData
                     maskToken[i] = token[tk++];
                 }
                 maskRecord = new MaskRecord(maskToken);
-                // The protocol block is taken as exactly 43 tokens. With 31 + 15 + 8 + 43 = 97
-                // fields a full record is longer than dsMaxFields, so FromDelimitedString rejects
-                // it before this point is reached.
-                string[] protocolToken = new string[43];
-                for (int i = 0; i < 43; i++)
+                // The protocol block is the rest: 43 tokens, or 44 with the algorithm, so a full
+                // record has 31 + 15 + 8 + 44 = 98 fields.
+                string[] protocolToken = new string[token.Length - tk];
+                for (int i = 0; i < protocolToken.Length; i++)
                 {
                     protocolToken[i] = token[tk++];
                 }
