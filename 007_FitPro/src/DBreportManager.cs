@@ -63,15 +63,15 @@ namespace FitPro
             {
                 { ">", SearchCriteria.Comparer.GreaterThan },
                 { "GREATER THAN", SearchCriteria.Comparer.GreaterThan },
-                { ">=", SearchCriteria.Comparer.GreaterThanOrEquals },
-                { "GREATER THAN OR EQUAL TO", SearchCriteria.Comparer.GreaterThanOrEquals },
+                { ">=", SearchCriteria.Comparer.GreaterThanOrEqualTo },
+                { "GREATER THAN OR EQUAL TO", SearchCriteria.Comparer.GreaterThanOrEqualTo },
                 { "<", SearchCriteria.Comparer.LessThan },
                 { "LESS THAN", SearchCriteria.Comparer.LessThan },
-                { "<=", SearchCriteria.Comparer.LessThanOrEquals },
-                { "LESS THAN OR EQUAL TO", SearchCriteria.Comparer.LessThanOrEquals },
-                { "=", SearchCriteria.Comparer.Equals },
-                { "EQUAL TO", SearchCriteria.Comparer.Equals },
-                { "!=", SearchCriteria.Comparer.NotEquals },
+                { "<=", SearchCriteria.Comparer.LessThanOrEqualTo },
+                { "LESS THAN OR EQUAL TO", SearchCriteria.Comparer.LessThanOrEqualTo },
+                { "=", SearchCriteria.Comparer.EqualTo },
+                { "EQUAL TO", SearchCriteria.Comparer.EqualTo },
+                { "!=", SearchCriteria.Comparer.NotEqualTo },
                 { "LIKE", SearchCriteria.Comparer.Like }
             };
 
@@ -205,7 +205,7 @@ namespace FitPro
 
             // An equals test on a date is widened to the whole day, 00:00:00 through 23:59:59,
             // because stored values carry a time of day and an exact match would almost never hit.
-            if (cond0 == SearchCriteria.Comparer.Equals && rep.m_strFilter0DataType != null &&
+            if (cond0 == SearchCriteria.Comparer.EqualTo && rep.m_strFilter0DataType != null &&
                 rep.m_strFilter0DataType == "System.DateTime")
             {
                 // special case, if = then range for any time that day
@@ -214,12 +214,12 @@ namespace FitPro
 
                 //------- add as GTE
                 var dt0 = new DateTime(dtVal0.Year, dtVal0.Month, dtVal0.Day, 0, 0, 0);
-                var crit0 = new SearchCriteria(rep.m_strFilter0, SearchCriteria.Comparer.GreaterThanOrEquals, dt0);
+                var crit0 = new SearchCriteria(rep.m_strFilter0, SearchCriteria.Comparer.GreaterThanOrEqualTo, dt0);
                 expr0.Add(crit0);
 
                 //------- add as LTE
                 var dt1 = new DateTime(dtVal0.Year, dtVal0.Month, dtVal0.Day, 23, 59, 59);
-                var crit1 = new SearchCriteria(rep.m_strFilter0, SearchCriteria.Comparer.LessThanOrEquals, dt1);
+                var crit1 = new SearchCriteria(rep.m_strFilter0, SearchCriteria.Comparer.LessThanOrEqualTo, dt1);
                 expr0.Add(crit1);
             }
             else
@@ -250,7 +250,7 @@ namespace FitPro
                         // use year1
                         crit0 = new SearchCriteria(rep.m_strFilter0, cond0, dt0yr1);
                     }
-                    else if (cond0 == SearchCriteria.Comparer.GreaterThanOrEquals)
+                    else if (cond0 == SearchCriteria.Comparer.GreaterThanOrEqualTo)
                     {
                         // ">=" (GTE)
                         // use year0
@@ -263,7 +263,7 @@ namespace FitPro
                         // use year0
                         crit0 = new SearchCriteria(rep.m_strFilter0, cond0, dt0yr0);
                     }
-                    else if (cond0 == SearchCriteria.Comparer.LessThanOrEquals)
+                    else if (cond0 == SearchCriteria.Comparer.LessThanOrEqualTo)
                     {
                         // "<=" (LTE)
 
@@ -300,16 +300,16 @@ namespace FitPro
                 SearchCriteria crit1;
                 // The second filter gets the same whole-day widening for equals on dates as the
                 // first.
-                if (cond1 == SearchCriteria.Comparer.Equals && rep.m_strFilter1DataType != null &&
+                if (cond1 == SearchCriteria.Comparer.EqualTo && rep.m_strFilter1DataType != null &&
                     rep.m_strFilter1DataType == "System.DateTime")
                 {
                     var dtVal1 = DateTime.Parse(rep.m_strValue1, enCulture);
 
                     var dt1yr0 = new DateTime(dtVal1.Year, dtVal1.Month, dtVal1.Day, 0, 0, 0);
-                    var crit0 = new SearchCriteria(rep.m_strFilter1, SearchCriteria.Comparer.GreaterThanOrEquals, dt1yr0);
+                    var crit0 = new SearchCriteria(rep.m_strFilter1, SearchCriteria.Comparer.GreaterThanOrEqualTo, dt1yr0);
                     joinedExpr0.Add(crit0);
                     var dt1yr1 = new DateTime(dtVal1.Year, dtVal1.Month, dtVal1.Day, 23, 59, 59);
-                    var critLte = new SearchCriteria(rep.m_strFilter1, SearchCriteria.Comparer.LessThanOrEquals, dt1yr1);
+                    var critLte = new SearchCriteria(rep.m_strFilter1, SearchCriteria.Comparer.LessThanOrEqualTo, dt1yr1);
                     joinedExpr0.Add(critLte);
                 }
                 else
@@ -332,7 +332,7 @@ namespace FitPro
                             // use year1
                             crit1 = new SearchCriteria(rep.m_strFilter1, cond1, dt1yr1);
                         }
-                        else if (cond1 == SearchCriteria.Comparer.GreaterThanOrEquals)
+                        else if (cond1 == SearchCriteria.Comparer.GreaterThanOrEqualTo)
                         {
                             // ">=" (GTE)
 
@@ -346,7 +346,7 @@ namespace FitPro
                             // use year0
                             crit1 = new SearchCriteria(rep.m_strFilter1, cond1, dt1yr0);
                         }
-                        else if (cond1 == SearchCriteria.Comparer.LessThanOrEquals)
+                        else if (cond1 == SearchCriteria.Comparer.LessThanOrEqualTo)
                         {
                             // "<=" (LTE)
 
@@ -974,7 +974,7 @@ namespace FitPro
 
                 // Only not-inactive people come back here, so the join below drops tests for
                 // inactive people.
-                database.SearchPeople(new SearchExpression("PersonInactive", SearchCriteria.Comparer.NotEquals, true), out pplds);
+                database.SearchPeople(new SearchExpression("PersonInactive", SearchCriteria.Comparer.NotEqualTo, true), out pplds);
 
                 // open a db to people & their last fittest, and get last due date
                 DataSet fitds;
@@ -1173,7 +1173,7 @@ namespace FitPro
                 // open a database to not-inactive people
                 DataSet pplds;
 
-                database.SearchPeople(new SearchExpression("PersonInactive", SearchCriteria.Comparer.NotEquals, true), out pplds);
+                database.SearchPeople(new SearchExpression("PersonInactive", SearchCriteria.Comparer.NotEqualTo, true), out pplds);
 
                 // open a db to people & their last fittest, and get last due date
                 DataSet fitds;

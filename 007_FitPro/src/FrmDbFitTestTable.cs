@@ -216,7 +216,7 @@ namespace FitPro
         {
             if (selectedFitTestDataRecord != null)
             {
-                FitTestGUI.RespiratorEditorForm respMgr = new FitTestGUI.RespiratorEditorForm(database, selectedFitTestDataRecord.Mask, FitTestGUI.RespiratorEditorForm.StartState.SHOW_DESCRIPTION);
+                FitTestGUI.RespiratorEditorForm respMgr = new FitTestGUI.RespiratorEditorForm(database, selectedFitTestDataRecord.Mask, FitTestGUI.RespiratorEditorForm.StartState.ViewOnly);
                 respMgr.ShowDialog();
             }
         }

@@ -526,7 +526,7 @@ namespace FitPro
             if (model == String.Empty)
                 return false;
 
-            SearchExpression se = new SearchExpression("Model", SearchCriteria.Comparer.Equals, model);
+            SearchExpression se = new SearchExpression("Model", SearchCriteria.Comparer.EqualTo, model);
             DataSet results;
             if (database.SearchProtocol(se, out results, new String[] { "Name" }, null))
             {
@@ -614,8 +614,8 @@ namespace FitPro
         private void getSelectedProtocol()
         {
             // The match needs both name and model. If several rows match, only the first is used.
-            SearchExpression se = new SearchExpression("Name", SearchCriteria.Comparer.Equals, FDPrTbl_CbxProtList.Text);
-            se.Add("Model", SearchCriteria.Comparer.Equals, FDPrTbl_CbxModelName.Text);
+            SearchExpression se = new SearchExpression("Name", SearchCriteria.Comparer.EqualTo, FDPrTbl_CbxProtList.Text);
+            se.Add("Model", SearchCriteria.Comparer.EqualTo, FDPrTbl_CbxModelName.Text);
             List<ProtocolRecord> recList;
             if (database.SearchProtocol(se, out recList, null) && recList.Count > 0)
             {

@@ -6,7 +6,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 
 using FitTestData;
-using FitTestDefaultProtocolSettings;
 using FitTestReportModule;
 using FitTestGUI;
 using FitTestCommon;
@@ -86,11 +85,11 @@ namespace FitPro
             // Any stored value other than the two tested maps to passed-only. Do-not-save is
             // hidden and disabled in the designer, but a stored DO_NOT_SAVE still checks it and is
             // saved back unchanged.
-            if (FPsetMgr.set.AutoSaveOption == FitProConstants.TY_SAVE_OPTIONS.SAVE_ALL_FIT_TESTS)
+            if (FPsetMgr.set.AutoSaveOption == FitProConstants.TY_SAVE_OPTIONS.SAVE_ALL)
             {
                 FFGlbOpt_RbtSaveAllFitTests.Checked = true;
             }
-            else if (FPsetMgr.set.AutoSaveOption == FitProConstants.TY_SAVE_OPTIONS.DO_NOT_SAVE)
+            else if (FPsetMgr.set.AutoSaveOption == FitProConstants.TY_SAVE_OPTIONS.SAVE_NONE)
             {
                 FFGlbOpt_RbtSaveDoNotSave.Checked = true;
             }
@@ -101,11 +100,11 @@ namespace FitPro
 
             // The same fallback applies here. Print-all is hidden and disabled, but a stored
             // PRINT_ALL_FIT_TESTS still selects it.
-            if (FPsetMgr.set.AutoRPPrintOption == FitProConstants.TY_PRINT_OPTIONS.DO_NOT_PRINT)
+            if (FPsetMgr.set.AutoRPPrintOption == FitProConstants.TY_PRINT_OPTIONS.PRINT_NONE)
             {
                 FFGlbOpt_RbtPrintDoNotPrint.Checked = true;
             }
-            else if (FPsetMgr.set.AutoRPPrintOption == FitProConstants.TY_PRINT_OPTIONS.PRINT_ALL_FIT_TESTS)
+            else if (FPsetMgr.set.AutoRPPrintOption == FitProConstants.TY_PRINT_OPTIONS.PRINT_ALL)
             {
                 FFGlbOpt_RbtPrintAllFitTests.Checked = true;
             }
@@ -229,28 +228,28 @@ namespace FitPro
 
             if (FFGlbOpt_RbtSaveAllFitTests.Checked)
             {
-                FPsetMgr.set.AutoSaveOption = FitProConstants.TY_SAVE_OPTIONS.SAVE_ALL_FIT_TESTS;
+                FPsetMgr.set.AutoSaveOption = FitProConstants.TY_SAVE_OPTIONS.SAVE_ALL;
             }
             else if (FFGlbOpt_RbtSaveDoNotSave.Checked)
             {
-                FPsetMgr.set.AutoSaveOption = FitProConstants.TY_SAVE_OPTIONS.DO_NOT_SAVE;
+                FPsetMgr.set.AutoSaveOption = FitProConstants.TY_SAVE_OPTIONS.SAVE_NONE;
             }
             else
             {
-                FPsetMgr.set.AutoSaveOption = FitProConstants.TY_SAVE_OPTIONS.SAVE_PASSED_ONLY;
+                FPsetMgr.set.AutoSaveOption = FitProConstants.TY_SAVE_OPTIONS.SAVE_PASSED;
             }
 
             if (FFGlbOpt_RbtPrintPassedFitTestsOnly.Checked)
             {
-                FPsetMgr.set.AutoRPPrintOption = FitProConstants.TY_PRINT_OPTIONS.PRINT_PASSED_ONLY;
+                FPsetMgr.set.AutoRPPrintOption = FitProConstants.TY_PRINT_OPTIONS.PRINT_PASSED;
             }
             else if (FFGlbOpt_RbtPrintAllFitTests.Checked)
             {
-                FPsetMgr.set.AutoRPPrintOption = FitProConstants.TY_PRINT_OPTIONS.PRINT_ALL_FIT_TESTS;
+                FPsetMgr.set.AutoRPPrintOption = FitProConstants.TY_PRINT_OPTIONS.PRINT_ALL;
             }
             else
             {
-                FPsetMgr.set.AutoRPPrintOption = FitProConstants.TY_PRINT_OPTIONS.DO_NOT_PRINT;
+                FPsetMgr.set.AutoRPPrintOption = FitProConstants.TY_PRINT_OPTIONS.PRINT_NONE;
             }
 
             // The spinner is limited to 1 to 9, so the short conversion cannot overflow.

@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 
 using FitTestCommon;
-using FitTestData.Classes;
 using FitTestData;
 using FitTestGUI;
 using FitTestSettings;

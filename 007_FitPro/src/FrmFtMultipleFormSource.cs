@@ -4,7 +4,6 @@ using System.Linq;
 using System.Windows.Forms;
 
 using FitTestSettings;
-using FitTestData.Classes;
 using FitTestGUI;
 using FitTestData;
 using PortaCountModule;
@@ -47,19 +46,19 @@ namespace FitPro
             // saving passed tests only.
             switch (FPsetMgr.set.AutoSaveOption)
             {
-                case FitTestData.FitProConstants.TY_SAVE_OPTIONS.eYsoSAVE_ALL_TESTS:
+                case FitTestData.FitProConstants.TY_SAVE_OPTIONS.SAVE_ALL:
                     option.SaveAll = true;
                     option.SavePassed = !option.SaveAll;
                     option.SaveNone = !option.SaveAll;
                     break;
 
-                case FitTestData.FitProConstants.TY_SAVE_OPTIONS.eYsoSAVE_PASSED_ONLY:
+                case FitTestData.FitProConstants.TY_SAVE_OPTIONS.SAVE_PASSED:
                     option.SavePassed = true;
                     option.SaveAll = !option.SavePassed;
                     option.SaveNone = !option.SavePassed;
                     break;
 
-                case FitTestData.FitProConstants.TY_SAVE_OPTIONS.eYsoNO_SAVE:
+                case FitTestData.FitProConstants.TY_SAVE_OPTIONS.SAVE_NONE:
                     option.SaveNone = true;
                     option.SavePassed = !option.SaveNone;
                     option.SaveAll = !option.SaveNone;
@@ -77,19 +76,19 @@ namespace FitPro
             // back to printing nothing.
             switch (FPsetMgr.set.AutoRPPrintOption)
             {
-                case FitTestData.FitProConstants.TY_PRINT_OPTIONS.eYpoPRINT_ALL_TESTS:
+                case FitTestData.FitProConstants.TY_PRINT_OPTIONS.PRINT_ALL:
                     option.PrintAll = true;
                     option.PrintPassed = !option.PrintAll;
                     option.PrintNone = !option.PrintAll;
                     break;
 
-                case FitTestData.FitProConstants.TY_PRINT_OPTIONS.eYpoPRINT_PASSED_ONLY:
+                case FitTestData.FitProConstants.TY_PRINT_OPTIONS.PRINT_PASSED:
                     option.PrintPassed = true;
                     option.PrintAll = !option.PrintPassed;
                     option.PrintNone = !option.PrintPassed;
                     break;
 
-                case FitTestData.FitProConstants.TY_PRINT_OPTIONS.eYpoNO_PRINT:
+                case FitTestData.FitProConstants.TY_PRINT_OPTIONS.PRINT_NONE:
                     option.PrintNone = true;
                     option.PrintPassed = !option.PrintNone;
                     option.PrintAll = !option.PrintNone;

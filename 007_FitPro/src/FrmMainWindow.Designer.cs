@@ -48,6 +48,8 @@ namespace FitPro
             this.createNewLinkToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.removeLinkToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.toolStripMenuItem2 = new System.Windows.Forms.ToolStripMenuItem();
+            this.MenuDatabaseBackup = new System.Windows.Forms.ToolStripMenuItem();
+            this.MenuDatabaseRestore = new System.Windows.Forms.ToolStripMenuItem();
             this.MenuPortaCount = new System.Windows.Forms.ToolStripMenuItem();
             this.MenuPortaCountFitTest = new System.Windows.Forms.ToolStripMenuItem();
             this.MenuPortaCountRealTime = new System.Windows.Forms.ToolStripMenuItem();
@@ -145,7 +147,9 @@ namespace FitPro
             this.toolStripSeparator5,
             this.MenuDatabaseChangeActive,
             this.MenuDatabaseNewLink,
-            this.toolStripMenuItem2});
+            this.toolStripMenuItem2,
+            this.MenuDatabaseBackup,
+            this.MenuDatabaseRestore});
             this.MenuDatabase.Name = "MenuDatabase";
             this.MenuDatabase.Size = new System.Drawing.Size(67, 20);
             this.MenuDatabase.Text = "&Database";
@@ -235,6 +239,20 @@ namespace FitPro
             this.toolStripMenuItem2.Size = new System.Drawing.Size(262, 22);
             this.toolStripMenuItem2.Text = "DATA_RECORD_TOOLS_MENU";
             this.toolStripMenuItem2.Click += new System.EventHandler(this.dataRecordToolsToolStripMenuItem_Click);
+            // 
+            // MenuDatabaseBackup
+            // 
+            this.MenuDatabaseBackup.Name = "MenuDatabaseBackup";
+            this.MenuDatabaseBackup.Size = new System.Drawing.Size(262, 22);
+            this.MenuDatabaseBackup.Text = "DATABASE_BACKUP_MENU";
+            this.MenuDatabaseBackup.Click += new System.EventHandler(this.MenuDatabaseBackup_Click);
+            // 
+            // MenuDatabaseRestore
+            // 
+            this.MenuDatabaseRestore.Name = "MenuDatabaseRestore";
+            this.MenuDatabaseRestore.Size = new System.Drawing.Size(262, 22);
+            this.MenuDatabaseRestore.Text = "DATABASE_RESTORE_MENU";
+            this.MenuDatabaseRestore.Click += new System.EventHandler(this.MenuDatabaseRestore_Click);
             // 
             // MenuPortaCount
             // 
@@ -676,6 +694,8 @@ namespace FitPro
         private System.Windows.Forms.ToolStripMenuItem createNewLinkToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem removeLinkToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem toolStripMenuItem2;
+        private System.Windows.Forms.ToolStripMenuItem MenuDatabaseBackup;
+        private System.Windows.Forms.ToolStripMenuItem MenuDatabaseRestore;
         private System.Windows.Forms.ToolStripSeparator toolStripSeparator7;
     }
 }

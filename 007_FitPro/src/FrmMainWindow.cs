@@ -197,7 +197,7 @@ namespace FitPro
             // DbError.
             if (FitPro.FrmMainWindow.FPsetMgr.set.DefaultProtSet == false)
             {
-                FitTestGUI.FrmSelectExerciseProtocol selectProtocol = new FitTestGUI.FrmSelectExerciseProtocol();
+                FrmSelectExerciseProtocol selectProtocol = new FrmSelectExerciseProtocol();
 
                 DialogResult result = selectProtocol.ShowDialog();
                 if (result == DialogResult.Cancel)
@@ -700,7 +700,7 @@ namespace FitPro
             Cursor.Current = Cursors.WaitCursor;
             String saveProtocolName = FPsetMgr.set.DefaultProtName;
             string modelName = FPsetMgr.set.PortaCountModelName;
-            FitTestGUI.FrmDbProtocolTable dbpt = new FrmDbProtocolTable(saveProtocolName, modelName, false);
+            FrmDbProtocolTable dbpt = new FrmDbProtocolTable(saveProtocolName, modelName, false);
             dbpt.ShowDialog();
         }
 
@@ -958,7 +958,7 @@ namespace FitPro
                 // it before the dialog opens.
                 PersCurrentDB.SelectedProtocolName = FPsetMgr.set.DefaultProtName;    // today's selected protocol
 
-                FitTestGUI.FrmFtMultiple FitTest = new FrmFtMultiple(); ;
+                FrmFtMultiple FitTest = new FrmFtMultiple(); ;
                 FitTest.Owner = this;
 
                 System.Windows.Forms.DialogResult dr = FitTest.ShowDialog();

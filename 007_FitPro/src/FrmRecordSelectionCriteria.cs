@@ -579,7 +579,7 @@ namespace FitPro
                     FitTestData.SearchExpression sexpExpInactiveFlag =
                             new FitTestData.SearchExpression(
                                     "PersonInactive",
-                                    FitTestData.SearchCriteria.Comparer.Equals,
+                                    FitTestData.SearchCriteria.Comparer.EqualTo,
                                     true);
                     ret = database.SearchPeople(sexpExpInactiveFlag, out dataSet, cols, cols);
                 }

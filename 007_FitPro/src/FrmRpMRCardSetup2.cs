@@ -138,11 +138,11 @@ namespace FitPro
             string firstName = store[1].Trim();
             string idstring = store[2].Trim();
 
-            SearchExpression expression = new SearchExpression("Person.LastName", SearchCriteria.Comparer.Equal, lastName);
-            expression.Add("Person.FirstName", SearchCriteria.Comparer.Equal, firstName);
-            expression.Add("Person.IdNumber", SearchCriteria.Comparer.Equal, idstring);
+            SearchExpression expression = new SearchExpression("Person.LastName", SearchCriteria.Comparer.EqualTo, lastName);
+            expression.Add("Person.FirstName", SearchCriteria.Comparer.EqualTo, firstName);
+            expression.Add("Person.IdNumber", SearchCriteria.Comparer.EqualTo, idstring);
 
-            expression.JoinOperator = SearchExpression.Joiner.AND;
+            expression.JoinOperator = SearchExpression.Joiner.And;
 
             List<FitTestDataRecord> results;
 

@@ -488,6 +488,11 @@ namespace FitPro
             PrinterSettings.StringCollection sc = PrinterSettings.InstalledPrinters;
             string strDefaultPrinterName = Utils.instance.GetDefaultPrinterName();
             PrinterSettings p10 = new 	PrinterSettings();
+            // As in ReadCardSettings: the Device value is "name,driver,port"; only the name is a
+            // printer name.
+            int nDefIndex = strDefaultPrinterName.IndexOf(',');
+            if (nDefIndex != -1)
+                strDefaultPrinterName = strDefaultPrinterName.Substring(0, nDefIndex);
             p10.PrinterName = strDefaultPrinterName;
             // Check to make sure printer is installed and valid
             if (p10.IsValid == false)

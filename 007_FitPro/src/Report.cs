@@ -16,6 +16,16 @@ namespace FitPro
 	/// </summary>
 	public class Report
 	{
+		/// <summary>
+		/// The nine fixed reports 0-8 of the report settings file; a higher index is a user's custom report.
+		/// </summary>
+		public enum ReportType { ALLPEO, ALLRESP, BPASS, FTEST, DQNFT, FFT, FMATCH, RTFIT, COMBTEST }
+
+		/// <summary>
+		/// Report list positions (FitProConstants.REPORT_INDEX): the multi-respirator card and the last fixed report.
+		/// </summary>
+		public enum REPORT { MASKCHECK = (int)FitProConstants.REPORT_INDEX.FITTEST_MRCARD_INDEX, TEST_TAKEN = (int)FitProConstants.REPORT_INDEX.CUSTOM_RPT_INDEX }
+
 		#region report properties
 
 		/// <summary>

@@ -2,7 +2,6 @@ using System;
 using System.Drawing.Printing;
 using System.Linq;
 using System.Windows.Forms;
-using FitProGlobals;
 using FitTestData;
 using FitTestReportModule;
 using TranslationConnector;
