@@ -190,7 +190,6 @@ namespace PortaCountEmulator
                 if (pendingLog.Count > 0)
                 {
                     listLog.Items.AddRange(pendingLog.ToArray());
-                    listLog.TopIndex = listLog.Items.Count - 1;
                     pendingLog.Clear();
                 }
                 if (closeRequested)
