@@ -33,8 +33,9 @@ namespace FitPro.Tests
             }
             finally
             {
+                // The domain is left loaded: Mono 6.8 corrupts its own state now and then when
+                // domains are unloaded (native crashes later in the run).
                 Environment.CurrentDirectory = folder;
-                AppDomain.Unload(domain);
             }
         }
 
