@@ -6,20 +6,38 @@ namespace FitPro
 	/// <summary>
 	/// Second card options page: the test method line printed on every fit test card (report settings,
 	/// section Card, MethodLine). OK stores it in the report settings file; Cancel keeps the old
-	/// line.
+	/// line. The first page (FrmRpCardFirstTime) is the same form for the company line.
 	/// </summary>
 	public class FrmRpCardSettings : Form
 	{
-		private Label FRCrdSet_lbl1;
-		private TextBox FRCrdSet_txtMethodLine;
-		private Button FRCrdSet_btnOK;
-		private Button FRCrdSet_btnCancel;
+		private Label FRCrd_lbl1;
+		private TextBox FRCrd_txtLine;
+		private Button FRCrd_btnOK;
+		private Button FRCrd_btnCancel;
 		private QuabeLix.TeldeviaStringDBManager stringDBManager1;
 		private ReportSettingsManager m_ReportSettingsMgr = ReportSettingsManager.instance;
+		private readonly Func<string> readLine;
+		private readonly Action<string> storeLine;
 
 		public FrmRpCardSettings()
+			: this("Test method line printed on the fit test cards")
+		{
+			readLine = () => m_ReportSettingsMgr.m_strMethodLine;
+			storeLine = line => m_ReportSettingsMgr.m_strMethodLine = line;
+		}
+
+		protected FrmRpCardSettings(string lineLabel, Func<string> readLine, Action<string> storeLine)
+			: this(lineLabel)
+		{
+			this.readLine = readLine;
+			this.storeLine = storeLine;
+		}
+
+		private FrmRpCardSettings(string lineLabel)
 		{
 			InitializeComponent();
+			FRCrd_lbl1.Text = lineLabel;
+			Name = GetType().Name;
 		}
 
 		private void FrmRpCardSettings_Load(object sender, EventArgs e)
@@ -28,53 +46,51 @@ namespace FitPro
 			stringDBManager1.Add(this);
 			stringDBManager1.SetCurrentLanguageByIndex(FitProSettingsManager.instance.set.LanguageCode);
 			stringDBManager1.UpdateStrings();
-			FRCrdSet_txtMethodLine.Text = m_ReportSettingsMgr.m_strMethodLine;
+			FRCrd_txtLine.Text = readLine();
 		}
 
-		private void FRCrdSet_btnOK_Click(object sender, EventArgs e)
+		private void FRCrd_btnOK_Click(object sender, EventArgs e)
 		{
-			m_ReportSettingsMgr.m_strMethodLine = FRCrdSet_txtMethodLine.Text;
+			storeLine(FRCrd_txtLine.Text);
 			m_ReportSettingsMgr.StoreAllValuesToReportINIfile();
 		}
 
 		private void InitializeComponent()
 		{
-			FRCrdSet_lbl1 = new Label();
-			FRCrdSet_txtMethodLine = new TextBox();
-			FRCrdSet_btnOK = new Button();
-			FRCrdSet_btnCancel = new Button();
+			FRCrd_lbl1 = new Label();
+			FRCrd_txtLine = new TextBox();
+			FRCrd_btnOK = new Button();
+			FRCrd_btnCancel = new Button();
 			stringDBManager1 = new QuabeLix.TeldeviaStringDBManager();
 			SuspendLayout();
-			FRCrdSet_lbl1.AutoSize = true;
-			FRCrdSet_lbl1.Location = new System.Drawing.Point(12, 15);
-			FRCrdSet_lbl1.Name = "FRCrdSet_lbl1";
-			FRCrdSet_lbl1.Text = "Test method line printed on the fit test cards";
-			FRCrdSet_txtMethodLine.Location = new System.Drawing.Point(12, 40);
-			FRCrdSet_txtMethodLine.Name = "FRCrdSet_txtMethodLine";
-			FRCrdSet_txtMethodLine.Size = new System.Drawing.Size(360, 20);
-			FRCrdSet_btnOK.DialogResult = DialogResult.OK;
-			FRCrdSet_btnOK.Location = new System.Drawing.Point(216, 75);
-			FRCrdSet_btnOK.Name = "FRCrdSet_btnOK";
-			FRCrdSet_btnOK.Size = new System.Drawing.Size(75, 23);
-			FRCrdSet_btnOK.Text = "&OK";
-			FRCrdSet_btnOK.Click += new EventHandler(FRCrdSet_btnOK_Click);
-			FRCrdSet_btnCancel.DialogResult = DialogResult.Cancel;
-			FRCrdSet_btnCancel.Location = new System.Drawing.Point(297, 75);
-			FRCrdSet_btnCancel.Name = "FRCrdSet_btnCancel";
-			FRCrdSet_btnCancel.Size = new System.Drawing.Size(75, 23);
-			FRCrdSet_btnCancel.Text = "&Cancel";
+			FRCrd_lbl1.AutoSize = true;
+			FRCrd_lbl1.Location = new System.Drawing.Point(12, 15);
+			FRCrd_lbl1.Name = "FRCrd_lbl1";
+			FRCrd_txtLine.Location = new System.Drawing.Point(12, 40);
+			FRCrd_txtLine.Name = "FRCrd_txtLine";
+			FRCrd_txtLine.Size = new System.Drawing.Size(360, 20);
+			FRCrd_btnOK.DialogResult = DialogResult.OK;
+			FRCrd_btnOK.Location = new System.Drawing.Point(216, 75);
+			FRCrd_btnOK.Name = "FRCrd_btnOK";
+			FRCrd_btnOK.Size = new System.Drawing.Size(75, 23);
+			FRCrd_btnOK.Text = "&OK";
+			FRCrd_btnOK.Click += new EventHandler(FRCrd_btnOK_Click);
+			FRCrd_btnCancel.DialogResult = DialogResult.Cancel;
+			FRCrd_btnCancel.Location = new System.Drawing.Point(297, 75);
+			FRCrd_btnCancel.Name = "FRCrd_btnCancel";
+			FRCrd_btnCancel.Size = new System.Drawing.Size(75, 23);
+			FRCrd_btnCancel.Text = "&Cancel";
 			stringDBManager1.TranslationFileName = "xlation.data.tbl";
-			AcceptButton = FRCrdSet_btnOK;
-			CancelButton = FRCrdSet_btnCancel;
+			AcceptButton = FRCrd_btnOK;
+			CancelButton = FRCrd_btnCancel;
 			ClientSize = new System.Drawing.Size(384, 110);
-			Controls.Add(FRCrdSet_lbl1);
-			Controls.Add(FRCrdSet_txtMethodLine);
-			Controls.Add(FRCrdSet_btnOK);
-			Controls.Add(FRCrdSet_btnCancel);
+			Controls.Add(FRCrd_lbl1);
+			Controls.Add(FRCrd_txtLine);
+			Controls.Add(FRCrd_btnOK);
+			Controls.Add(FRCrd_btnCancel);
 			FormBorderStyle = FormBorderStyle.FixedDialog;
 			MaximizeBox = false;
 			MinimizeBox = false;
-			Name = "FrmRpCardSettings";
 			StartPosition = FormStartPosition.CenterParent;
 			Text = "Fit test card";
 			Load += new EventHandler(FrmRpCardSettings_Load);
