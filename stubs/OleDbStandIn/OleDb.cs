@@ -63,7 +63,7 @@ namespace OleDbStandIn
 		public OleDbTransaction BeginTransaction()
 		{
 			// Deferred, so that a second connection may still write until this one does (ReadCommitted maps to a deferred lock).
-			return new OleDbTransaction(this, Inner.BeginTransaction(IsolationLevel.ReadCommitted));
+			return new OleDbTransaction(Inner.BeginTransaction(IsolationLevel.ReadCommitted));
 		}
 
 		public void Close()
@@ -85,15 +85,11 @@ namespace OleDbStandIn
 	public class OleDbTransaction : IDisposable
 	{
 		internal SqliteTransaction Inner;
-		private readonly OleDbConnection connection;
 
-		internal OleDbTransaction(OleDbConnection connection, SqliteTransaction inner)
+		internal OleDbTransaction(SqliteTransaction inner)
 		{
-			this.connection = connection;
 			Inner = inner;
 		}
-
-		public OleDbConnection Connection { get { return connection; } }
 
 		public void Commit()
 		{
