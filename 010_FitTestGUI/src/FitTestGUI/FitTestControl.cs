@@ -692,7 +692,7 @@ namespace FitTestGUI
         public Point AmbientMax { get { return ambientMax; } set { ambientMax = value; } }
         public bool TestPassed { get { return testPassed; } set { testPassed = value; } }
         public bool TestDone { get { return testDone; } set { testDone = value; } }
-        public bool DailyCheckIsCurrent { set { dailyCheckIsCurrent = value; } }
+        public bool DailyCheckIsCurrent { get { return dailyCheckIsCurrent; } set { dailyCheckIsCurrent = value; } }
         public FitTestData.MaskRecord SelectedMask { get { return selectedMask; } set { selectedMask = value; } }
         public PCStatus PortaCountStatusFlag { get { return portaCountStatusFlag; } }
         public FTReadyStatus ReadyStatus { get { return readyStatus; } }
