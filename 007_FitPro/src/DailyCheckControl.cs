@@ -25,6 +25,7 @@ namespace FitPro
         List<Label> statusLabels = new List<Label>();
         List<DailyCheckParameters> runParameters = new List<DailyCheckParameters>();
         List<bool> running = new List<bool>();
+        List<EventHandler<DailyCheckStatusChangedEventArgs>> statusHandlers = new List<EventHandler<DailyCheckStatusChangedEventArgs>>();
 
         FlowLayoutPanel commandPanel = new FlowLayoutPanel();
         FlowLayoutPanel unitPanel = new FlowLayoutPanel();
@@ -92,7 +93,10 @@ namespace FitPro
                     units.Add(unit);
                     runParameters.Add(DCParameters);
                     running.Add(false);
-                    unit.dcStatusChanged += new EventHandler<DailyCheckStatusChangedEventArgs>(unit_dcStatusChanged);
+                    // A driver may raise the event with a helper object as sender, so each unit gets its own handler.
+                    EventHandler<DailyCheckStatusChangedEventArgs> handler = (sender, e) => unit_dcStatusChanged(unit, e);
+                    statusHandlers.Add(handler);
+                    unit.dcStatusChanged += handler;
                 }
             }
             n95CheckBox.Enabled = units.Exists(u => u.SupportsN95);
@@ -176,9 +180,9 @@ namespace FitPro
         protected override void OnHandleDestroyed(EventArgs e)
         {
             StopRunningChecks();
-            foreach (IPortaCount unit in units)
+            for (int i = 0; i < units.Count; i++)
             {
-                unit.dcStatusChanged -= unit_dcStatusChanged;
+                units[i].dcStatusChanged -= statusHandlers[i];
             }
             base.OnHandleDestroyed(e);
         }
@@ -186,13 +190,13 @@ namespace FitPro
         /// <summary>
         /// The driver reuses its status object, so the values are copied on its thread.
         /// </summary>
-        void unit_dcStatusChanged(object sender, DailyCheckStatusChangedEventArgs e)
+        void unit_dcStatusChanged(IPortaCount unit, DailyCheckStatusChangedEventArgs e)
         {
             DailyCheckStatus s = e.DailyCheckStatus;
             string[] values = { s.m_Status, s.m_Seconds, s.m_TotalSeconds, s.m_ParticleCount, s.m_ZeroCount, s.m_MaxFitFactor, s.m_ClassifierRatio, s.m_AmbientConcentration, s.m_MaskConcentration };
             if (IsHandleCreated)
             {
-                BeginInvoke((MethodInvoker)(() => StatusUpdate((IPortaCount)sender, values)));
+                BeginInvoke((MethodInvoker)(() => StatusUpdate(unit, values)));
             }
         }
 

@@ -24,6 +24,7 @@ namespace FitPro
         List<IPortaCount> units = new List<IPortaCount>();
         List<ProtocolRecord> protocols = new List<ProtocolRecord>();
         List<PersonRecord> people = new List<PersonRecord>();
+        List<EventHandler<FitTestStatusEventArgs>> statusHandlers = new List<EventHandler<FitTestStatusEventArgs>>();
 
         FlowLayoutPanel commandPanel = new FlowLayoutPanel();
         Panel unitPanel = new Panel();
@@ -145,7 +146,10 @@ namespace FitPro
                 ctl.DailyCheckIsCurrent = !portaCountManager.SupportsDailyCheck || lastCheck.IsCurrent;
                 ctl.Activate();
                 ctl.SetProtocolParameters(ProtocolFor(unit, null), unit.SupportsN95, unit.SupportsN99, true);
-                unit.ftStatusChanged += new EventHandler<FitTestStatusEventArgs>(unit_ftStatusChanged);
+                // A driver may raise the event with a helper object as sender, so each unit gets its own handler.
+                EventHandler<FitTestStatusEventArgs> handler = (sender, e) => unit_ftStatusChanged(unit, e);
+                statusHandlers.Add(handler);
+                unit.ftStatusChanged += handler;
             }
             unitPanel_Resize(this, EventArgs.Empty);
         }
@@ -153,9 +157,9 @@ namespace FitPro
         public void Deactivate()
         {
             StopRunningTests();
-            foreach (IPortaCount unit in units)
+            for (int i = 0; i < statusHandlers.Count; i++)
             {
-                unit.ftStatusChanged -= unit_ftStatusChanged;
+                units[i].ftStatusChanged -= statusHandlers[i];
             }
         }
 
@@ -241,11 +245,11 @@ namespace FitPro
         /// <summary>
         /// Status comes on the driver's thread; the unit's control is updated on this one.
         /// </summary>
-        void unit_ftStatusChanged(object sender, FitTestStatusEventArgs e)
+        void unit_ftStatusChanged(IPortaCount unit, FitTestStatusEventArgs e)
         {
             if (IsHandleCreated)
             {
-                BeginInvoke((MethodInvoker)(() => TestStatusUpdate((IPortaCount)sender, e.FitTestStatus)));
+                BeginInvoke((MethodInvoker)(() => TestStatusUpdate(unit, e.FitTestStatus)));
             }
         }
 

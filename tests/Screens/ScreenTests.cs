@@ -24,6 +24,11 @@ namespace FitPro.Tests
         {
             // The settings folder of the program (PersistentSettings) follows XDG_CONFIG_HOME, which the step sets.
             string config = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
+            // The program reads its string table beside the process's executable, which is the test runner here.
+            string bin = Path.GetDirectoryName(typeof(ScreenTests).Assembly.Location);
+            string table = Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), "xlation.data.tbl");
+            bool copyTable = !File.Exists(table);
+            if (copyTable) File.Copy(Path.Combine(bin, "xlation.data.tbl"), table);
             using (TempFolder settings = new TempFolder())
             using (TempFolder data = new TempFolder())
             {
@@ -34,6 +39,7 @@ namespace FitPro.Tests
                 finally
                 {
                     Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", config);
+                    if (copyTable) File.Delete(table);
                 }
             }
         }
@@ -44,6 +50,8 @@ namespace FitPro.Tests
         [Fact] public void DailyCheckOn803xIsSavedAndOpensTheFitTest() { Run("dailyCheckThenFitTest"); }
         [Fact] public void UnitWithExpiredDailyCheckCannotTest() { Run("expiredDailyCheck"); }
         [Fact] public void ProtocolWithoutRecordForTheUnitModelAbortsTheDashboard() { Run("protocolForOtherModel"); }
+        [Fact] public void DailyCheckOn8020MAsksForTheHepaFilter() { Run("dailyCheckOn8020M"); }
+        [Fact] public void FitTestOn8020MIsSavedWithItsFitFactor() { Run("fitTestOn8020M"); }
 
         // ---- steps, run inside the program's domain ----
 
@@ -183,6 +191,46 @@ namespace FitPro.Tests
             manager.SelectedModule.Disconnect();
         }
 
+        static void dailyCheckOn8020M(string settings, string data)
+        {
+            IFitTestDatabase db = Start(settings, data, "FTDriverModule_8020M", FitProConstants.TY_SAVE_OPTIONS.SAVE_ALL, FitProConstants.TY_PRINT_OPTIONS.PRINT_NONE);
+            using (Instrument8020MFixture unit = new Instrument8020MFixture())
+            {
+                unit.Simulate("ratio 1"); // nothing on the mask tube yet: it samples room air
+                PortaCountManager manager = PortaCountManager.Instance;
+                Assert.True(manager.Connect());
+                Assert.True(manager.LockUnits(true));
+                using (FrmFtDailyCheckMultiple form = new FrmFtDailyCheckMultiple(false))
+                {
+                    form.Show();
+                    GuiKit.Pump();
+                    DailyCheckControl check = GuiKit.Get<DailyCheckControl>(form, "dailyCheckCtl");
+                    GuiKit.Get<Button>(check, "startButton").PerformClick();
+                    Assert.True(PumpUntil(() => GuiKit.Get<Button>(check, "continueButton").Enabled, 60), "no ATTACH_HEPA");
+                    GuiKit.Get<Button>(check, "exitButton").PerformClick();
+                    GuiKit.Pump();
+                    Assert.False(form.Visible);
+                }
+            }
+        }
+
+        static void fitTestOn8020M(string settings, string data)
+        {
+            IFitTestDatabase db = Start(settings, data, "FTDriverModule_8020M", FitProConstants.TY_SAVE_OPTIONS.SAVE_ALL, FitProConstants.TY_PRINT_OPTIONS.PRINT_NONE);
+            using (Instrument8020MFixture unit = new Instrument8020MFixture())
+            {
+                unit.Simulate("ratio 0.002");
+                PortaCountManager manager = PortaCountManager.Instance;
+                Assert.True(manager.Connect());
+                Assert.True(manager.LockUnits(true));
+                db.SaveDailyCheckRecord(new DailyCheckRecord { SN = manager.unit(0).SN, DailyCheckPassed = true, TestDateTime = DateTime.Now });
+                FitTest(db, manager, "ONE");
+                FitTestDataRecord saved = Saved(db).Single();
+                Assert.True(saved.TestPassed);
+                Assert.InRange(saved.OverallFitFactor, 420, 600);
+            }
+        }
+
         // ---- the program's set-up, as FrmMainWindow does it ----
 
         /// <summary>
@@ -198,6 +246,10 @@ namespace FitPro.Tests
             Assert.True(DatabaseManager.Initialize(settings, data, GuiKit.AccessModule, "Default"));
             File.WriteAllText(settings + "PortaCountManager.cfg", module);
             PortaCountManager.SettingsFolder = settings;
+            // The main window's string table and its translation hook, which every screen's TranslateForm goes through.
+            FrmMainWindow main = new FrmMainWindow();
+            TranslationConnector.TranslationExtentions.TranslationDelegate = (TranslationConnector.TranslationExtentions.TranslationMethod)Delegate.CreateDelegate(
+                typeof(TranslationConnector.TranslationExtentions.TranslationMethod), main, "StaticTranslationDelegate");
             return DatabaseManager.GetCurrentDatabase();
         }
 
