@@ -175,6 +175,19 @@ namespace FitPro
         }
 
         /// <summary>
+        /// Mono does not dock a control in a form that sizes itself (AutoSize), so the control
+        /// takes its parent's client area, as Dock Fill gives it.
+        /// </summary>
+        protected override void OnParentChanged(EventArgs e)
+        {
+            if (Parent != null)
+            {
+                Size = Parent.ClientSize;
+            }
+            base.OnParentChanged(e);
+        }
+
+        /// <summary>
         /// However the form closes, running checks are stopped and the units left alone.
         /// </summary>
         protected override void OnHandleDestroyed(EventArgs e)

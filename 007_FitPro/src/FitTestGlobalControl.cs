@@ -76,6 +76,7 @@ namespace FitPro
                     FitTestControl ctl = new FitTestControlVertical(i, options.SuspectFF, options.SuspectFFlevel, ambientMax, options.HideIDnumber);
                     ctl.Top = 0;
                     ctl.Left = 0;
+                    FitLabelsToText(ctl);
                     ctl.MaskSelectionChanged += new EventHandler<MaskSelectionChangedEventArgs>(ctl_MaskSelectionChanged);
                     ctl.RequestAddNewPerson += new EventHandler<RequestAddNewPersonChangedEventArgs>(ctl_RequestAddNewPerson);
                     ctl.RequestAddNewRespirator += new EventHandler<RequestAddNewRespiratorChangedEventArgs>(ctl_RequestAddNewRespirator);
@@ -86,6 +87,26 @@ namespace FitPro
                 }
             }
             Size = MinimumSize = new Size(unitControls.Count == 0 ? 400 : unitControls[0].Width * unitControls.Count, MinimumHeight);
+        }
+
+        /// <summary>
+        /// The control is scaled to the screen font, which leaves its labels lower than the lines
+        /// of their own fonts, and Mono draws no text in a label lower than its line (and border):
+        /// each such label is made as high as its line, and shown over what it then overlaps.
+        /// </summary>
+        static void FitLabelsToText(Control control)
+        {
+            foreach (Control child in control.Controls)
+            {
+                Label label = child as Label;
+                int line = label == null ? 0 : label.Font.Height + (label.BorderStyle == BorderStyle.None ? 1 : 2);
+                if (line > child.Height)
+                {
+                    child.Height = line;
+                    child.BringToFront();
+                }
+                FitLabelsToText(child);
+            }
         }
 
         public int MinimumHeight
