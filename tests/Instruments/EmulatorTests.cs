@@ -248,6 +248,22 @@ namespace FitPro.Tests
         }
 
         [Fact]
+        public void ConsolesLeaveOtherWindowsUsableAndCloseOnDisconnect()
+        {
+            PortaCountManager manager = Emulator(2);
+            Func<Form[]> consoles = () => Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "PortaCountEmulatorConsole" && f.Visible).ToArray();
+            for (int i = 0; i < 100 && consoles().Length < 2; i++)
+                Thread.Sleep(100);
+            Assert.Equal(2, consoles().Length);
+            Assert.All(consoles(), c => Assert.False(c.Modal));
+
+            manager.SelectedModule.Disconnect();
+            for (int i = 0; i < 100 && consoles().Length > 0; i++)
+                Thread.Sleep(100);
+            Assert.Empty(consoles());
+        }
+
+        [Fact]
         public void NewUnitOrderIsApplied()
         {
             PortaCountManager manager = Emulator(2);

@@ -277,7 +277,7 @@ namespace FitPro.Tests
             Assert.True(PumpUntil(() => consoles().Length == units, 20));
             foreach (Form console in consoles())
             {
-                console.Invoke(new MethodInvoker(() => console.DialogResult = DialogResult.Cancel));
+                console.Invoke(new MethodInvoker(console.Close));
             }
             Assert.True(PumpUntil(() => !Application.OpenForms.Cast<Form>().Any(f => f.GetType().Name == "PortaCountEmulatorConsole" && f.Visible), 20), "consoles stay open");
             return manager;

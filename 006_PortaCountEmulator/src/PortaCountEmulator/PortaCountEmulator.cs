@@ -125,13 +125,14 @@ namespace PortaCountEmulator
                 console.UnitNumber = unitNumber;
                 console.commandEvent += new EventHandler<PortaCountEmulatorConsoleCommandEventArgs>(console_commandEvent);
 
-                // ShowDialog runs on its own background thread, so the dialog gets its own message
-                // loop and does not block the caller. Being a background thread, it does not keep
-                // the process alive.
+                // The console runs on its own background thread, so it gets its own message loop
+                // and does not block the caller. It is not modal: Mono disables every other window
+                // while a modal one is open. Being a background thread, it does not keep the
+                // process alive.
                 consoleThread = new Thread(
                     delegate()
                     {
-                        console.ShowDialog();
+                        System.Windows.Forms.Application.Run(console);
                     }
                 );
 
