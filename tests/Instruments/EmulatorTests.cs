@@ -95,15 +95,16 @@ namespace FitPro.Tests
         }
 
         /// <summary>
-        /// Sets a fault on the console of the given unit, found by the serial number it shows.
+        /// Sets (or clears) a fault on the console of the given unit, found by the serial number
+        /// it shows. A fault stays with the unit until it is cleared.
         /// </summary>
-        static void SetFault(IPortaCount unit, string control)
+        static void SetFault(IPortaCount unit, string control, bool on = true)
         {
             ManualResetEvent set = new ManualResetEvent(false);
             Answer(f => f.GetType().Name == "PortaCountEmulatorConsole" && Find<Label>(f, "labelSN").Text == unit.SN, f =>
             {
                 Control c = Find<Control>(f, control);
-                if (c is CheckBox) ((CheckBox)c).Checked = true; else ((RadioButton)c).Checked = true;
+                if (c is CheckBox) ((CheckBox)c).Checked = on; else ((RadioButton)c).Checked = on;
                 set.Set();
             });
             Assert.True(set.WaitOne(20000));
@@ -221,8 +222,11 @@ namespace FitPro.Tests
         {
             IPortaCount unit = Emulator(1).unit(0);
             SetFault(unit, "radioPoorFit");
+            // The program reconnects before each fit test; the fault stays set.
+            Assert.True(PortaCountManager.Instance.Connect());
             List<string> seen = new List<string>();
             FitTestStatus result = RunFitTest(unit, ProtocolRecord.Algorithm.FAST_FIT, seen, 2);
+            SetFault(unit, "radioGoodFit");
             PortaCountManager.Instance.SelectedModule.Disconnect();
 
             // Fast fit purges the mask line once and goes from one mask sample to the next.
@@ -240,6 +244,7 @@ namespace FitPro.Tests
             SetFault(unit, "checkLowAmbient");
             List<string> seen = new List<string>();
             FitTestStatus result = RunFitTest(unit, ProtocolRecord.Algorithm.ORIGINAL, seen);
+            SetFault(unit, "checkLowAmbient", false);
             PortaCountManager.Instance.SelectedModule.Disconnect();
 
             Assert.DoesNotContain("MASK_SAMPLE", seen);
@@ -248,19 +253,29 @@ namespace FitPro.Tests
         }
 
         [Fact]
-        public void ConsolesLeaveOtherWindowsUsableAndCloseOnDisconnect()
+        public void ConsolesLeaveOtherWindowsUsableAndCloseWhenAnotherDriverIsChosen()
         {
             PortaCountManager manager = Emulator(2);
-            Func<Form[]> consoles = () => Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "PortaCountEmulatorConsole" && f.Visible).ToArray();
-            for (int i = 0; i < 100 && consoles().Length < 2; i++)
+            Func<Form[]> open = () => Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "PortaCountEmulatorConsole" && f.Visible).ToArray();
+            for (int i = 0; i < 100 && open().Length < 2; i++)
                 Thread.Sleep(100);
-            Assert.Equal(2, consoles().Length);
-            Assert.All(consoles(), c => Assert.False(c.Modal));
+            Form[] consoles = open();
+            Assert.Equal(2, consoles.Length);
+            Assert.All(consoles, c => Assert.False(c.Modal));
 
-            manager.SelectedModule.Disconnect();
-            for (int i = 0; i < 100 && consoles().Length > 0; i++)
-                Thread.Sleep(100);
-            Assert.Empty(consoles());
+            // Choosing another driver disconnects the emulator while the dialog is still modal.
+            int other = manager.PortaCountModules.FindIndex(m => m.GetPlugInName() != EmulatorName);
+            bool closedWhileModal = false;
+            Answer(OfType("SelectPortaCountModule"), f =>
+            {
+                Find<ListView>(f, "listModules").Items[other].Selected = true;
+                Find<Button>(f, "buttonOK").PerformClick();
+                for (int i = 0; i < 50 && !consoles.All(c => c.IsDisposed); i++)
+                    Thread.Sleep(100);
+                closedWhileModal = consoles.All(c => c.IsDisposed);
+            });
+            new SelectPortaCountModule().ShowDialog();
+            Assert.True(closedWhileModal);
         }
 
         [Fact]

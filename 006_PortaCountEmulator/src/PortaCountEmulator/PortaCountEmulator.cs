@@ -123,6 +123,7 @@ namespace PortaCountEmulator
             {
                 console = new PortaCountEmulatorConsole();
                 console.UnitNumber = unitNumber;
+                console.ShowFaults(commandEventArgs);
                 console.commandEvent += new EventHandler<PortaCountEmulatorConsoleCommandEventArgs>(console_commandEvent);
 
                 // The console runs on its own background thread, so it gets its own message loop

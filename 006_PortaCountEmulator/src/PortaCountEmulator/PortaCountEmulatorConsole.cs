@@ -140,6 +140,20 @@ namespace PortaCountEmulator
         }
 
         /// <summary>
+        /// Shows the faults the unit already runs with, so that they outlast a reconnect (the
+        /// program reconnects before each fit test).
+        /// </summary>
+        public void ShowFaults(PortaCountEmulatorConsoleCommandEventArgs faults)
+        {
+            radioPoorFit.Checked = faults.PoorFit;
+            radioPerfectFF.Checked = faults.PerfectFF;
+            radioFFUnachievable.Checked = faults.FFUnachievable;
+            checkLowAlcohol.Checked = faults.LowAlcohol;
+            checkLowAmbient.Checked = faults.LowAmbient;
+            checkHighAmbient.Checked = faults.HighAmbient;
+        }
+
+        /// <summary>
         /// A disconnected unit closes its console.
         /// </summary>
         public void SetConnectStatus(bool connected)
@@ -192,8 +206,10 @@ namespace PortaCountEmulator
                     listLog.Items.AddRange(pendingLog.ToArray());
                     pendingLog.Clear();
                 }
+                // Disposed, not closed: Mono refuses to close a window that a modal dialog has
+                // disabled, e.g. while the driver is switched in Setup.
                 if (closeRequested)
-                    Close();
+                    Dispose();
             }
         }
 
