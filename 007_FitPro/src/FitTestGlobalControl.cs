@@ -63,6 +63,7 @@ namespace FitPro
             commandPanel.Controls.AddRange(new Control[] { protocolLabel, startButton, stopButton, newTestButton, exitButton });
             commandPanel.Dock = DockStyle.Top;
             commandPanel.Height = 32;
+            commandPanel.AutoSize = true;
             unitPanel.Dock = DockStyle.Fill;
             unitPanel.Resize += new EventHandler(unitPanel_Resize);
             Controls.Add(unitPanel);
