@@ -222,6 +222,7 @@ namespace FitPro
             ReportSettingsManager rp = ReportSettingsManager.instance;
             rp.m_bShowSig = FFGlbOpt_ChkShowSign.Checked;
             rp.m_bShowCard = FFGlbOpt_ChkShowCard.Checked;
+            rp.StoreAllValuesToReportINIfile();
 
             // Holds the last combo box selection, which the language handler sets.
             FPsetMgr.set.LanguageCode = LanguageIdx;

@@ -146,8 +146,8 @@ namespace FitPro.Tests
         public void OptionsSaved_AreReadBackAtTheNextStart()
         {
             GuiKit.NewDatabase();
-            string file = FitProSettingsManager.instance.INIfileName;
-            byte[] before = File.Exists(file) ? File.ReadAllBytes(file) : null;
+            string file = FitProSettingsManager.instance.INIfileName, reportFile = ReportSettingsManager.instance.ReportINIfileName;
+            byte[] before = File.Exists(file) ? File.ReadAllBytes(file) : null, reportBefore = File.Exists(reportFile) ? File.ReadAllBytes(reportFile) : null;
             string[] boxes = { "FFGlbOpt_ChkFailedOverall", "FFGlbOpt_ChkShowSign", "FFGlbOpt_ChkShowCard", "FFGlbOpt_ChkHideIDnumber", "FFGlbOpt_ChkHorizontalLayout", "FFGlbOpt_ChkWarnFitFactorAbove" };
             bool[] chosen = null;
             bool saveAll = false, printNone = false;
@@ -172,6 +172,8 @@ namespace FitPro.Tests
                         return true;
                     });
                 }
+                // Closing the dialog reloads the report settings, which follow the signature option.
+                Assert.Equal(chosen[1], ReportSettingsManager.instance.m_bShowSig);
 
                 // The next start reads the settings file anew.
                 FitProConstants.Settings read = ((FitProSettingsManager)Activator.CreateInstance(typeof(FitProSettingsManager), true)).set;
@@ -183,6 +185,8 @@ namespace FitPro.Tests
             finally
             {
                 if (before == null) File.Delete(file); else File.WriteAllBytes(file, before);
+                if (reportBefore == null) File.Delete(reportFile); else File.WriteAllBytes(reportFile, reportBefore);
+                ReportSettingsManager.instance.LoadAllValuesFromReportINIfile();
                 FitProSettingsManager.instance.set = ((FitProSettingsManager)Activator.CreateInstance(typeof(FitProSettingsManager), true)).set;
             }
         }
