@@ -650,7 +650,7 @@ namespace FitPro
                     exerciseExcludeField[i].Checked = false;
                 }
             }
-            FDPrTbl_TbxDueMonths.Text = protocolRecord.MonthsBetweenTests.ToString();
+            FDPrTbl_TbxDueMonths.Value = protocolRecord.MonthsBetweenTests;
             FDPrTbl_ChkTerminate.Checked = protocolRecord.EndOnExerciseFFFail;
             setFieldsEnabled(protocolRecord);
         }

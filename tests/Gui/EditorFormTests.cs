@@ -1,7 +1,11 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using FitTestData;
 using FitTestGUI;
+using PortaCountIF;
 using Xunit;
 
 namespace FitPro.Tests
@@ -62,6 +66,37 @@ namespace FitPro.Tests
                 GuiKit.Answering(text => DialogResult.No, () => GuiKit.Click(form, "FEditPer_BtnSave"));
                 Assert.Empty(GuiKit.People(database));
             }
+        }
+
+        [Fact]
+        public void ProtocolEditorSavesTheMonthsItShows()
+        {
+            string root = Path.Combine(Path.GetTempPath(), "FitProGui-" + Guid.NewGuid().ToString("N")) + Path.DirectorySeparatorChar;
+            Directory.CreateDirectory(root);
+            Assert.True(DatabaseManager.Initialize(root, root, GuiKit.AccessModule, "Default"));
+            PortaCountManager.SettingsFolder = root;
+            IFitTestDatabase database = DatabaseManager.GetCurrentDatabase();
+            List<ProtocolRecord> protocols;
+            Assert.True(database.SearchProtocol(null, out protocols, null));
+            foreach (ProtocolRecord csa in protocols.Where(p => p.Name.StartsWith("CSA")))
+                Assert.True(database.UpdateProtocolRecord(csa, new ProtocolRecord(csa) { MonthsBetweenTests = 6 }));
+            string model;
+            // The editor opens on a protocol of 12 months; the user picks the one of 6, edits and saves.
+            using (FrmDbProtocolTable form = new FrmDbProtocolTable("OSHA", "", false))
+            {
+                form.Show();
+                GuiKit.Pump();
+                ComboBox list = GuiKit.Get<ComboBox>(form, "FDPrTbl_CbxProtList");
+                model = GuiKit.Get<ComboBox>(form, "FDPrTbl_CbxModelName").Text;
+                list.SelectedIndex = list.FindString("CSA");
+                GuiKit.Pump();
+                Type(form, "FDPrTbl_TbxEx1Name", "QUIET BREATHING");
+                GuiKit.AnsweringYes(() => GuiKit.Click(form, "FDPrTbl_BtnSave"));
+            }
+            Assert.True(database.SearchProtocol(null, out protocols, null));
+            ProtocolRecord saved = protocols.Single(p => p.Name.StartsWith("CSA") && p.Model == model);
+            Assert.Equal("QUIET BREATHING", saved.Exercise[0].Name);
+            Assert.Equal(6, saved.MonthsBetweenTests);
         }
 
         [Fact]
