@@ -45,6 +45,25 @@ namespace FitPro.Tests
         }
 
         [Fact]
+        public void PeopleEditorKeepsTheCustomLabelsAfterADelete()
+        {
+            IFitTestDatabase database = GuiKit.NewDatabase();
+            CustomFieldRecord labels;
+            Assert.True(database.GetCustomLabelConfig(out labels));
+            PersonRecord person = GuiKit.Person("DOE", "JANE", "ID1");
+            Assert.True(database.AddNewTestSubjectRecord(person));
+            using (PeopleEditorForm form = new PeopleEditorForm(database, person, false, false, false))
+            {
+                form.Show();
+                GuiKit.Pump();
+                GuiKit.AnsweringYes(() => GuiKit.Click(form, "FEditPer_BtnDelete"));
+                Assert.Empty(GuiKit.People(database));
+                Assert.NotEmpty(labels.CustomLabel1);
+                Assert.Equal(labels.CustomLabel1, GuiKit.Get<Control>(form, "FEditPer_CbxCustom1").Text);
+            }
+        }
+
+        [Fact]
         public void PeopleEditorRefusesMissingFieldsAndStripsIllegalCharacters()
         {
             IFitTestDatabase database = GuiKit.NewDatabase();

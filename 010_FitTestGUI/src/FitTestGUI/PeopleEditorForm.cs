@@ -239,6 +239,7 @@ namespace FitTestGUI
             QueryPeopleList();
             manageIndexChangeSubscription( true );
             clearFormData();
+            setCustomLabels();
             currentPerson = editedRecord;
             setFormMode(formMode.Disabled);
         }
