@@ -535,7 +535,6 @@ namespace FitTestGUI
 
                                 integerConcentration = doubleToInt(status.AmbientConcentration);
                                 concentrationStatus[i].Text = Convert.ToString(integerConcentration);
-                                FFRealTm_txtBxStatus.Text =  GetString("Ambient Sample");
                             }
                             break;
 
@@ -580,12 +579,6 @@ namespace FitTestGUI
                     {
                         fitFactorChannels[i] = 1;
                     }
-
-                    // Append the current time as the label of the new point.
-                    if (i == 0) Gigasoft.ProEssentials.Api.PEvsetW(Pego1.PeSpecial.HObject, 3277, CurrentTime, 1);
-
-                    //Make the call to PEset() to set the Y data values...
-                    Gigasoft.ProEssentials.Api.PEvsetW(Pego1.PeSpecial.HObject, 3276, fitFactorChannels, 1);
                 }
                 else
                 {
@@ -598,6 +591,16 @@ namespace FitTestGUI
                     fitfactorStatus[i].BackColor = Color.White;
                     fitfactorStatus[i].Text = String.Empty;
                 }
+            }
+
+            // One point of every subset per tick, once all units have filled their slots.
+            if (Array.IndexOf(running, true) >= 0)
+            {
+                // Append the current time as the label of the new point.
+                Gigasoft.ProEssentials.Api.PEvsetW(Pego1.PeSpecial.HObject, 3277, CurrentTime, 1);
+
+                //Make the call to PEset() to set the Y data values...
+                Gigasoft.ProEssentials.Api.PEvsetW(Pego1.PeSpecial.HObject, 3276, fitFactorChannels, 1);
             }
         }
 
