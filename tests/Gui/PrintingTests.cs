@@ -40,12 +40,12 @@ namespace FitPro.Tests
         /// Prints the document on the queue and returns the text of the new PDF that cups-pdf
         /// wrote for it (pdftotext, from poppler-utils).
         /// </summary>
-        private static string PrintToPdf(PrintDocument document)
+        private static string PrintToPdf(PrintDocument document, Action print = null)
         {
             string folder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "PDF");
             string[] before = Directory.Exists(folder) ? Directory.GetFiles(folder, "*.pdf") : new string[0];
             document.PrintController = new StandardPrintController();
-            document.Print();
+            (print ?? document.Print)();
             for (int i = 0; i < 150; i++)
             {
                 Thread.Sleep(200);
@@ -92,6 +92,22 @@ namespace FitPro.Tests
         public void FitTestCardPrintsToPdfQueue()
         {
             string text = PrintToPdf(new FitTestCardDocument(Records(), QueueSettings(), "ACME Safety"));
+            Assert.Contains("ACME Safety", text);
+        }
+
+        [Fact]
+        public void PrintInThePreviewPrintsTheCard()
+        {
+            FitTestMultiCardDocument card = new FitTestMultiCardDocument(Records(), QueueSettings(), "ACME Safety");
+            string text = PrintToPdf(card, () =>
+            {
+                using (ReportPreview preview = new ReportPreview(card, true, true, ReportPreview.PrinterSetupType.CARD))
+                {
+                    preview.Show();
+                    GuiKit.Pump(1000);
+                    GuiKit.Get<System.Windows.Forms.ToolStrip>(preview, "toolStrip").Items[0].PerformClick();
+                }
+            });
             Assert.Contains("ACME Safety", text);
         }
     }

@@ -16,6 +16,7 @@ namespace FitTestReportModule
         public enum PrinterSetupType { REGULAR_PRINTER, CARD }
 
         private PrintDocument document;
+        private PrintController printController;
         private PrinterSetupType setupType;
         private PrintPreviewControl previewControl;
         private ToolStrip toolStrip;
@@ -23,6 +24,8 @@ namespace FitTestReportModule
         public ReportPreview(PrintDocument document, bool showPrintButton, bool showSetupButton, PrinterSetupType setupType)
         {
             this.document = document;
+            // Mono's preview leaves its preview controller on the document; Print restores this one.
+            printController = document.PrintController;
             this.setupType = setupType;
             previewControl = new PrintPreviewControl { Dock = DockStyle.Fill, Document = document, AutoZoom = true };
             toolStrip = new ToolStrip { Dock = DockStyle.Top };
@@ -58,6 +61,7 @@ namespace FitTestReportModule
 
         private void printButton_Click(object sender, EventArgs e)
         {
+            document.PrintController = printController;
             document.Print();
         }
 
