@@ -237,7 +237,7 @@ namespace FitPro
             // 
             this.toolStripMenuItem2.Name = "toolStripMenuItem2";
             this.toolStripMenuItem2.Size = new System.Drawing.Size(262, 22);
-            this.toolStripMenuItem2.Text = "DATA_RECORD_TOOLS_MENU";
+            this.toolStripMenuItem2.Text = "Data &Record Tools...";
             this.toolStripMenuItem2.Click += new System.EventHandler(this.dataRecordToolsToolStripMenuItem_Click);
             // 
             // MenuDatabaseBackup

@@ -198,6 +198,7 @@ namespace FitPro
             if (FitPro.FrmMainWindow.FPsetMgr.set.DefaultProtSet == false)
             {
                 FrmSelectExerciseProtocol selectProtocol = new FrmSelectExerciseProtocol();
+                selectProtocol.TranslateForm();
 
                 DialogResult result = selectProtocol.ShowDialog();
                 if (result == DialogResult.Cancel)
