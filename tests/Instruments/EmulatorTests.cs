@@ -42,7 +42,7 @@ namespace FitPro.Tests
         /// <summary>
         /// Waits for an open form that matches and runs the action on the form's own thread.
         /// </summary>
-        static void Answer(Func<Form, bool> match, Action<Form> act)
+        internal static void Answer(Func<Form, bool> match, Action<Form> act)
         {
             Thread t = new Thread(() =>
             {
@@ -66,7 +66,7 @@ namespace FitPro.Tests
             t.Start();
         }
 
-        static Func<Form, bool> OfType(string typeName)
+        internal static Func<Form, bool> OfType(string typeName)
         {
             return f => f.GetType().Name == typeName;
         }
@@ -76,7 +76,7 @@ namespace FitPro.Tests
             return (T)form.Controls.Find(name, true)[0];
         }
 
-        static void AcceptConfig(Form form, int units, bool enableSave)
+        internal static void AcceptConfig(Form form, int units, bool enableSave)
         {
             Find<ComboBox>(form, "comboCount").SelectedIndex = units - 1;
             Find<CheckBox>(form, "checkSave").Checked = enableSave;
@@ -98,7 +98,7 @@ namespace FitPro.Tests
         /// Sets (or clears) a fault on the console of the given unit, found by the serial number
         /// it shows. A fault stays with the unit until it is cleared.
         /// </summary>
-        static void SetFault(IPortaCount unit, string control, bool on = true)
+        internal static void SetFault(IPortaCount unit, string control, bool on = true)
         {
             ManualResetEvent set = new ManualResetEvent(false);
             Answer(f => f.GetType().Name == "PortaCountEmulatorConsole" && Find<Label>(f, "labelSN").Text == unit.SN, f =>

@@ -261,17 +261,12 @@ namespace FitPro.Tests
         static PortaCountManager Emulator(int units, bool enableSave, int poorFitUnit = -1)
         {
             PortaCountManager manager = PortaCountManager.Instance;
-            Answer(f => f.GetType().Name == "PortaCountEmulatorConfig", f =>
-            {
-                ((ComboBox)f.Controls.Find("comboCount", true)[0]).SelectedIndex = units - 1;
-                ((CheckBox)f.Controls.Find("checkSave", true)[0]).Checked = enableSave;
-                ((Button)f.Controls.Find("buttonOK", true)[0]).PerformClick();
-            });
+            EmulatorTests.Answer(EmulatorTests.OfType("PortaCountEmulatorConfig"), f => EmulatorTests.AcceptConfig(f, units, enableSave));
             Assert.True(manager.Connect());
             Assert.True(manager.LockUnits(true));
             if (poorFitUnit >= 0)
             {
-                PoorFit(manager.unit(poorFitUnit));
+                EmulatorTests.SetFault(manager.unit(poorFitUnit), "radioPoorFit");
             }
             Func<Form[]> consoles = () => Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "PortaCountEmulatorConsole" && f.IsHandleCreated).ToArray();
             Assert.True(PumpUntil(() => consoles().Length == units, 20));
@@ -290,18 +285,6 @@ namespace FitPro.Tests
             Assert.True(manager.Connect());
             Assert.True(manager.LockUnits(true));
             return manager;
-        }
-
-        /// <summary>Sets the poor fit fault on the emulator console that shows the unit's serial number.</summary>
-        static void PoorFit(IPortaCount unit)
-        {
-            ManualResetEvent set = new ManualResetEvent(false);
-            Answer(f => f.GetType().Name == "PortaCountEmulatorConsole" && f.Controls.Find("labelSN", true)[0].Text == unit.SN, f =>
-            {
-                ((RadioButton)f.Controls.Find("radioPoorFit", true)[0]).Checked = true;
-                set.Set();
-            });
-            Assert.True(set.WaitOne(20000));
         }
 
         /// <summary>One person per unit, a respirator, and the selected protocol with short samples for the units' model.</summary>
@@ -380,31 +363,6 @@ namespace FitPro.Tests
                 GuiKit.Pump(100);
             }
             return done();
-        }
-
-        /// <summary>Waits on another thread for a form that matches and works it on the form's thread.</summary>
-        static void Answer(Func<Form, bool> match, Action<Form> act)
-        {
-            Thread t = new Thread(() =>
-            {
-                for (int i = 0; i < 300; i++)
-                {
-                    Thread.Sleep(100);
-                    Form form = null;
-                    try
-                    {
-                        form = Application.OpenForms.Cast<Form>().ToArray().LastOrDefault(f => f.Visible && f.IsHandleCreated && match(f));
-                    }
-                    catch (InvalidOperationException) { }
-                    if (form != null)
-                    {
-                        form.Invoke(new MethodInvoker(() => act(form)));
-                        return;
-                    }
-                }
-            });
-            t.IsBackground = true;
-            t.Start();
         }
     }
 }
