@@ -142,8 +142,7 @@ namespace FTDriverModule_8020M
         /// </summary>
         public bool ConfigurePort(int baud, Parity parity = Parity.None, int dataBits = 8, StopBits stopbits = StopBits.One, Handshake handshake = Handshake.RequestToSend)
         {
-            // Only the access-denied retry path sets true, so a clean reconfigure still returns
-            // false.
+            // Set true once the port is reopened, either directly or on the access-denied retry.
             bool ret = false;
 
             if (_serialPort != null)
@@ -163,6 +162,7 @@ namespace FTDriverModule_8020M
                         _serialPort.DtrEnable = true;  //USB has to have Dtr to run some instruments
                         _serialPort.ReadTimeout = StandardTimeout;
                         _serialPort.Open();
+                        ret = true;
                     }
                 }
                 catch (UnauthorizedAccessException)
