@@ -155,6 +155,10 @@ namespace FTDriverModule_8020M
             InitializeAllVariables();
 
             InitiateDailyCheck();
+            if (Mode != TY_DCT_STATE.IDLEPC)
+            {
+                return false;
+            }
 
             DCStatus = new PortaCountIF.DailyCheckStatus(0, 0, 0);
             ReadDailyCheckStatus();
