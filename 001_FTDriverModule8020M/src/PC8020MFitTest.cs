@@ -223,7 +223,14 @@ namespace FTDriverModule_8020M
                         int ms = (int)sw.ElapsedMilliseconds;
                         if (ms < 1000)
                         {
-                            Thread.Sleep(1000 - ms);
+                            try
+                            {
+                                Thread.Sleep(1000 - ms);
+                            }
+                            catch (ThreadInterruptedException)
+                            {
+                                ExitLoop = true;
+                            }
                         }
                         else if (ms > 1000)
                         {
@@ -242,7 +249,13 @@ namespace FTDriverModule_8020M
                 if (FTStatus.fitTestStatus != "DATA_ERROR")
                 {
                     portaCount.SoundBeep(1);
-                    Thread.Sleep(400);
+                    try
+                    {
+                        Thread.Sleep(400);
+                    }
+                    catch (ThreadInterruptedException)
+                    {
+                    }
                     portaCount.SoundBeep(1);
                 }
             }
@@ -532,7 +545,8 @@ namespace FTDriverModule_8020M
                                     }
                                     else
                                     {
-                                        if (CalculateExerciseFitFactor(Exercise, this.AmbientConcentration[Exercise],
+                                        if ((protocol.ProtocolAlgorithm == 1 && LastOne) ||
+                                            CalculateExerciseFitFactor(Exercise, this.AmbientConcentration[Exercise],
                                             this.AmbientConcentration[Exercise - 1], MaskConcentration[Exercise - 1]))
                                         {
                                             // After the final ambient phase, data streaming stops

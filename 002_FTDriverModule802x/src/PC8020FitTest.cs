@@ -272,7 +272,16 @@ namespace FTDriverModule_802x
                     stopWatch.Stop();
                     var sw_milliseconds = (int)stopWatch.ElapsedMilliseconds;
                     if (sw_milliseconds < 1000)
-                        Thread.Sleep(1000 - sw_milliseconds);
+                    {
+                        try
+                        {
+                            Thread.Sleep(1000 - sw_milliseconds);
+                        }
+                        catch (ThreadInterruptedException)
+                        {
+                            ItIsRunningFlag = true;
+                        }
+                    }
                     else if (sw_milliseconds > 1000)
                     {
                         var difference = sw_milliseconds - 1000;
@@ -301,7 +310,13 @@ namespace FTDriverModule_802x
             if (FTStatus.fitTestStatus != "DATA_ERROR")
             {
                 portaCount.SoundBeep(1);
-                Thread.Sleep(400);
+                try
+                {
+                    Thread.Sleep(400);
+                }
+                catch (ThreadInterruptedException)
+                {
+                }
                 portaCount.SoundBeep(1);
             }
 
