@@ -193,7 +193,7 @@ namespace FTDriverModule_8020M
                 // This syncs the list with the port that was found and raises
                 // SelectedIndexChanged.
                 comboBox1.SelectedIndex = comboBox1.FindStringExact(port);
-                TestButton.Enabled = true;
+                TestButton.Enabled = comboBox1.SelectedItem != null;
             }
             else
                 msg = string.Format("{0}", "Portacount not detected".Translate(), CommMgr.PortName);
