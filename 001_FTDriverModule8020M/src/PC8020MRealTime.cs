@@ -195,7 +195,7 @@ namespace FTDriverModule_8020M {
             if (RealtimeRun)
             {
                 Runtime = (System.DateTime.Now) - m_startTime;
-                if (Runtime.TotalSeconds >= RESTART_TIME_SECONDS)
+                if (Runtime.TotalSeconds >= RESTART_TIME_SECONDS && RealTimeState != TY_REALTIME_STATE.PAUSED)
                 {
                     RestartRealTime();
                 }
