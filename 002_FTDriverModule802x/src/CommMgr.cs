@@ -111,6 +111,7 @@ namespace FTDriverModule_802x
                     m_Serial.Handshake = Handshake.None;
                     m_Serial.RtsEnable = true;
                     m_Serial.DtrEnable = true;
+                    m_Serial.NewLine = NewLine;
                     m_Serial.ErrorReceived += new SerialErrorReceivedEventHandler(m_Serial_ErrorReceived);
                 }
                 catch (System.IO.IOException)   //Passing invalid path, such as "COM16"
