@@ -118,8 +118,8 @@ namespace FTDriverModule_8020M
 
         /// <summary>
         /// Reads battery and alcohol status from the R reply. The second character is battery and
-        /// the third is alcohol, and G means good for each. The status setters are not called when
-        /// the command fails, yet the method still returns true in that case.
+        /// the third is alcohol, and G means good for each. When the command fails the status
+        /// setters are not called and false is returned.
         /// </summary>
         public bool GetInstrumentStatus()
         {
@@ -146,6 +146,10 @@ namespace FTDriverModule_8020M
                     portaCountParams.SetBatteryStatus(resp.Substring(1, 1) == "G" ? true : false);
                     portaCountParams.SetAlcoholLevelStatus(resp.Substring(2, 1) == "G" ? true : false);
                 }
+            }
+            else
+            {
+                ret = false;
             }
 
             if (m_autoDataXmitState == true)
@@ -489,6 +493,10 @@ namespace FTDriverModule_8020M
                     portaCountParams.SetControl(false);
                     rtn = false;
                 }
+            }
+            else if (portaCountParams.GetControl() != true)
+            {
+                rtn = false;
             }
             return rtn; // returning true although control not changed as the flag in code set
         }

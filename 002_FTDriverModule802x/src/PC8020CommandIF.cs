@@ -159,6 +159,8 @@ namespace FTDriverModule_802x
                     portaCountParams.SetPulseStatus((response.Substring(2, 1) == "G") ? true : false);
                 }
             }
+            else
+                retVal = false;
 
             if (m_autoDataXmitState == true)
                 EnableContinuousDataXmit();
@@ -393,6 +395,8 @@ namespace FTDriverModule_802x
                     }
 
                 }
+                else
+                    retVal = false;
             }
 
             return retVal;
