@@ -537,8 +537,8 @@ namespace PortaCountIF
         {
             StringBuilder status = new StringBuilder("");
             // IndexNumber locates one exercise block, and the field is then searched from that
-            // point, so the first matching tag after the index is used. If Value is absent, x
-            // becomes -1 and the ">" search starts at 0, picking up the wrong element.
+            // point, so the first matching tag after the index is used. If Value is absent after
+            // the index, "Error" is returned.
             int x = 0, i = rtnString.IndexOf(IndexNumber, 0);
 
             if (i < 0)
@@ -549,6 +549,8 @@ namespace PortaCountIF
                     return ("Error");
 
                 x = rtnString.IndexOf(Value, i);
+                if (x < 0)
+                    return ("Error");
                 x = rtnString.IndexOf(">", x) + 1;
 
                 if (x > 0)

@@ -331,9 +331,10 @@ namespace PortaCountEmulator
             if (strTempLoc < 0) return "Error";
 
             // The empty Value check happens only after the IndexNumber search. If Value is missing
-            // from the text, IndexOf returns -1 and the scan starts again from index 0.
+            // after IndexNumber, "Error" is returned.
             if (Value.Length <= 0) return "Error";
             tempInt = rtnString.IndexOf(Value, strTempLoc);
+            if (tempInt < 0) return "Error";
             tempInt = rtnString.IndexOf(">", tempInt) + 1;
 
             if (tempInt > 0)
