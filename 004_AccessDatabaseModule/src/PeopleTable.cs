@@ -397,9 +397,9 @@ WHERE
                     foreach (var sortColumn in sortOrder)
                     {
                         string colExpr;
-                        // Sort columns are looked up in the unprefixed columnMap, so the ORDER BY
-                        // uses bare column names such as LASTNAME.
-                        if (columnMap.TryGetValue(sortColumn, out colExpr))
+                        // Sort columns are looked up in the prefixed dueDateColumnMap, so the ORDER BY
+                        // uses qualified column names such as P.LASTNAME.
+                        if (dueDateColumnMap.TryGetValue(sortColumn, out colExpr))
                         {
                             if (!firstSort)
                             {
