@@ -312,9 +312,11 @@ namespace AccessDatabaseModule
             }
             finally
             {
-                // If building the command throws, dbCommand is still null here and this Close call
-                // would throw.
-                dbCommand.Connection.Close();
+                // If building the command throws, dbCommand is still null here, so Close is skipped.
+                if (dbCommand != null)
+                {
+                    dbCommand.Connection.Close();
+                }
             }
             return querySuccess;
         }
@@ -354,7 +356,10 @@ namespace AccessDatabaseModule
             }
             finally
             {
-                dbCommand.Connection.Close();
+                if (dbCommand != null)
+                {
+                    dbCommand.Connection.Close();
+                }
             }
 
             // The rename also runs after a failed query. Columns with no entry in the map keep
