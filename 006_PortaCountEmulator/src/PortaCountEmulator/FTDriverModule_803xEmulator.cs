@@ -46,8 +46,8 @@ namespace PortaCountEmulator
 
         public int GetConnectedInstrumentCount()
         {
-            // Reports every pool slot, not just the number configured for emulation.
-            return this.supportedUnits;
+            // Reports only the number of units configured for emulation.
+            return this.numberOfPortaCountsToEmulate;
         }
 
         public bool SupportsFitTest()
