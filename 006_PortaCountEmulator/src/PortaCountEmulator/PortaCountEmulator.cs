@@ -473,8 +473,16 @@ namespace PortaCountEmulator
         private void StartFitTestThread()
         {
             consoleWrite("StartFitTestThread()");
-            // A second start while a worker exists does nothing. The running test continues, and
-            // the new record and settings apply only to its later ticks.
+            // A worker that was asked to stop is woken and waited for, so the new test gets its
+            // own worker.
+            Thread previous = this.testThread;
+            if (previous != null && this.m_abortRequested)
+            {
+                previous.Interrupt();
+                previous.Join();
+            }
+            // A second start while a running worker exists does nothing. The running test
+            // continues, and the new record and settings apply only to its later ticks.
             if (this.testThread == null)
             {
                 this.m_abortRequested = false;
@@ -1010,7 +1018,15 @@ namespace PortaCountEmulator
                     }
                     else
                     {
-                        Thread.Sleep(333);
+                        try
+                        {
+                            Thread.Sleep(333);
+                        }
+                        catch (ThreadInterruptedException)
+                        {
+                            EndOfRadioBufferDelayFlag = true;
+                            continue;
+                        }
 
 
                         // send the data to the host here
