@@ -129,8 +129,8 @@ namespace FitPro
             stringDBManager1.UpdateStrings();
             var cul = "en-US";
 
-            // The culture is looked up from the configured language and is used later to parse
-            // test and due dates stored as formatted text.
+            // The culture is looked up from the configured language. Test and due dates are parsed
+            // back with the current culture, which formatted them.
             cul = stringDBManager1.GetLocaleString(FPsetMgr.@set.LanguageCode);
             ci = new CultureInfo(cul);
         }
@@ -3542,12 +3542,12 @@ namespace FitPro
             }
 
             var xmlIDnumber = string.Format("<idnumber>{0}</idnumber>", ftData.m_person.m_IDNUMBER.Trim());
-            // Test and due dates are parsed back with the language culture they were formatted in;
+            // Test and due dates are parsed back with the current culture they were formatted in;
             // an empty date throws.
-            dt0 = DateTime.Parse(ftData.m_TESTDATE, ci);
+            dt0 = DateTime.Parse(ftData.m_TESTDATE, CultureInfo.CurrentCulture);
             var sdate = dt0.ToShortDateString();
             var xdate = String.Format("<testdate>{0}</testdate>", sdate);
-            dt0 = DateTime.Parse(ftData.m_DUEDATE, ci);
+            dt0 = DateTime.Parse(ftData.m_DUEDATE, CultureInfo.CurrentCulture);
             var sdate1 = dt0.ToShortDateString();
             var xdate1 = String.Format("<next_testdate>{0}</next_testdate>", sdate1);
 
@@ -3673,13 +3673,13 @@ namespace FitPro
             MakeReadyForHTML(ref tmp2);
             var xPnote = string.Format("<PeopleNote>{0}</PeopleNote>", tmp2);
             var xCompLine = string.Format("<CompanyLine>{0}</CompanyLine>", repSettingsMgr.m_strCompanyLine);
-            dt0 = DateTime.Parse(ftData.m_TESTDATE, ci);
+            dt0 = DateTime.Parse(ftData.m_TESTDATE, CultureInfo.CurrentCulture);
 
             //as set by front end proc  --  eg '11/19' & '10:11 AM'
             var sTestDt = dt0.ToShortDateString();
             var sTestDt1 = dt0.ToShortDateString();
             var sTestDt2 = dt0.ToShortTimeString();
-            dt0 = DateTime.Parse(ftData.m_DUEDATE, ci);
+            dt0 = DateTime.Parse(ftData.m_DUEDATE, CultureInfo.CurrentCulture);
             var sDueDt = dt0.ToShortDateString();
             var xCardTestDt = string.Format("<CardTestDate>{0}</CardTestDate>", sTestDt);
             var xTestDt = string.Format("<TestDate>{0} {1}</TestDate>", sTestDt1, sTestDt2);
@@ -4317,8 +4317,8 @@ namespace FitPro
                 else
                 {
                     // default
-                    sortColName = new string[rep.nbrColumns];
-                    for (var i = 0; i < rep.nbrColumns; i++)
+                    sortColName = new string[cols.Length];
+                    for (var i = 0; i < cols.Length; i++)
                     {
                         sortColName[i] = cols[i];
                     }
@@ -4421,10 +4421,13 @@ namespace FitPro
                         var strColType = queryDs.Tables[0].Columns[j].DataType.Name;
                         // Single and Double values are rounded to whole numbers; dates keep only
                         // the date part.
-                        if (string.Compare(strColType, "Single", true) == 0)
+                        if (queryDs.Tables[0].Rows[i].ItemArray.GetValue(j) == DBNull.Value)
                         {
-                            // A null numeric or date cell fails this cast and ends the report
-                            // through the catch.
+                            output.WriteLine("<col{0}></col{0}>", k.ToString());
+                        }
+                        else if (string.Compare(strColType, "Single", true) == 0)
+                        {
+                            // Null cells are written empty above, so this cast sees a value.
                             var value = (Single)queryDs.Tables[0].Rows[i].ItemArray.GetValue(j);
 
                             var str = value.ToString("F0");
