@@ -465,14 +465,14 @@ namespace FitPro
             FDFTtbl_CbxFittestList.Items[selectedIndex] = updated;
 
             // Name and ID make up the summary text the list sorts on. A change to either rebuilds
-            // the list from the database and then selects the saved index again.
+            // the list from the database and then selects the saved record again.
             if ((updated.Person.LastName != selected.Person.LastName) ||
                  (updated.Person.FirstName != selected.Person.FirstName) ||
                   (updated.Person.IdNumber != selected.Person.IdNumber))
             {
                 Cursor.Current = Cursors.WaitCursor;
                 QueryFTFittestList(false);
-                FDFTtbl_CbxFittestList.SelectedIndex = selectedIndex;
+                FDFTtbl_CbxFittestList.SelectedIndex = FDFTtbl_CbxFittestList.FindStringExact(FDFTtbl_CbxFittestList.GetItemText(updated));
             }
         }
 
