@@ -307,6 +307,11 @@ namespace FitPro
                     FDPrTbl_CbxProtList.Enabled = true;
                     SelectProtocolButton.Enabled = currentProtocol != null;
                 }
+                else
+                {
+                    enableFieldHandlers(true);
+                    enableIndexChangeHandlers(true);
+                }
            }
 
         }
