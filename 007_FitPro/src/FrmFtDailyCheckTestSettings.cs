@@ -82,6 +82,7 @@ public class FrmFtDailyCheckTestSettings : Form
         {
             FFDlySet_ChkUsingN95.Visible = false;
         }
+        FFDlySet_ChkUsingN95.Checked = UsingN95;
         GetDefaultSettings();
         // In N95 mode the fit-factor field is fixed at 200, so its box and Reset button are
         // disabled.
@@ -120,6 +121,11 @@ public class FrmFtDailyCheckTestSettings : Form
             if (answer == DialogResult.No)
             {
                 SaveChangesToSettings();
+                if (FFDlySet_btnSave.Enabled)
+                {
+                    m_anyEntryChanged = true;
+                    return;
+                }
             }
         }
         m_anyEntryChanged = false;
