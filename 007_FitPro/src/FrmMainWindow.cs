@@ -215,7 +215,10 @@ namespace FitPro
                 try { translationManager.AddAndUpdateStrings(this, true, lang); }
                 catch (Exception exc) { }
                 System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo(translationManager.GetLocaleString(lang));
-                current.SelectedProtocolName = FPsetMgr.set.DefaultProtName;
+                if (current != null)
+                {
+                    current.SelectedProtocolName = FPsetMgr.set.DefaultProtName;
+                }
             }
 
             // The links menu is built before the null check, so it exists even when no database
