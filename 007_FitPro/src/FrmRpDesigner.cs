@@ -132,7 +132,11 @@ namespace FitPro
 					if (!string.IsNullOrEmpty(r.m_strReportName))
 						FRDesgnr_lbReportList.Items.Insert(i, stringDBManager1.GetString(r.m_strReportName));
 					else
+					{
 						m_ReportSettingsMgr.RemoveReportByIndex(i);
+						i--;
+						nNumOfReports--;
+					}
 				}
 			}
 			
