@@ -54,6 +54,7 @@ namespace FitPro
         /// </summary>
         private Dictionary<string, FitTestDataRecord> itemDictionary = new Dictionary<string, FitTestDataRecord>();
         private List<FitTestDataRecord> selectedMasks = new List<FitTestDataRecord>();
+        private Dictionary<string, string[]> peopleDictionary = new Dictionary<string, string[]>();
 
         private FitTestData.IFitTestDatabase database;
 
@@ -105,8 +106,8 @@ namespace FitPro
 
                 foreach (DataRow record in newTable.Rows)
                 {
-                    // SelIndexChanged splits this text on commas to rebuild the person search, so
-                    // the two formats must stay in step.
+                    // SelIndexChanged looks up this text in peopleDictionary to rebuild the person
+                    // search from the original field values.
                     name = string.Format("{0}, {1}, {2}", record.ItemArray[0], record.ItemArray[1], record.ItemArray[2]);
 
                     // The same formatted name is listed only once, however many rows the search
@@ -114,6 +115,7 @@ namespace FitPro
                     if (FMRCS_cmboBxPeople.Items.Contains(name) == false)
                     {
                         FMRCS_cmboBxPeople.Items.Add(name);
+                        peopleDictionary[name] = new string[] { record.ItemArray[0].ToString(), record.ItemArray[1].ToString(), record.ItemArray[2].ToString() };
                     }
                 } // End of foreach()
             } // End of if()
@@ -131,9 +133,9 @@ namespace FitPro
 
             FMRCS_lbxRespirators.DisplayMember = "record.Mask.Description";
 
-            // For example, "Last, First, 42" gives "Last", "First" and "42" after trimming. Only
-            // the first three pieces are used.
-            string[] store = cboBox.SelectedItem.ToString().Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
+            // For example, "Last, First, 42" maps to the stored "Last", "First" and "42", which
+            // are then trimmed.
+            string[] store = peopleDictionary[cboBox.SelectedItem.ToString()];
             string lastName = store[0].Trim();
             string firstName = store[1].Trim();
             string idstring = store[2].Trim();
