@@ -117,7 +117,7 @@ namespace FitPro
                                     out propertyName))
                     {
                         theReport.m_SortColNames.Add(propertyName);
-                        m_SortFieldArray.Insert(i, (object)propertyName);
+                        m_SortFieldArray.Add((object)propertyName);
                     }
                 }
                 
