@@ -37,7 +37,7 @@ namespace FitPro
 		{
 			InitializeComponent();
 #region Use with the new language manager
-			stringDBManager1 = new QuabeLix.TeldeviaStringDBManager();
+			if (stringDBManager1 == null) stringDBManager1 = new QuabeLix.TeldeviaStringDBManager();
 			stringDBManager1.CaseSensitive = true;
 			stringDBManager1.Add(this);
 			stringDBManager1.SetCurrentLanguageByIndex(FPsetMgr.set.LanguageCode);
