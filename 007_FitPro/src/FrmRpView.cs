@@ -183,7 +183,7 @@ namespace FitPro
                     m_strXMLReportName = "";
                 if (m_strXMLReportName == null || m_strXMLReportName.Length < 1)
                     m_strXMLReportName = "";
-                if (m_strXMLReportName.Length < 1 &&
+                if (m_strXMLReportName.Length < 1 && rep != null &&
                     rep.m_strReportName.Length > 0)
                 {
                     // A missing XML name is built by dropping the spaces from the report name,
@@ -1208,7 +1208,10 @@ namespace FitPro
                     for (int ii = 0; ii < nCols; ++ii)
                     {
                         string strWidth;
-                        strWidth = report.m_Columns[ii].m_strWidth;
+                        if (m_bUseDefColWidth == true)
+                            strWidth = GetDefaultColWidth(report.m_nReportIndex);
+                        else
+                            strWidth = report.m_Columns[ii].m_strWidth;
                         // A column with no stored width gets 1.5in, the same fallback
                         // GetDefaultColWidth uses.
                         if (string.IsNullOrEmpty(strWidth))
