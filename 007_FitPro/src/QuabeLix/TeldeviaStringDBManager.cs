@@ -255,8 +255,8 @@ namespace QuabeLix
         //Versions 3.0 and later use a zero-origin language index (English is zero index)
         public Boolean SetCurrentLanguageByIndex(int lanIndex)
         {
-            // No range check is made here. An index past the file's columns fails while the file
-            // is read.
+            // No range check is made here. An index past the file's columns finds no strings
+            // when the file is read.
             languageCode = lanIndex;
 
             //Load the language files.
@@ -522,15 +522,19 @@ namespace QuabeLix
 
                                 string theKeyString = stringsSeparatedByTab[0].Trim(StringTableTrimChars);
                                 // The selected language's column is languageIndex + 1. A row with
-                                // fewer cells than that throws IndexOutOfRange. Doubled quotes
+                                // fewer cells than that has no string for this language. Doubled quotes
                                 // ("") become a single quote.
-                                string theLocaleString = stringsSeparatedByTab[languageIndex + 1].Trim(StringTableTrimChars).Replace("\"\"", "\"");
+                                string theLocaleString = null;
+                                if (languageIndex + 1 < stringsSeparatedByTab.Length)
+                                {
+                                    theLocaleString = stringsSeparatedByTab[languageIndex + 1].Trim(StringTableTrimChars).Replace("\"\"", "\"");
+                                }
                                 keyList[theMapId] = theKeyString;
 
                                 string  valueContent;
                                 // When a key repeats, the first row that has it wins in both
                                 // dictionaries.
-                                if (!mnemonicDictionary.TryGetValue(theKeyString, out valueContent))
+                                if (theLocaleString != null && !mnemonicDictionary.TryGetValue(theKeyString, out valueContent))
                                 {
                                     //It didn't already exist - add it
                                     mnemonicDictionary.Add(theKeyString, theLocaleString);
