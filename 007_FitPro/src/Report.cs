@@ -313,7 +313,7 @@ namespace FitPro
             {
                 sbFull.AppendFormat(" {0} ", m_strFilterUnion);
 
-                if (!String.IsNullOrEmpty(m_strFilter1DataType) && String.Compare(m_strFilter1DataType, "datetime", true) == 0)
+                if (!String.IsNullOrEmpty(m_strFilter1DataType) && String.Compare(m_strFilter1DataType, "System.DateTime", true) == 0)
                 {
                     sbFull.AppendFormat("(convert(datetime,convert(varchar,{0},101)) {1} '{2}')",
                         m_strFilter1, m_strCondition1, EscapeSqlValue(m_strValue1));
