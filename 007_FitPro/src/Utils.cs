@@ -393,7 +393,7 @@ namespace FitPro
             // is replaced further down by the file-name part.
             foreach (char strChar in Path.GetInvalidPathChars())
             {                
-                index = strFilePath.IndexOf(strChar);
+                index = newString.IndexOf(strChar);
                 if (index != -1)
                 {
                     newString = newString.Remove(index, 1);
