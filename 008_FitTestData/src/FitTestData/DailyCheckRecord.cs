@@ -182,8 +182,8 @@ namespace FitTestData
 
 		public static string DelimitedHeaderString(char delimiter)
 		{
-			// Nine quoted columns in the same order ToDelimitedString writes and FromStringArray
-			// reads; changing one order needs the other two.
+			// Quoted columns in the same order ToDelimitedString writes and FromStringArray
+			// reads; changing one order needs the other two. Both write eight, without Sample.
 			return String.Format(
 "\"{1}\"{0}\"{2}\"{0}\"{3}\"{0}\"{4}\"{0}\"{5}\"{0}\"{6}\"{0}\"{7}\"{0}\"{8}\"",
 				delimiter,
@@ -232,21 +232,30 @@ namespace FitTestData
 
 		public void FromStringArray(string[] token)
 		{
-			// Fields are read positionally; fewer than nine tokens, or any parse failure, becomes
+			// Fields are read positionally; fewer than eight tokens, or any parse failure, becomes
 			// an ArgumentException, with fields before the failure already overwritten.
 			int i = 0;
 			try
 			{
 				serialNumber = token[i++];
-				testDateTime = DbTools.ParseDateTime(token[i++]);
+				// The date is read in the layout export writes, so day and month are not swapped.
+				string date = token[i++];
+				DateTime parsed;
+				testDateTime = (DateTime.TryParseExact(date, dateTimeFormat[dateTimeFormatIndex], null, System.Globalization.DateTimeStyles.None, out parsed)
+					|| DateTime.TryParseExact(date, dateTimeFormat[dateTimeFormatIndex], System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out parsed))
+					? parsed : DbTools.ParseDateTime(date);
 				minParticleResult = int.Parse(token[i++]);
 				zeroCountResult = int.Parse(token[i++]);
-				maxFFResult = int.Parse(token[i++]);
+				// "200+" is the export form of a capped fit factor; it reads back as 201, as the
+				// database modules read it.
+				string maxFF = token[i++];
+				maxFFResult = maxFF == "200+" ? 201 : int.Parse(maxFF);
 				classifierResult = double.Parse(token[i++]);
 				// bool.Parse accepts the "True"/"False" text that export writes.
 				N95Enabled = bool.Parse(token[i++]);
 				ambient = int.Parse(token[i++]);
-				sample = int.Parse(token[i++]);
+				// Export writes no Sample column, so a line without one reads Sample as 0.
+				sample = i < token.Length ? int.Parse(token[i++]) : 0;
 			}
 			catch (Exception)
 			{
