@@ -930,14 +930,15 @@ namespace FitTestData
         // When there is no FITTEST table, the method returns true with no fit tests copied.
         if (ds.Tables["FITTEST"] != null)
         {
-          // One FitTestDataRecord is reused for every fit-test row. Any field that a row does not
-          // set, including Protocol and Mask when no id matches, keeps the value from the previous
-          // row.
+          // A fresh FitTestDataRecord is created for every fit-test row. Any field that a row does
+          // not set, including Protocol and Mask when no id matches, keeps the record's default
+          // value.
           FitTestDataRecord fittest = new FitTestDataRecord();
           DataTable dt = ds.Tables["FITTEST"];
 
           for (int i = 0; i < dt.Rows.Count; i++)   // Step through each row in table
           {
+            fittest = new FitTestDataRecord();
             DataRow dr = dt.Rows[i];
             for (int row = 0; row < dt.Columns.Count; row++)
             {
@@ -1309,7 +1310,7 @@ namespace FitTestData
 
 
             // The per-exercise results are loaded only when the id cell is not null and an
-            // FTRESULTS table exists. Otherwise the Result values from the previous row are kept.
+            // FTRESULTS table exists. Otherwise the Result values keep the record's defaults.
             if ((dr[counterCol] != DBNull.Value) && (ds.Tables["FTRESULTS"] != null))
             {
               if (ds.Tables["FTRESULTS"] != null)
