@@ -145,8 +145,7 @@ namespace FitTestData
 
 				OleDbDataReader reader = command.ExecuteReader();
 
-				// If several rows match, the last one wins; Parameter6 and Parameter7 are never
-				// read.
+				// If several rows match, the last one wins.
 				if (reader.HasRows)
 				{
 					while (reader.Read())
@@ -160,6 +159,8 @@ namespace FitTestData
 						dbEntry.Parameter3 = DbTools.ParseDbString(reader["Parameter3"]);
 						dbEntry.Parameter4 = DbTools.ParseDbString(reader["Parameter4"]);
 						dbEntry.Parameter5 = DbTools.ParseDbString(reader["Parameter5"]);
+						dbEntry.Parameter6 = DbTools.ParseDbString(reader["Parameter6"]);
+						dbEntry.Parameter7 = DbTools.ParseDbString(reader["Parameter7"]);
 					}
 					result = true;
 				}
