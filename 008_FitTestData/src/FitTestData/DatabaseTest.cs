@@ -113,6 +113,11 @@ namespace FitTestData
                     bResult = false;
                     report.AppendLine("SearchDailyCheck (DataSet) failed");
                 }
+                else if (set.Tables.Count == 0 || set.Tables[0].Rows.Count == 0)
+                {
+                    bResult = false;
+                    report.AppendLine("SearchDailyCheck (DataSet) returned no rows");
+                }
                 else
                 {
                     DailyCheckRecord tempRec = new DailyCheckRecord();
