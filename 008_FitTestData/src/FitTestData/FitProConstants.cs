@@ -1149,7 +1149,7 @@ namespace FitTestData
                 }
                 m_PROTO_ALGORITM = prot.m_PROTO_ALGORITM;
                 m_PROTO_MPT = prot.m_PROTO_MPT;
-                m_PROTO_MST = prot.m_PROTO_MST;
+                m_PROTO_MST = (Int16[])prot.m_PROTO_MST.Clone();
                 m_PROTO_NAME = prot.m_PROTO_NAME;
                 m_PROTO_PERIOD = prot.m_PROTO_PERIOD;
                 m_terminate = prot.m_terminate;
