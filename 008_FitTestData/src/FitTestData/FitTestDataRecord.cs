@@ -668,9 +668,8 @@ namespace FitTestData
         /// If input string isn't valid.</exception>
         public void FromStringArray(string[] token)
         {
-            // Dates are always parsed as en-US whatever the machine culture is. An export written
-            // with index 1 or 3, which put the day before the month, can misread or fail to parse,
-            // for example 03/04 is read as March 4.
+            // Dates are read with the selected date time format first, and otherwise parsed as
+            // en-US whatever the machine culture is.
             CultureInfo culture = new CultureInfo("en-US");
             int tk = 0;
             // Every parse or index failure, including running out of tokens, comes out as the same
@@ -681,10 +680,8 @@ namespace FitTestData
 
                 // The field is assigned directly here, so milliseconds are not trimmed until the
                 // TestDateTime getter is used.
-                testDateTime = DateTime.Parse(token[tk++], culture,
-                    DateTimeStyles.None);
-                RetestDueDate = DateTime.Parse(token[tk++], culture,
-                    DateTimeStyles.None);
+                testDateTime = parseDateTime(token[tk++], culture);
+                RetestDueDate = parseDateTime(token[tk++], culture);
                 maskSize = token[tk++].Trim(trimChars);                                
                 testOperator = token[tk++].Trim(trimChars);
                 testPassed = DbTools.ParseDbBool(token[tk++]);
@@ -802,6 +799,24 @@ namespace FitTestData
             sb.Append(protocolRecord.ToDelimitedString());
 
             return sb.ToString();
+        }
+
+        /// <summary>
+        /// Parses a date using the selected date time format, falling back to
+        /// a general parse with the given culture.
+        /// </summary>
+        private DateTime parseDateTime(string text, CultureInfo culture)
+        {
+            DateTime result;
+            string format = dateTimeFormat[dateTimeFormatIndex];
+            if (DateTime.TryParseExact(text, format, CultureInfo.CurrentCulture,
+                    DateTimeStyles.None, out result)
+                || DateTime.TryParseExact(text, format, culture,
+                    DateTimeStyles.None, out result))
+            {
+                return result;
+            }
+            return DateTime.Parse(text, culture, DateTimeStyles.None);
         }
 
         /// <summary>
