@@ -406,6 +406,32 @@ namespace FitTestData
         #endregion COPY_RECORDS
         #region EXPORT_RECORDS
         /// <summary>
+        /// Splits a line as the exports write it. A field that starts with a quote runs to the
+        /// quote followed by the delimiter, so a delimiter inside a quoted value stays in it;
+        /// other fields end at the next delimiter.
+        /// </summary>
+        public static string[] SplitDelimited(string line, char delimiter)
+        {
+            List<string> fields = new List<string>();
+            int start = 0;
+            while (true)
+            {
+                int end = line.IndexOf(delimiter, start);
+                if (start < line.Length && line[start] == '"')
+                {
+                    end = line.IndexOf("\"" + delimiter, start + 1);
+                    end = end < 0 ? -1 : end + 1;
+                }
+                if (end < 0)
+                {
+                    fields.Add(line.Substring(start));
+                    return fields.ToArray();
+                }
+                fields.Add(line.Substring(start, end - start));
+                start = end + 1;
+            }
+        }
+        /// <summary>
         /// Writes a header line and then one delimited line per matching person. It returns false
         /// with the source's LastError when the search fails, or with the exception message when
         /// the file write fails. statusMessage stays "ok" on success.

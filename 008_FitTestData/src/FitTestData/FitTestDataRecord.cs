@@ -643,7 +643,7 @@ namespace FitTestData
         {
             // The count is checked before trimming, so a trailing delimiter adds an empty token
             // that counts toward the limit of 98.
-            string[] token = delimitedString.Split(delimiter);
+            string[] token = DbTools.SplitDelimited(delimitedString, delimiter);
             if ((token.Length < dsMinFields) || (token.Length > dsMaxFields))
             {
                 throw new System.ArgumentException("Input String Invalid");
@@ -767,8 +767,8 @@ namespace FitTestData
         public string ToDelimitedString()
         {
             StringBuilder sb = new StringBuilder();
-            // Each field is wrapped in quotes, but a delimiter or quote inside a value is not
-            // escaped, so such a value shifts every later column on re-import.
+            // Each field is wrapped in quotes; a delimiter or quote inside a value is not
+            // escaped, and import splits only where a quote meets the delimiter.
             sb.AppendFormat("\"{1}\"{0}\"{2}\"{0}\"{3}\"{0}\"{4}\"{0}\"{5}\"{0}\"{6}\"{0}\"{7}\"",
                 delimiter,
                 TestDateTime.ToString(dateTimeFormat[dateTimeFormatIndex]), 

@@ -291,7 +291,7 @@ namespace FitTestData
         /// If input string isn't valid.</exception>
         public void FromDelimitedString(string delimitedString)
         {
-            string[] tk = delimitedString.Trim().Split(delimiter);
+            string[] tk = DbTools.SplitDelimited(delimitedString.Trim(), delimiter);
             if (tk.Length < dsMinFields || tk.Length > dsMaxFields)
             {
                 throw new ArgumentException("Input String Invalid");

@@ -285,7 +285,7 @@ namespace FitTestData
         /// If input string isn't valid</exception>
         public void FromDelimitedString(string delimitedString)
         {
-            string[] tk = delimitedString.Split(delimiter);
+            string[] tk = DbTools.SplitDelimited(delimitedString, delimiter);
             // Only a minimum count is checked. Extra tokens are accepted and ignored.
             if (tk.Length < ColumnCount)
             {

@@ -313,7 +313,7 @@ namespace FitTestData
         public void FromDelimitedString(string delimitedString)
         {
             // parse the string
-            string[] token = delimitedString.Trim().Split(delimiter);
+            string[] token = DbTools.SplitDelimited(delimitedString.Trim(), delimiter);
 
             if (token.Length < ColumnCount)
             {
