@@ -57,9 +57,9 @@ namespace FitTestData
         {
             get
             {
-                // Index 3 is skipped. Because of this Company is never shown, and Custom4 takes no
-                // place in the output.
-                return String.Format("{0}, {1}, {2}, {4}, {5}, {6}, {7}, {8}",
+                // Every argument has its own placeholder, so Company and Custom4 are both shown
+                // in the output.
+                return String.Format("{0}, {1}, {2}, {3}, {4}, {5}, {6}, {7}, {8}",
                     LastName, FirstName, 
                     DisplayID, 
                     Company, Location, 
