@@ -159,8 +159,7 @@ namespace FitTestData
         }
 
         /// <summary>
-        /// Copies only the first NumberOfExercises slots by index. When the source has gaps, named
-        /// slots past that count are not copied and old target values stay in place.
+        /// Copies every exercise slot by index, blank slots included, so gaps are preserved.
         /// </summary>
         public void Copy(ProtocolRecord rhs)
         {
@@ -173,7 +172,7 @@ namespace FitTestData
             this.MonthsBetweenTests = rhs.MonthsBetweenTests;
             this.Name = rhs.Name;
             this.ProtocolAlgorithm = rhs.ProtocolAlgorithm;
-            for (int i = 0; i < rhs.NumberOfExercises; i++)
+            for (int i = 0; i < Math.Min(this.exercise.Length, rhs.Exercise.Length); i++)
             {
                 this.exercise[i].Name = rhs.Exercise[i].Name;
                 this.exercise[i].Exclude = rhs.Exercise[i].Exclude;
@@ -182,8 +181,8 @@ namespace FitTestData
         }
 
         /// <summary>
-        /// Exercises are compared slot by slot over the source's named count, the same range Copy
-        /// uses.
+        /// Exercises are compared slot by slot over every slot, the same range Copy uses. Blank
+        /// slots are compared by name only.
         /// </summary>
         public bool IsEqualTo(object obj)
         {
@@ -203,9 +202,10 @@ namespace FitTestData
             returnValue = returnValue && (this.NumberOfExercises == rhs.NumberOfExercises);
             returnValue = returnValue && this.ProtocolAlgorithm == rhs.ProtocolAlgorithm;
 
-            for(int i = 0; returnValue && i < rhs.NumberOfExercises; i++)
+            for(int i = 0; returnValue && i < Math.Min(this.exercise.Length, rhs.Exercise.Length); i++)
             {
                 returnValue = returnValue && (this.exercise[i].Name == rhs.Exercise[i].Name);
+                if (string.IsNullOrEmpty(rhs.Exercise[i].Name)) continue;
                 returnValue = returnValue && (this.exercise[i].Exclude == rhs.Exercise[i].Exclude);
                 returnValue = returnValue && (this.exercise[i].MaskSampleTime == rhs.Exercise[i].MaskSampleTime);
             }
