@@ -145,8 +145,7 @@ namespace FitTestData
                 if (item.GetType() == typeof(SearchExpression))
                 {
                     SearchExpression childExpression = item as SearchExpression;
-                    // Criteria later emitted at this level add no joiner between the last child
-                    // and the first criterion, so mixing the two yields adjacent terms.
+                    // Criteria later emitted at this level add a joiner after any child output.
                     if (count++ > 0) sb.AppendFormat(" {0} ", sqlQueryJoinMap[searchExpression.JoinOperator]);
                         
                     // If there are more than one search criteria, surround with parentheses
@@ -190,8 +189,8 @@ namespace FitTestData
                     {
                         if (searchExpression.JoinOperator != Joiner.None)
                         {
-                            // The join counter is separate from the child loop's counter.
-                            if (count++ > 0) sb.AppendFormat(" {0} ", sqlQueryJoinMap[searchExpression.JoinOperator]);
+                            // A joiner is needed after an earlier criterion or any child output.
+                            if (count++ > 0 || sb.Length > 0) sb.AppendFormat(" {0} ", sqlQueryJoinMap[searchExpression.JoinOperator]);
                         }
 
                         // NoOp has no entry in the operator maps, so using it throws
