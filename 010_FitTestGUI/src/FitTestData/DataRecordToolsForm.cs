@@ -1020,7 +1020,7 @@ namespace FitTestData
 
 		private void btnDestinationLink_Click(object sender, EventArgs e)
 		{
-			this.ConnectToDataSource(true);
+			this.ConnectToDataSource(false);
 			if (this.autoPreviewUpdate)
 				this.previewSelection();
 			this.updateDestinationFields();
