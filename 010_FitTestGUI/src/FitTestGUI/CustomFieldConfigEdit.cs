@@ -196,6 +196,7 @@ namespace FitTestGUI
 				{
 					// Answering No to discarding changes runs the Save path.
 					FrmUCfgEdit_BtnSave_Click(null, null);
+					if (DialogResult != DialogResult.OK) return;
 					DialogResult = DialogResult.OK;
 				}
 				else DialogResult = DialogResult.Cancel;
@@ -211,6 +212,7 @@ namespace FitTestGUI
 			// even if the list selection moves.
 			itemSelected = FrmUCfgEdit_LbxUserCfgData.SelectedIndex;
 			if(itemSelected < 0) return;
+			AnyEntryChanged = true;
 			System.Drawing.Rectangle r = FrmUCfgEdit_LbxUserCfgData.GetItemRectangle(itemSelected);
 			string s1 = (string)FrmUCfgEdit_LbxUserCfgData.Items[itemSelected];
 			editBox.CharacterCasing = System.Windows.Forms.CharacterCasing.Upper;
