@@ -112,6 +112,8 @@ namespace FitTestGUI {
 			// Create a db instance for assigning the migrated data
 			// to the selected database
 			var destinationDbInfo = databaseList.SelectedItem as DatabaseManager.DbInfo;
+			if (destinationDbInfo == null)
+				return;
 			destinationDB = DatabaseManager.CreateDatabaseInstance(destinationDbInfo.Module, destinationDbInfo.Name);
 			if (destinationDB == null)
 				return; // Could not load the selected plugin
