@@ -74,6 +74,8 @@ namespace FitTestGUI
         /// </summary>
         private void SelectDbBtn_Click(object sender, EventArgs e)
         {
+            if (selectedDb == null)
+                return;
             try
             {
                 if (setActive)
