@@ -635,7 +635,11 @@ namespace FitTestGUI
             if (readyStatus == FTReadyStatus.Running)
             {
                 readyStatus = FTReadyStatus.Stopped;
-                if (fitTestResultStatus == FTResultStatus.FTStatusTesting)
+                if (fitTestResultStatus == FTResultStatus.FTStatusTesting
+                    || fitTestResultStatus == FTResultStatus.FTStatusTestingAmbientPurge
+                    || fitTestResultStatus == FTResultStatus.FTStatusTestingAmbientSample
+                    || fitTestResultStatus == FTResultStatus.FTStatusTestingMaskPurge
+                    || fitTestResultStatus == FTResultStatus.FTStatusTestingMaskSample)
                 {
                     SetFTResultStatus(FTResultStatus.FTStatusStopped, 0);
                 }
@@ -969,7 +973,7 @@ namespace FitTestGUI
             {
                 pcStatusList.Insert(0, PortaCountStatusFlag);
             }
-            else
+            else if (PortaCountStatusFlag != PCStatus.PCStatusOK && PortaCountStatusFlag != PCStatus.PCStatusNotConnected)
             {
                 return;
             }
