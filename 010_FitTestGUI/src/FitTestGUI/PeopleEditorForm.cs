@@ -87,7 +87,7 @@ namespace FitTestGUI
             peopleSortSelection.Items.Add(GetString("Location"));
             
             CustomFieldRecord config;
-            if( database.GetCustomLabelConfig(out config) )
+            if( database != null && database.GetCustomLabelConfig(out config) )
             {
                 peopleSortSelection.Items.Add( config.CustomLabel1 );
                 peopleSortSelection.Items.Add( config.CustomLabel2 );
@@ -572,7 +572,7 @@ namespace FitTestGUI
                 case formMode.ViewEdit:
                     EnableFields( !viewOnly );
                     FEditPer_BtnNew.Enabled = !viewOnly;
-                    FEditPer_BtnDelete.Enabled = true;
+                    FEditPer_BtnDelete.Enabled = !viewOnly;
                     FEditPer_BtnDuplicate.Enabled = !viewOnly;
                     FEditPer_BtnSave.Enabled = okToEnableSave;
                     FEditPer_BtnNext.Enabled = false;
@@ -624,7 +624,7 @@ namespace FitTestGUI
                 PeopleRecordList.SelectedIndexChanged += new EventHandler( FEditPer_CbxPopleList_SelectedIndexChanged );
                 ++subscription;
             }
-            else if( subscription > 0 )
+            else if( !subscribe && ( subscription > 0 ) )
             {
                 PeopleRecordList.SelectedIndexChanged -= new EventHandler( FEditPer_CbxPopleList_SelectedIndexChanged );
                 --subscription;
@@ -803,7 +803,7 @@ namespace FitTestGUI
             CustomFieldRecord config;
             // Items are replaced wholesale. If the config cannot be read, labels and lists keep
             // what they had.
-            if (database.GetCustomLabelConfig(out config))
+            if (database != null && database.GetCustomLabelConfig(out config))
             {
                 FEditPer_CbxCustom1.Text = config.CustomLabel1;
                 FEditPer_CbxCustom2.Text = config.CustomLabel2;
