@@ -532,11 +532,13 @@ namespace FitTestSelectionControls
                             se2 = new SearchCriteria(propertyName, SearchCriteria.Comparer.GreaterThan, dateStathMax);
                             j = SearchExpression.Joiner.Or;
                         }
-                        // The pair goes through manageExpressionList like two rows: the first
-                        // carrying j, the second the row's own joiner.
-                        headSearchExpression.Add(se1);
-                        this.manageExpressionList(ref headSearchExpression, ref openSearchExpression, j);
-                        headSearchExpression.Add(se2);
+                        // The pair is grouped under j and then joined like a single row, carrying
+                        // the row's own joiner.
+                        SearchExpression pairExpression = new SearchExpression();
+                        pairExpression.JoinOperator = j;
+                        pairExpression.Add(se1);
+                        pairExpression.Add(se2);
+                        headSearchExpression.Add(pairExpression);
                         this.manageExpressionList(ref headSearchExpression, ref openSearchExpression, this.getJoiner(row.ItemArray[3].ToString()));
                         continue;
                     }
