@@ -98,9 +98,11 @@ namespace FitTestReportModule
             if (PrinterSettings.PrintRange == PrintRange.SomePages)
             {
                 // FromPage and ToPage are 1-based and read as record numbers, so pages 2 to 4
-                // print records[1] to records[3]. They are not clamped to the record count.
+                // print records[1] to records[3]. The end is clamped to the record count.
                 FirstPage = PrinterSettings.FromPage;
-                ToPage = PrinterSettings.ToPage;
+                ToPage = System.Math.Min(PrinterSettings.ToPage, records == null ? 0 : records.Length);
+                if (FirstPage > ToPage)
+                    e.Cancel = true;
             }
 
             this.recordIndex = FirstPage - 1;
