@@ -113,7 +113,9 @@ namespace FitTestReportModule
                 // Pages map one-to-one to records. With FromPage 2 and ToPage 3, recordIndex
                 // starts at 1 and records 1 and 2 are printed.
                 start = this.PrinterSettings.FromPage;
-                ToPage = this.PrinterSettings.ToPage;
+                ToPage = Math.Min(this.PrinterSettings.ToPage, ToPage);
+                if (start > ToPage)
+                    e.Cancel = true;
             }
 
             recordIndex = start - 1;
