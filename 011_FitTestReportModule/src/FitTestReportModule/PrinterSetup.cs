@@ -86,7 +86,7 @@ namespace FitTestReportModule
                 if (!isNamedPrinterInstalled) // Previously named Printer not installed
                 {
                     // Fallback order: the Windows default, then the first valid printer, otherwise
-                    // fail. The caller's pageSettings is not changed here, only saveName is.
+                    // fail. The caller's pageSettings is rebuilt for the chosen printer.
                     if (!string.IsNullOrEmpty(defaultPrinter))  // Use windows Default printer if exist
                     {
                         saveName = defaultPrinter;
@@ -102,6 +102,9 @@ namespace FitTestReportModule
                             MessageBoxButtons.OK, MessageBoxIcon.Error);
                         return false;
                     }
+                    pSettings = new PrinterSettings();
+                    pSettings.PrinterName = saveName;
+                    pageSettings = new PageSettings(pSettings);
                 }
             }  // end else
 
@@ -160,7 +163,7 @@ namespace FitTestReportModule
             {
                 // set the page setting to default
                 PageSettings psSettings = pgDialog.PrinterSettings.DefaultPageSettings;
-                pgDialog.PageSettings = psSettings;
+                pgDialog.PageSettings = pageSettings = psSettings;
             }
             try
             {
@@ -259,6 +262,9 @@ namespace FitTestReportModule
                             MessageBoxButtons.OK, MessageBoxIcon.Error);
                         return false;
                     }
+                    pSettings = new PrinterSettings();
+                    pSettings.PrinterName = saveName;
+                    pageSettings = new PageSettings(pSettings);
                 }
             }  // end else
 
@@ -315,7 +321,7 @@ namespace FitTestReportModule
             {
                 // set the page setting to default
                 PageSettings psSettings = pgDialog.PrinterSettings.DefaultPageSettings;
-                pgDialog.PageSettings = psSettings;
+                pgDialog.PageSettings = pageSettings = psSettings;
             }
             try
             {
