@@ -850,7 +850,7 @@ namespace SqlDatabaseModule
             cmd.Transaction = cmd.Connection.BeginTransaction();
             
             // Update fittest table
-            if (!fitTestTable.UpdateRecord(originalRecord, newRecord))
+            if (!fitTestTable.UpdateRecord(originalRecord, newRecord, cmd))
             {
                 this.lastError = fitTestTable.LastError;
                 success = false;
