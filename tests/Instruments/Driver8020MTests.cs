@@ -112,12 +112,12 @@ namespace FitPro.Tests
         }
 
         /// <summary>Runs a one-exercise fit test and returns every status the driver sent.</summary>
-        List<FitTestStatus> RunFitTest(int ambient, double maskRatio)
+        List<FitTestStatus> RunFitTest(int ambient, double maskRatio, int algorithm = 0, bool endOnUnachievable = false)
         {
             fx.Simulate("ambient " + ambient);
             fx.Simulate("ratio " + maskRatio.ToString(CultureInfo.InvariantCulture));
             IPortaCount unit = Connect().unit(0);
-            var protocol = new ProtocolRecord { AmbientPurgeTime = 1, AmbientSampleTime = 1, MaskPurgeTime = 1 };
+            var protocol = new ProtocolRecord { AmbientPurgeTime = 1, AmbientSampleTime = 1, MaskPurgeTime = 1, ProtocolAlgorithm = algorithm };
             protocol.Exercise[0].Name = "Normal breathing";
             protocol.Exercise[0].MaskSampleTime = 2;
             var record = new FitTestDataRecord { Mask = new MaskRecord { PassLevel = 100 } };
@@ -143,7 +143,7 @@ namespace FitPro.Tests
             try
             {
                 Assert.True(unit.InitiateFitTest(protocol, record));
-                Assert.True(unit.StartFitTest(record, false));
+                Assert.True(unit.StartFitTest(record, endOnUnachievable));
                 Assert.True(done.WaitOne(40000), "fit test did not finish");
                 for (int i = 0; i < 50 && unit.TestIsRunning; i++)
                     Thread.Sleep(100);
@@ -177,6 +177,15 @@ namespace FitPro.Tests
             Assert.Equal("FAIL", last.fitTestOverallStatus);
             Assert.Equal("FAIL", last.ExerciseStatus[0].Status);
             Assert.InRange(int.Parse(last.fitTestOverallFitFactor), 2, 3);
+        }
+
+        [Fact]
+        public void FastFit_FitFactorAbovePassLevel_PassesWhenEndingOnUnachievable()
+        {
+            FitTestStatus last = RunFitTest(3000, 1 / 150.0, (int)ProtocolRecord.Algorithm.FAST_FIT, true).Last();
+
+            Assert.Equal("PASS", last.fitTestOverallStatus);
+            Assert.InRange(int.Parse(last.fitTestOverallFitFactor), 120, 190);
         }
 
         [Fact]
