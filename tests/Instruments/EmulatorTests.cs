@@ -218,6 +218,25 @@ namespace FitPro.Tests
         }
 
         [Fact]
+        public void FitTestStartedRightAfterAStopRuns()
+        {
+            IPortaCount unit = Emulator(1).unit(0);
+            // The dashboard is subscribed all along; without a subscriber no test runs.
+            EventHandler<FitTestStatusEventArgs> dashboard = (s, e) => { };
+            unit.ftStatusChanged += dashboard;
+            FitTestDataRecord first = new FitTestDataRecord();
+            Assert.True(unit.InitiateFitTest(new ProtocolRecord { Name = "First" }, first) && unit.StartFitTest(first, false));
+            unit.StopFitTest();
+            List<string> seen = new List<string>();
+            FitTestStatus result = RunFitTest(unit, ProtocolRecord.Algorithm.ORIGINAL, seen);
+            unit.ftStatusChanged -= dashboard;
+            PortaCountManager.Instance.SelectedModule.Disconnect();
+
+            Assert.Contains("MASK_SAMPLE", seen);
+            Assert.True(result.fitTestDoneFlag);
+        }
+
+        [Fact]
         public void PoorFitSetOnConsoleFailsFastFitTest()
         {
             IPortaCount unit = Emulator(1).unit(0);
