@@ -159,6 +159,26 @@ namespace FitPro.Tests
             }
         }
 
+        private static void peopleSortedWithDueDate(string settings, string data)
+        {
+            IFitTestDatabase db = start(settings, data);
+            Assert.True(db.AddNewTestSubjectRecord(person("Lee")));
+            Assert.True(db.AddNewTestSubjectRecord(person("Ash")));
+            System.Data.DataSet people;
+            Assert.True(db.SearchPeople(null, out people, new[] { "LastName", "DueDate" }, new[] { "LastName" }), db.LastError);
+            Assert.Equal("Ash", people.Tables[0].Rows[0]["LastName"]);
+        }
+
+        [Fact]
+        public void PeopleWithDueDateAreSortedByName()
+        {
+            using (TempFolder settings = new TempFolder())
+            using (TempFolder data = new TempFolder())
+            {
+                ProgramStart.Run("peopleSortedWithDueDate", settings, data);
+            }
+        }
+
         private static void masksProtocolsAndDailyChecks(string settings, string data)
         {
             IFitTestDatabase db = start(settings, data);
