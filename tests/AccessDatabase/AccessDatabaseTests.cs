@@ -179,6 +179,31 @@ namespace FitPro.Tests
             }
         }
 
+        private static void peopleFoundByGroupAndCriterion(string settings, string data)
+        {
+            IFitTestDatabase db = start(settings, data);
+            Assert.True(db.AddNewTestSubjectRecord(person("Lee")));
+            // A group and a criterion on one level, as the record selection grid joins a date row to the next row.
+            SearchExpression names = new SearchExpression("LastName", SearchCriteria.Comparer.EqualTo, "Lee");
+            names.Add("LastName", SearchCriteria.Comparer.EqualTo, "Ash");
+            names.JoinOperator = SearchExpression.Joiner.Or;
+            SearchExpression query = new SearchExpression(names, SearchExpression.Joiner.And);
+            query.Add("FirstName", SearchCriteria.Comparer.EqualTo, "Ann");
+            List<PersonRecord> people;
+            Assert.True(db.SearchPeople(query, out people, null), db.LastError);
+            Assert.Single(people);
+        }
+
+        [Fact]
+        public void PeopleAreFoundByGroupAndCriterion()
+        {
+            using (TempFolder settings = new TempFolder())
+            using (TempFolder data = new TempFolder())
+            {
+                ProgramStart.Run("peopleFoundByGroupAndCriterion", settings, data);
+            }
+        }
+
         private static void masksProtocolsAndDailyChecks(string settings, string data)
         {
             IFitTestDatabase db = start(settings, data);
