@@ -298,6 +298,22 @@ namespace FitPro.Tests
         }
 
         [Fact]
+        public void FailedFitTestEditLeavesTheTestUnchanged()
+        {
+            IFitTestDatabase db = NewDatabase();
+            FitTestDataRecord test = FitTest("Smith");
+            Assert.True(db.AddNewTestSubjectRecord(test.Person));
+            Assert.True(db.AddNewTestSubjectRecord(Person("Jones")));
+            Assert.True(db.AddNewTestResultRecord(test));
+            List<FitTestDataRecord> list;
+            FitTestDataRecord found = Found(db.SearchFitTestData(null, out list, null), list).Single();
+            // Moving the test to a person already stored fails on the people key, after the fit test rows were written.
+            FitTestDataRecord changed = new FitTestDataRecord(found) { TestOperator = "Op2", Person = Person("Jones") };
+            Assert.False(db.UpdateFitTestRecord(found, changed));
+            Assert.Equal("Op", Found(db.SearchFitTestData(null, out list, null), list).Single().TestOperator);
+        }
+
+        [Fact]
         public void LastDailyCheckIsTheNewest()
         {
             IFitTestDatabase db = NewDatabase();
