@@ -107,6 +107,17 @@ namespace FitPro.Tests
         }
 
         [Fact]
+        public void DailyCheckReadsBackItsOwnExportLine()
+        {
+            // A backup line of a passed N95 check (DatabaseBackup / DatabaseRestore), its fit factor written as "200+".
+            DailyCheckRecord record = new DailyCheckRecord { Delimiter = ',', SN = "8030", TestDateTime = new DateTime(2024, 5, 20, 7, 8, 9), N95Enabled = true, MaxFFResult = 350 };
+            DailyCheckRecord restored = new DailyCheckRecord { Delimiter = ',' };
+            restored.FromDelimitedString(record.ToDelimitedString());
+            Assert.Equal(new DateTime(2024, 5, 20, 7, 8, 9), restored.TestDateTime);
+            Assert.True(restored.MaxFFResult > 200);
+        }
+
+        [Fact]
         public void DefaultProtocolsAreParsableRecords()
         {
             List<string[]> names = DefaultProtocolSettings.GetNamesAndDescriptionsOfDefaultProtocols();
