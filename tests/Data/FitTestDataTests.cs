@@ -118,6 +118,16 @@ namespace FitPro.Tests
         }
 
         [Fact]
+        public void PersonReadsBackValuesHoldingTheDelimiter()
+        {
+            PersonRecord person = new PersonRecord { Delimiter = ',', LastName = "LEE", Company = "ACME, INC.", Location = "PLANT 2" };
+            PersonRecord restored = new PersonRecord { Delimiter = ',' };
+            restored.FromDelimitedString(person.ToDelimitedString());
+            Assert.Equal("ACME, INC.", restored.Company);
+            Assert.Equal("PLANT 2", restored.Location);
+        }
+
+        [Fact]
         public void DefaultProtocolsAreParsableRecords()
         {
             List<string[]> names = DefaultProtocolSettings.GetNamesAndDescriptionsOfDefaultProtocols();
