@@ -5,6 +5,7 @@ using System.Linq;
 using System.Windows.Forms;
 using FitTestData;
 using FitTestGUI;
+using FitTestSelectionControls;
 using Xunit;
 
 namespace FitPro.Tests
@@ -42,6 +43,39 @@ namespace FitPro.Tests
             }
             Assert.Equal(new[] { "ONE", "TWO" }, GuiKit.People(destination).Select(p => p.LastName).OrderBy(n => n));
             Assert.Equal(2, GuiKit.People(source).Count);
+        }
+
+        [Fact]
+        public void DataRecordToolsKeepsADateRowAsOneTermOfTheSearch()
+        {
+            DatabaseManager.DbInfo sourceInfo, destinationInfo;
+            IFitTestDatabase source = GuiKit.NewDatabase(out sourceInfo);
+            IFitTestDatabase destination = GuiKit.NewDatabase(out destinationInfo);
+            List<ProtocolRecord> protocols;
+            Assert.True(source.SearchProtocol(new SearchExpression(), out protocols, null));
+            MaskRecord mask = new MaskRecord { Manufacturer = "MK", Model = "M1", Style = "HALF", Description = "MK M1 HALF" };
+            Assert.True(source.AddNewTestResultRecord(new FitTestDataRecord { Person = GuiKit.Person("LEE", "ANN", "1"), Mask = mask, Protocol = protocols[0], TestDateTime = new DateTime(2030, 1, 2, 9, 0, 0) }));
+            Assert.True(source.AddNewTestResultRecord(new FitTestDataRecord { Person = GuiKit.Person("KIM", "BO", "2"), Mask = mask, Protocol = protocols[0], TestDateTime = new DateTime(2024, 5, 6, 10, 0, 0) }));
+
+            using (TempFolder settings = new TempFolder())
+            using (DataRecordToolsForm form = new DataRecordToolsForm(settings.Path, new ExportFlashParameters(), FitTestSettings.PersistentSettings.Instance))
+            {
+                form.Show();
+                GuiKit.Pump();
+                Choose(GuiKit.Get<ComboBox>(form, "databaseList"), sourceInfo);
+                Choose(GuiKit.Get<ComboBox>(form, "destinationList"), destinationInfo);
+                GuiKit.Get<CheckBox>(form, "includeFitTestRecords").Checked = true;
+                GuiKit.Pump();
+                // Last name is LEE, OR test date is 6 May 2024: both tests.
+                RecordSelectorControl selector = GuiKit.Get<RecordSelectorControl>(form, "fitTestRecordSelector1");
+                RecordSelectGridControl grid = GuiKit.Get<RecordSelectGridControl>(selector, "fitTestSelectGridControl1");
+                grid.ExpressionParameterTable.Rows.Add("Person.LastName", grid.ComparerMap[SearchCriteria.Comparer.EqualTo], "LEE", grid.JoinerMap[SearchExpression.Joiner.Or]);
+                grid.ExpressionParameterTable.Rows.Add("TestDateTime", grid.ComparerMap[SearchCriteria.Comparer.EqualTo], new DateTime(2024, 5, 6), grid.JoinerMap[SearchExpression.Joiner.None]);
+                GuiKit.AnsweringYes(() => GuiKit.Click(form, "BtnCopy"));
+            }
+            List<FitTestDataRecord> copied;
+            Assert.True(destination.SearchFitTestData(new SearchExpression(), out copied, null));
+            Assert.Equal(new[] { "KIM", "LEE" }, copied.Select(t => t.Person.LastName).OrderBy(n => n));
         }
 
         [Fact]
