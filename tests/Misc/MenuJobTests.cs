@@ -285,5 +285,34 @@ namespace FitPro.Tests
 
             Assert.Equal(dialog, opened);
         }
+
+        [Fact]
+        public void FitTestEditor_ShowsTheSavedRecordWhenARenameMovesItInTheList()
+        {
+            DatabaseManager.DbInfo info;
+            GuiKit.NewDatabase(out info);
+            // The editor works on the current database, which an earlier test may have left elsewhere.
+            Assert.True(DatabaseManager.SelectDatabase(info.Module, info.Name));
+            IFitTestDatabase db = DatabaseManager.GetCurrentDatabase();
+            List<ProtocolRecord> protocols;
+            Assert.True(db.SearchProtocol(null, out protocols, null));
+            foreach (string last in new[] { "Adams", "Brown" })
+            {
+                Assert.True(db.AddNewTestSubjectRecord(GuiKit.Person(last, "Ann", last)));
+                Assert.True(db.AddNewTestResultRecord(new FitTestDataRecord { TestDateTime = DateTime.Today, RetestDueDate = DateTime.Today.AddYears(1), TestOperator = "Op", MaskSize = "M",
+                    Person = GuiKit.Person(last, "Ann", last), Mask = new MaskRecord { Manufacturer = "Acme", Model = "M1", Style = "Half", Description = "Acme M1", PassLevel = 100 }, Protocol = protocols[0] }));
+            }
+            using (MainWindowKit kit = new MainWindowKit())
+            using (FrmDbFitTestTable form = new FrmDbFitTestTable())
+            {
+                form.Show();
+                GuiKit.Pump();
+                GuiKit.Get<ComboBox>(form, "FDFTtbl_CbxFittestList").SelectedIndex = 0;
+                GuiKit.Get<TextBox>(form, "FDFTtbl_TbxLastName").Text = "Young";
+                GuiKit.AnsweringYes(() => GuiKit.Click(form, "FDFTtbl_BtnSave"));
+                // The list is sorted by last name: Adams, now Young, moves behind Brown and stays shown.
+                Assert.Equal("Young", GuiKit.Get<TextBox>(form, "FDFTtbl_TbxLastName").Text);
+            }
+        }
     }
 }
