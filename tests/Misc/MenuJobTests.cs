@@ -213,6 +213,24 @@ namespace FitPro.Tests
 
             Assert.Equal(new[] { "FrmFitProGlobalOptions", "FrmRpCardFirstTime", "FrmRpCardSettings", "FrmFitProGlobalOptions" }, seen);
         }
+
+        [Fact]
+        public void DailyCheckSettings_StayOpenWhenTheChangesToKeepAreRefused()
+        {
+            using (MainWindowKit kit = new MainWindowKit())
+            using (FrmFtDailyCheckTestSettings form = new FrmFtDailyCheckTestSettings())
+            {
+                form.Show();
+                GuiKit.Pump();
+                GuiKit.Get<TextBox>(form, "FFDlySet_txtBx1").Text = "5";
+                // Not discarded: the entry is checked, refused, and left in the dialog to correct.
+                List<string> asked = GuiKit.Answering(text => text == "Discard the changes?" ? DialogResult.No : DialogResult.OK,
+                    () => GuiKit.Click(form, "FFDlySet_btnExit"));
+                Assert.Equal(2, asked.Count);
+                Assert.True(form.Visible);
+                Assert.Equal("5", GuiKit.Get<TextBox>(form, "FFDlySet_txtBx1").Text);
+            }
+        }
     }
 
     public class AboutBoxTests
