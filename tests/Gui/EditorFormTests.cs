@@ -88,6 +88,26 @@ namespace FitPro.Tests
         }
 
         [Fact]
+        public void PeopleEditorWithHiddenIdsLoadsThePersonPickedAfterASort()
+        {
+            IFitTestDatabase database = GuiKit.NewDatabase();
+            Assert.True(database.AddNewTestSubjectRecord(GuiKit.Person("DOE", "JANE", "ID1")));
+            Assert.True(database.AddNewTestSubjectRecord(GuiKit.Person("ROE", "RICK", "ID2")));
+            using (PeopleEditorForm form = new PeopleEditorForm(database, null, false, true, false))
+            {
+                form.Show();
+                GuiKit.Pump();
+                // The ID sort is skipped while IDs are hidden: the list sorts by company.
+                GuiKit.Get<ComboBox>(form, "peopleSortSelection").SelectedIndex = 2;
+                GuiKit.Pump();
+                ComboBox list = GuiKit.Get<ComboBox>(form, "PeopleRecordList");
+                list.SelectedItem = list.Items.Cast<PersonRecord>().Single(p => p.LastName == "ROE");
+                GuiKit.Pump();
+                Assert.Equal("ROE", GuiKit.Get<Control>(form, "FEditPer_TbxLastName").Text);
+            }
+        }
+
+        [Fact]
         public void ProtocolEditorSavesTheMonthsItShows()
         {
             string root = Path.Combine(Path.GetTempPath(), "FitProGui-" + Guid.NewGuid().ToString("N")) + Path.DirectorySeparatorChar;
@@ -186,6 +206,34 @@ namespace FitPro.Tests
                 GuiKit.Pump();
                 Assert.Equal("Shift", GuiKit.Get<Control>(form, "FuserConfg_txtBxCustFieldName1").Text.Trim());
             }
+        }
+
+        [Fact]
+        public void CustomListEditKeepsAnItemRenamedInTheListOnExit()
+        {
+            using (CustomFieldConfigEdit form = new CustomFieldConfigEdit())
+            {
+                form.csLedit.AddRange(new[] { "ACME" });
+                form.Show();
+                GuiKit.Pump();
+                // Enter on the list opens the item's edit box, Enter in the box takes the text.
+                ListBox list = GuiKit.Get<ListBox>(form, "FrmUCfgEdit_LbxUserCfgData");
+                Press(list, '\r');
+                TextBox box = GuiKit.Get<TextBox>(form, "editBox");
+                box.Text = "ACME WEST";
+                Press(box, '\r');
+                // Exit asks whether to discard; No saves.
+                Assert.Equal(new[] { "MBX_DISCARD_CHANGES" }, GuiKit.Answering(text => DialogResult.No, () => GuiKit.Click(form, "FrmUCfgEdit_BtnExit")));
+                Assert.Equal(DialogResult.OK, form.DialogResult);
+                Assert.Equal(new object[] { "ACME WEST" }, form.csLedit.ToArray());
+            }
+        }
+
+        private static void Press(Control control, char key)
+        {
+            typeof(Control).GetMethod("OnKeyPress", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                .Invoke(control, new object[] { new KeyPressEventArgs(key) });
+            GuiKit.Pump();
         }
     }
 }
