@@ -88,6 +88,23 @@ namespace FitPro.Tests
             } while (DateTime.Now < end);
         }
 
+        /// <summary>
+        /// Disposes the forms earlier tests left open, so that a main window opened next is
+        /// Application.OpenForms[0], where the program's forms look for it.
+        /// </summary>
+        public static void CloseOpenForms()
+        {
+            foreach (Form form in Application.OpenForms.Cast<Form>().ToArray())
+            {
+                if (form.InvokeRequired) form.BeginInvoke(new MethodInvoker(form.Dispose)); else form.Dispose();
+            }
+            for (int i = 0; i < 50 && Application.OpenForms.Count > 0; i++)
+            {
+                Application.DoEvents();
+                Thread.Sleep(100);
+            }
+        }
+
         public static void Click(Form form, string button)
         {
             Get<Button>(form, button).PerformClick();

@@ -28,6 +28,7 @@ namespace FitPro.Tests
             copied = !File.Exists(table);
             if (copied)
                 File.Copy(Path.Combine(bin, "xlation.data.tbl"), table);
+            GuiKit.CloseOpenForms();
             Main = new FrmMainWindow();
             Main.Load -= (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), Main, "FrmMainWindow_Load");
             // The main window's own strings come from the table in bin/, even where an older copy lies beside the runner.

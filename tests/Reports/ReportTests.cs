@@ -32,15 +32,7 @@ namespace FitPro.Tests
             // Application.OpenForms[0]. The program's start-up (Load) is not run here, and the
             // translation table is found beside bin/ rather than beside the test runner.
             // Forms an earlier test left open would stand before it in OpenForms.
-            foreach (Form form in Application.OpenForms.Cast<Form>().ToArray())
-            {
-                if (form.InvokeRequired) form.BeginInvoke(new MethodInvoker(form.Dispose)); else form.Dispose();
-            }
-            for (int i = 0; i < 50 && Application.OpenForms.Count > 0; i++)
-            {
-                Application.DoEvents();
-                System.Threading.Thread.Sleep(100);
-            }
+            GuiKit.CloseOpenForms();
             mainWindow = new FrmMainWindow();
             mainWindow.Load -= (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), mainWindow, "FrmMainWindow_Load");
             mainWindow.translationManager.TranslationFileName =
