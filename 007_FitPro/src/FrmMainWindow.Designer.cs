@@ -63,7 +63,7 @@ namespace FitPro
             this.MenuSetupGlobalFitTestOptions = new System.Windows.Forms.ToolStripMenuItem();
             this.MenuSetupCommunicationPorts = new System.Windows.Forms.ToolStripMenuItem();
             this.MenuHelp = new System.Windows.Forms.ToolStripMenuItem();
-            this.MenuHelpHeN95ileContents = new System.Windows.Forms.ToolStripMenuItem();
+            this.MenuHelpHelpFileContents = new System.Windows.Forms.ToolStripMenuItem();
             this.MenuHelpAboutFitPro = new System.Windows.Forms.ToolStripMenuItem();
             this.toolStrip1 = new System.Windows.Forms.ToolStrip();
             this.toolStripLabel1 = new System.Windows.Forms.ToolStripLabel();
@@ -348,18 +348,18 @@ namespace FitPro
             // MenuHelp
             // 
             this.MenuHelp.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
-            this.MenuHelpHeN95ileContents,
+            this.MenuHelpHelpFileContents,
             this.MenuHelpAboutFitPro});
             this.MenuHelp.Name = "MenuHelp";
             this.MenuHelp.Size = new System.Drawing.Size(44, 20);
             this.MenuHelp.Text = "&Help";
             // 
-            // MenuHelpHeN95ileContents
+            // MenuHelpHelpFileContents
             // 
-            this.MenuHelpHeN95ileContents.Name = "MenuHelpHeN95ileContents";
-            this.MenuHelpHeN95ileContents.Size = new System.Drawing.Size(180, 22);
-            this.MenuHelpHeN95ileContents.Text = "Help &File Contents...";
-            this.MenuHelpHeN95ileContents.Click += new System.EventHandler(this.MenuHelpHeN95ileContents_Click);
+            this.MenuHelpHelpFileContents.Name = "MenuHelpHelpFileContents";
+            this.MenuHelpHelpFileContents.Size = new System.Drawing.Size(180, 22);
+            this.MenuHelpHelpFileContents.Text = "Help &File Contents...";
+            this.MenuHelpHelpFileContents.Click += new System.EventHandler(this.MenuHelpHelpFileContents_Click);
             // 
             // MenuHelpAboutFitPro
             // 
@@ -661,7 +661,7 @@ namespace FitPro
         private System.Windows.Forms.ToolStripMenuItem MenuReportSingleFitTest;
         private System.Windows.Forms.ToolStripMenuItem MenuSetupGlobalFitTestOptions;
         private System.Windows.Forms.ToolStripMenuItem MenuSetupCommunicationPorts;
-        private System.Windows.Forms.ToolStripMenuItem MenuHelpHeN95ileContents;
+        private System.Windows.Forms.ToolStripMenuItem MenuHelpHelpFileContents;
         private System.Windows.Forms.ToolStripMenuItem MenuHelpAboutFitPro;
         private System.Windows.Forms.ToolStrip toolStrip1;
         private System.Windows.Forms.ToolStripButton toolStripButtonPeopleTable;

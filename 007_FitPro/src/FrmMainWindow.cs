@@ -778,7 +778,7 @@ namespace FitPro
             }
         }
 
-        private void MenuHelpHeN95ileContents_Click(object sender, EventArgs e)
+        private void MenuHelpHelpFileContents_Click(object sender, EventArgs e)
         {
             string startupFolder = System.Windows.Forms.Application.StartupPath;
             string helpFile = "\\FitPro-Software-Users-Manual.pdf";
