@@ -51,12 +51,12 @@ namespace FitTestReportModule
             const int leftCol1 = 50;
             // The field column starts 50 units right of the card's left edge, after the
             // right-aligned label column.
-            int late = xPos + leftCol1;
+            int fieldLeft = xPos + leftCol1;
 
             // Label column for the right half; its left edge lb1 moves from row to row, which sets
             // how wide the left field and right label boxes are.
             int lb1 = xMiddle - 36;
-            int wb1 = lb1 - late;
+            int wb1 = lb1 - fieldLeft;
 
             // The right-half value column starts a fixed 263 units in, so wb2 is 334 - 263 = 71
             // units for every row.
@@ -98,7 +98,7 @@ namespace FitTestReportModule
             lb1 = xMiddle - 36 + 61;
             // Row 1 moves the date label 61 units right, leaving the name more room; with xMiddle
             // 200 that gives lb1 225, wb1 142 and wb3 71.
-            wb1 = lb1 - late; 
+            wb1 = lb1 - fieldLeft; 
             wb3 = lb3 - lb1;
             int gap = 10;
 
@@ -127,7 +127,7 @@ namespace FitTestReportModule
             Style.Alignment = StringAlignment.Near;
             // The name keeps the default wrapping; the fields in later rows are forced to a single
             // line instead.
-            box = new Rectangle(late, yPos, wb1 + gap, lineHeight);
+            box = new Rectangle(fieldLeft, yPos, wb1 + gap, lineHeight);
             e.Graphics.DrawString(tbNameInfo, fieldFont, Brushes.Black, box, Style);
             Style.Alignment = StringAlignment.Far;
             box = new Rectangle(lb1, yPos, wb3, lineHeight);
@@ -141,7 +141,7 @@ namespace FitTestReportModule
             lb1 = xMiddle - 32;
             // Rows 2 and 4 put the right-half label 32 units left of centre, giving the label more
             // width than in rows 3 and 5.
-            wb1 = lb1 - late;
+            wb1 = lb1 - fieldLeft;
             wb3 = lb3 - lb1;
             text = ReportTranslationExtentions.Translate("CARD_ID");
             //ID
@@ -157,7 +157,7 @@ namespace FitTestReportModule
             // Single line with an ellipsis, so a long ID cannot grow past its box into the next
             // row.
             Style.FormatFlags |= StringFormatFlags.NoWrap;
-            box = new Rectangle(late, yPos, wb1, lineHeight);
+            box = new Rectangle(fieldLeft, yPos, wb1, lineHeight);
             e.Graphics.DrawString(text, fieldFont, Brushes.Black, box, Style);
             // Only NoWrap is cleared; the ellipsis trimming stays set into the label drawn next.
             Style.FormatFlags &= ~StringFormatFlags.NoWrap;
@@ -194,7 +194,7 @@ namespace FitTestReportModule
 
             // Row 3 Manufacturer and overall fit factor
             lb1 = xMiddle;
-            wb1 = lb1 - late;
+            wb1 = lb1 - fieldLeft;
             wb3 = lb3 - lb1;
             Style.Alignment = StringAlignment.Far;
             text = ReportTranslationExtentions.Translate("CARD_MFG");
@@ -205,7 +205,7 @@ namespace FitTestReportModule
             Style.Alignment = StringAlignment.Near;
             Style.Trimming = StringTrimming.EllipsisCharacter;
             Style.FormatFlags |= StringFormatFlags.NoWrap;
-            box = new Rectangle(late, yPos, wb1, lineHeight);
+            box = new Rectangle(fieldLeft, yPos, wb1, lineHeight);
             e.Graphics.DrawString(text, fieldFont, Brushes.Black, box, Style);
             Style.FormatFlags &= ~StringFormatFlags.NoWrap;
             // Overall Fit Factor
@@ -228,7 +228,7 @@ namespace FitTestReportModule
 
             // Row 4 Model and fit factor required to pass
             lb1 = xMiddle - 32;
-            wb1 = lb1 - late;
+            wb1 = lb1 - fieldLeft;
             wb3 = lb3 - lb1;
             text = ReportTranslationExtentions.Translate("CARD_MODEL");
             Style.Alignment = StringAlignment.Far;
@@ -239,7 +239,7 @@ namespace FitTestReportModule
             Style.Alignment = StringAlignment.Near;
             Style.Trimming = StringTrimming.EllipsisCharacter;
             Style.FormatFlags |= StringFormatFlags.NoWrap;
-            box = new Rectangle(late, yPos, wb1, lineHeight);
+            box = new Rectangle(fieldLeft, yPos, wb1, lineHeight);
             e.Graphics.DrawString(text, fieldFont, Brushes.Black, box, Style);
             Style.FormatFlags &= ~StringFormatFlags.NoWrap;
             // FF Required to Pass
@@ -257,7 +257,7 @@ namespace FitTestReportModule
 
             // Row 5 Style and pass result
             lb1 = xMiddle;
-            wb1 = lb1 - late;
+            wb1 = lb1 - fieldLeft;
             wb3 = lb3 - lb1;
             text = ReportTranslationExtentions.Translate("CARD_STYLE");
             Style.Alignment = StringAlignment.Far;
@@ -268,7 +268,7 @@ namespace FitTestReportModule
             Style.Alignment = StringAlignment.Near;
             Style.Trimming = StringTrimming.EllipsisCharacter;
             Style.FormatFlags |= StringFormatFlags.NoWrap;
-            box = new Rectangle(late, yPos, wb1, lineHeight);
+            box = new Rectangle(fieldLeft, yPos, wb1, lineHeight);
             e.Graphics.DrawString(text, fieldFont, Brushes.Black, box, Style);
             Style.FormatFlags &= ~StringFormatFlags.NoWrap;
             text = ReportTranslationExtentions.Translate("CARD_PASS");
@@ -294,7 +294,7 @@ namespace FitTestReportModule
             Style.Alignment = StringAlignment.Near;
             Style.Trimming = StringTrimming.EllipsisCharacter;
             Style.FormatFlags |= StringFormatFlags.NoWrap;
-            box = new Rectangle(late, yPos, wb1, lineHeight);
+            box = new Rectangle(fieldLeft, yPos, wb1, lineHeight);
             e.Graphics.DrawString(text, fieldFont, Brushes.Black, box, Style);
             Style.FormatFlags &= ~StringFormatFlags.NoWrap;
             text = ReportTranslationExtentions.Translate("CARD_OPERATOR");
