@@ -50,11 +50,11 @@ namespace FitPro
             string secDateString;
             string strTime = string.Empty;
 
-            char[] giantInput = new[] { ' ' };
+            char[] separator = new[] { ' ' };
             // Input must be exactly "date time" with one space. For example, "01/02/2020 23:59:59"
             // gives "01/02/2020 24:00:00", since hour 24 is kept and only hours above 24 wrap to
             // 0. The date is never advanced.
-            string[] dates = strTestDate.Split(giantInput);
+            string[] dates = strTestDate.Split(separator);
 
             if (dates.GetLength(0) == 2)
             {
