@@ -91,7 +91,7 @@ namespace VersionIdModule
             // Paths are relative to the current working directory, not the executable's folder, so
             // the list depends on where the process was started.
             toProcess.AddRange(System.IO.Directory.GetFiles(".", "*.dll"));
-            StringBuilder besb = new StringBuilder();
+            StringBuilder moduleList = new StringBuilder();
             FileVersionInfo fvinfo;
             foreach (string nm in toProcess)
             {
@@ -107,7 +107,7 @@ namespace VersionIdModule
                         )
                     {
 
-                        besb.AppendFormat("    {0}, {1}\n", fvinfo.InternalName, fvinfo.FileVersion);
+                        moduleList.AppendFormat("    {0}, {1}\n", fvinfo.InternalName, fvinfo.FileVersion);
                     }
                 }
                 catch (Exception e)
@@ -115,7 +115,7 @@ namespace VersionIdModule
                     string msj = e.Message;
                 }
             }
-            return besb.ToString();
+            return moduleList.ToString();
         }
 
 
