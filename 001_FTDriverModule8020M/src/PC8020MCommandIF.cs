@@ -470,10 +470,10 @@ namespace FTDriverModule_8020M
         {
             bool rtn = true;
             string strResp = string.Empty;
-            // execute the external control only if external control has not been made (sets a flag) - 13th June 2012 Bug #59
+            // execute the external control only if external control has not been made (sets a flag)
             if ((portaCountParams.GetControl() != true) && executeCommand(cmdTable[PC8020MCommandIF.CommandIndex.INVOKE_EXTERNAL_CONTROL].cmdStr, ref strResp, 1, 0, 1000))
             {
-                // add the below to handle response that are not just 1 line - 14th June 2012 bug # 59  
+                // add the below to handle response that are not just 1 line  
                 strResp = strResp.TrimEnd('\r', '\n');  // To remove trailing CRLF 
                 int retryCount = 0;
                 while ((strResp.StartsWith("OK") != true) &&
@@ -513,7 +513,7 @@ namespace FTDriverModule_8020M
 
             DisableContinuousDataXmit();
 
-            // Check to ensure that the machine has been put into external control - 13th June 2012 Bug #59
+            // Check to ensure that the machine has been put into external control
             if (portaCountParams.GetControl() == true)
             {
                 resp = cmdTable[PC8020MCommandIF.CommandIndex.RELEASE_FROM_EXTERNAL_CONTROL].cmdStr;

@@ -77,7 +77,7 @@ namespace FitTestData
         /// </summary>
         public const double MAX_DISP_FF = 999000.875;
 
-        // FITPRW-18: These values will be enforced in FitPro.
+        // These values will be enforced in FitPro.
         public const string PCDEFAULT = "1000";
         public const string ZCDEFAULT = "30";
         public const string MFFDEFAULT = "25000";
@@ -91,7 +91,7 @@ namespace FitTestData
         public const string N95PCDEFAULT = "30";
         public const string N95ZCDEFAULT = "30";
         public const string N95MFFDEFAULT = "200";
-        public const string N95MINVCDEFAULT = "0.8";    // FITPRO-78
+        public const string N95MINVCDEFAULT = "0.8";
 
         /* reference SysPara.h defines */
         public const double MIN_N95_PC_FF = 30;
@@ -104,14 +104,14 @@ namespace FitTestData
         public const int MAX_PARTICLE_ZC_DEFAULT = 30;
         public const int MAX_FF_CHK = 25000;		
         public const double MAX_N95CLASSIFIER_DEFAULT = 0.1;
-        public const short MAX_DC_TIME = 120;       // FITPRO-78
+        public const short MAX_DC_TIME = 120;
         public const double MAX_N95_PC_FF = 1000000;
         /// <summary>
         /// The N95 maximum valve check range is 1.20 to 2.0, and MINVCMAXIMUM ("1.2") sits at its
         /// lower bound.
         /// </summary>
-        public const decimal MIN_N95_VC_MAXFF = 1.20M;        // FITPRO-78
-        public const decimal MAX_N95_VC_MAXFF = 2.0M;        // FITPRO-78
+        public const decimal MIN_N95_VC_MAXFF = 1.20M;
+        public const decimal MAX_N95_VC_MAXFF = 2.0M;
 
         /* reference FitRspManagerModel.h defines: Respirator Manager when called from FitTest*/
         public const Int16 RESP_MAX_DESC_LEN = 60;
@@ -169,7 +169,7 @@ namespace FitTestData
         public const short DEFAULT_SERVICE_INTERVAL = 12;
         public const short DEFAULT_SERVICE_REMINDER_INTERVAL = 4;
 
-        //Task 11116: Added constants to set headers for the display columns.
+        //Added constants to set headers for the display columns.
         public static string[] PEOPLE_DISPLAY_COL = new string[] 
         {"Last Name", "First Name", "ID Number", DEFAULT_COMPANY_LABEL, DEFAULT_LOCATION_LABEL, "Note", "Custom1", "Custom2", "Custom3", "Custom4"};
         /// <summary>
@@ -814,10 +814,10 @@ namespace FitTestData
             /// <summary>
             /// SuspectFFlevel applies only when SuspectFF is set.
             /// </summary>
-            public bool SuspectFF;  // TSICO-17 and 10033: Display Low Alcohol Suspect warning in live test stage
-            public int SuspectFFlevel;  // TSICO-17 and 10033: Low Alcohol Suspect test level
-            public int HighConcentrationLimitN99;   // TSICO-23 and 10075: Mask Test High Alcohol Suspect limit N99 fixed resolution
-            public int HighConcentrationLimitN95;   // TSICO-23 and 10075: Mask Test High Alcohol Suspect limit N95 floating resolution
+            public bool SuspectFF;  // Display Low Alcohol Suspect warning in live test stage
+            public int SuspectFFlevel;  // Low Alcohol Suspect test level
+            public int HighConcentrationLimitN99;   // Mask Test High Alcohol Suspect limit N99 fixed resolution
+            public int HighConcentrationLimitN95;   // Mask Test High Alcohol Suspect limit N95 floating resolution
             /* option save on last test */
             public TY_SAVE_OPTIONS AutoSaveOption;
             public String CustomLabel1;
@@ -930,7 +930,7 @@ namespace FitTestData
 
             public String RPreportINIfile;
             public int LanguageCode;
-            //Setting dialog - FITPRO-77: IP setup - (removed from setup in FITPRO-97)
+            //Setting dialog - IP setup - (removed from setup)
             public String Host;
             public String Port;
 
@@ -970,8 +970,8 @@ namespace FitTestData
             public Boolean autoTerminateEx;
             public Boolean signLines;
             public Boolean autoTerminateOverallFF;
-            public Boolean suspectFF;  // TSICO-17 and 10033: Display Low Alcohol Suspect warning in live test stage
-            public Int32 suspectFFlevel;  // TSICO-17 and 10033: Low Alcohol Suspect test level
+            public Boolean suspectFF;  // Display Low Alcohol Suspect warning in live test stage
+            public Int32 suspectFFlevel;  // Low Alcohol Suspect test level
             public TY_SAVE_OPTIONS saveOption;
             public TY_PRINT_OPTIONS printOption;
             public short autoPrintCopies;
@@ -980,7 +980,7 @@ namespace FitTestData
             public String m_Custom3Label;
             public String m_Custom4Label;
             public bool m_autoPrintCard;
-            /* FITPRM-132 preferences setting: show the Service Reminder alarm at startup and dailycheck end*/
+            /* preferences setting: show the Service Reminder alarm at startup and dailycheck end*/
             public bool ShowServiceReminder;
         }
 
@@ -2061,9 +2061,9 @@ namespace FitTestData
             /// <summary>
             /// The members that follow count on from 1650, so FIT_TEST_TABLE is 1664.
             /// </summary>
-            HELPFILE_NOTFOUND = 1650, //FITPRM-130
+            HELPFILE_NOTFOUND = 1650,
             DC_TEST_DONE,
-            PERFORM_DAILY_REPORT, //FITPRM-132
+            PERFORM_DAILY_REPORT,
             PAST_DUE_MONTHS,
             ENTER_NEXT_DUE_MONTHS,
             MONTHS,
@@ -2072,7 +2072,7 @@ namespace FitTestData
             PRINT,
             NEXT_DUE_MONTHS_CAPTION,
             VALUE_ONE_TO_THIRTY,
-            CONFIRM_DELETE_RECORD, // FITPRO-22
+            CONFIRM_DELETE_RECORD,
             SELECT_MDF_DATABASE_FILE,
             AMB_CONC,
             FIT_TEST_TABLE,
