@@ -574,9 +574,8 @@ namespace FitPro
                 m_INIfile.SetValue("DbExchangeExport", "DstFolder", set.DBexchExportDstFolder);
                 #endregion
             }
-            catch (Exception e)
+            catch (Exception)
             {
-                string foo = e.Message;
                 return false;
             }
             // The file is read back after saving so that set holds exactly what the file now

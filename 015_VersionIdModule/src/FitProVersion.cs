@@ -110,9 +110,8 @@ namespace VersionIdModule
                         moduleList.AppendFormat("    {0}, {1}\n", fvinfo.InternalName, fvinfo.FileVersion);
                     }
                 }
-                catch (Exception e)
+                catch (Exception)
                 {
-                    string msj = e.Message;
                 }
             }
             return moduleList.ToString();

@@ -387,7 +387,6 @@ namespace QuabeLix
                         Object nameObject = pi.GetValue(theControl, null);
                         if (nameObject != null)
                         {
-                            string name =  nameObject.ToString();  //Useful for debug
                         
                             String controlPropertyObject = (String)controlType.GetProperty(propertyName).GetValue(theControl, null);
 
