@@ -685,44 +685,44 @@ namespace FitPro
 			bool bStatus = false;
 			switch (nSelIndex)
 			{
-				case (int)FitProConstants.TE_PEOPLE:
+				case FitProConstants.TE_PEOPLE:
 					bStatus = m_DBRepMgr.GeneratePeopleReport(ref rep, ref m_nRowCnt);
 					break;
 
-				case (int)FitProConstants.TE_RESP:
+				case FitProConstants.TE_RESP:
 					bStatus = m_DBRepMgr.GenerateRespiratorReport(ref rep, ref m_nRowCnt);
 					break;
 
-				case (int)FitProConstants.TE_DAILYCHECK:
+				case FitProConstants.TE_DAILYCHECK:
 					bStatus = m_DBRepMgr.GenerateDailyCheckReport(ref rep, ref m_nRowCnt);
 					break;
 
-				case (int)FitProConstants.TE_NEXTDUE:
+				case FitProConstants.TE_NEXTDUE:
 					m_nRowCnt = 0; // the rest are done later
 					break;
 
-				case (int)FitProConstants.TE_PASTDUE:
+				case FitProConstants.TE_PASTDUE:
 					m_nRowCnt = 0; // the rest are done later
 					break;
 
-				case (int)FitProConstants.TE_FITTEST:
+				case FitProConstants.TE_FITTEST:
                     bStatus = m_DBRepMgr.GenerateFittestReportList(ref rep, out fitTestList);
                     m_nRowCnt = fitTestList.Count;
 					break;
                     
-                case (int)FitProConstants.TE_MRFITTEST:
+                case FitProConstants.TE_MRFITTEST:
                     bStatus = m_DBRepMgr.GenerateMRFittestCard(out fitTestList);
                     // The multi-respirator card counts as one record whenever any fit test was
                     // found.
                     m_nRowCnt = fitTestList.Count > 0 ? 1 : 0;
                     break;
 
-                case (int)FitProConstants.TE_INDIVIDUALFITTEST:
+                case FitProConstants.TE_INDIVIDUALFITTEST:
                     bStatus = m_DBRepMgr.GenerateFittestReportList(ref rep, out fitTestList);
                     m_nRowCnt = fitTestList.Count;
                     break;
 
-                case (int)FitProConstants.TE_SAMPLECUSTOM:
+                case FitProConstants.TE_SAMPLECUSTOM:
                     bStatus = m_DBRepMgr.GenerateSampleCustomReport(ref rep, ref m_nRowCnt);
                     break;
 
@@ -766,7 +766,7 @@ namespace FitPro
 			int selIndex = FRDesgnr_lbReportList.SelectedIndex;
 
 			// The sample custom report is not edited; Modify creates a new custom report from it.
-			if (selIndex == (int)FitProConstants.TE_SAMPLECUSTOM)
+			if (selIndex == FitProConstants.TE_SAMPLECUSTOM)
 			{
 				FRDesgnr_btnCreateNewRep_Click(null, null);
 				return;
@@ -783,7 +783,7 @@ namespace FitPro
 			}
 
 			// The multi-respirator card has no criteria or sort; it is only regenerated.
-			if (selIndex == (int)FitProConstants.TE_MRFITTEST)
+			if (selIndex == FitProConstants.TE_MRFITTEST)
 			{
                 ModifyMultiRespFTCard(ref rep);
 				return;
@@ -803,7 +803,7 @@ namespace FitPro
 				}
 
 				// The individual fit-test report has no sort step.
-				if (selIndex == (int)FitProConstants.TE_INDIVIDUALFITTEST)
+				if (selIndex == FitProConstants.TE_INDIVIDUALFITTEST)
 				{
 					break;
 				}
@@ -833,24 +833,24 @@ namespace FitPro
 			Cursor.Current = Cursors.WaitCursor;
 			switch (selIndex)
 			{
-			    case (int)FitProConstants.TE_PEOPLE:
+			    case FitProConstants.TE_PEOPLE:
 				    btStatus = m_DBRepMgr.GeneratePeopleReport(ref rep, ref m_nRowCnt);
 				    break;
 
-			    case (int)FitProConstants.TE_RESP:
+			    case FitProConstants.TE_RESP:
 				    btStatus = m_DBRepMgr.GenerateRespiratorReport(ref rep, ref m_nRowCnt);
 				    break;
 
-			    case (int)FitProConstants.TE_DAILYCHECK:
+			    case FitProConstants.TE_DAILYCHECK:
 				    btStatus = m_DBRepMgr.GenerateDailyCheckReport(ref rep, ref m_nRowCnt);
 				    break;
 
-			    case (int)FitProConstants.TE_FITTEST:
+			    case FitProConstants.TE_FITTEST:
                     btStatus = m_DBRepMgr.GenerateFittestReportList(ref rep, out fitTestList);
                     m_nRowCnt = fitTestList.Count;
 				    break;
 
-			    case (int)FitProConstants.TE_INDIVIDUALFITTEST:
+			    case FitProConstants.TE_INDIVIDUALFITTEST:
                     btStatus = m_DBRepMgr.GenerateFittestReportList(ref rep, out fitTestList);
                     m_nRowCnt = fitTestList.Count;
 			        break;
@@ -889,12 +889,12 @@ namespace FitPro
 			// The individual fit-test line uses string 1404 without a colon. The due reports get
 			// only the database line here; their counts are written by ShowPastDueReportDetails
 			// and ShowNextDueReportDetails after generation.
-			if (m_IndexReport == (int)FitProConstants.TE_INDIVIDUALFITTEST)
+			if (m_IndexReport == FitProConstants.TE_INDIVIDUALFITTEST)
 			{
 				string strTotal = stringDBManager1.GetString(1404);
 				strAppendText = string.Format("\r\n{0} {1}", strTotal, m_nRowCnt);
 			}
-			else if (m_IndexReport != (int)FitProConstants.TE_PASTDUE && m_IndexReport != (int)FitProConstants.TE_NEXTDUE)
+			else if (m_IndexReport != FitProConstants.TE_PASTDUE && m_IndexReport != FitProConstants.TE_NEXTDUE)
 			{
 				string typeRecords = stringDBManager1.GetString(1607);
 				strAppendText = string.Format("\r\n{0}: {1}", typeRecords, m_nRowCnt);

@@ -643,11 +643,11 @@ namespace PortaCountEmulator
                     {
                         if (fitTestRecord.Mask.N95Class)
                         {
-                            ambientConc = (int)rnd.Next(100000, 101000);
+                            ambientConc = rnd.Next(100000, 101000);
                         }
                         else
                         {
-                            ambientConc = (int)rnd.Next((int)500000, (int)505000);
+                            ambientConc = rnd.Next(500000, 505000);
                         }
                     }
                     else
@@ -658,7 +658,7 @@ namespace PortaCountEmulator
                         }
                         else
                         {
-                            ambientConc = (int)rnd.Next((int)9800, (int)10800);
+                            ambientConc = rnd.Next(9800, 10800);
                         }
                     }
                     FTStatus.fitTestAmbConc = ambientConc.ToString("0.");
