@@ -4,6 +4,7 @@ using System.Globalization;
 using System.Drawing;
 using System.Windows.Forms;
 using System.Data;
+using FitTestData;
 
 namespace FitPro
 {
@@ -234,14 +235,14 @@ public class FrmFtDailyCheckTestSettings : Form
             try
             {
                 // Min AAP level is 30 ppc for N95
-                if (Convert.ToDouble(sPcLevel, ciNumFormat) < 30)
+                if (Convert.ToDouble(sPcLevel, ciNumFormat) < FitProConstants.MIN_N95_PC_FF)
                 {
                     MessageBox.Show(stringDBManager1.GetString("PARTICLE_CHECK_SETTING_RANGE_ERROR"), stringDBManager1.GetString(103),
                         MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                     return false;
                 }
                 // Ceiling for AAP level
-                if (Convert.ToDouble(sPcLevel, ciNumFormat) > 1000000)
+                if (Convert.ToDouble(sPcLevel, ciNumFormat) > FitProConstants.MAX_N95_PC_FF)
                 {
                     MessageBox.Show(stringDBManager1.GetString("PARTICLE_CHECK_SETTING_RANGE_ERROR"), stringDBManager1.GetString(103),
                         MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
@@ -265,14 +266,14 @@ public class FrmFtDailyCheckTestSettings : Form
             {
                 // MaxLength is 6, so a typed value tops out at 999999. The ceiling only rejects
                 // stored or pasted values.
-                if (Convert.ToDouble(sPcLevel, ciNumFormat) < Convert.ToDouble("1000", ciNumFormat))
+                if (Convert.ToDouble(sPcLevel, ciNumFormat) < Convert.ToDouble(FitProConstants.PCMINIMUM, ciNumFormat))
                 {
                     MessageBox.Show(stringDBManager1.GetString("PARTICLE_CHECK_SETTING_RANGE_ERROR"), stringDBManager1.GetString(103),
                         MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                     return false;
                 }
                 // Ceiling for AAP level
-                if (Convert.ToDouble(sPcLevel, ciNumFormat) > Convert.ToDouble("1000000", ciNumFormat))
+                if (Convert.ToDouble(sPcLevel, ciNumFormat) > Convert.ToDouble(FitProConstants.PCMAXIMUM, ciNumFormat))
                 {
                     MessageBox.Show(stringDBManager1.GetString("PARTICLE_CHECK_SETTING_RANGE_ERROR"), stringDBManager1.GetString(103),
                         MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
@@ -305,7 +306,7 @@ public class FrmFtDailyCheckTestSettings : Form
             try
             {
                 // ZC Max is 30
-                if (Convert.ToDouble(sZcLevel, ciNumFormat) < 1 || Convert.ToDouble(sZcLevel, ciNumFormat) > 30)
+                if (Convert.ToDouble(sZcLevel, ciNumFormat) < FitProConstants.MIN_N95_ZC_FF || Convert.ToDouble(sZcLevel, ciNumFormat) > FitProConstants.MAX_N95_ZC_FF)
                 {
                     MessageBox.Show(stringDBManager1.GetString(1649), stringDBManager1.GetString(103),
                         MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
@@ -327,7 +328,7 @@ public class FrmFtDailyCheckTestSettings : Form
         {
             try
             {
-                if (Convert.ToDouble(sZcLevel, ciNumFormat) < Convert.ToDouble("1", ciNumFormat) || Convert.ToDouble(sZcLevel, ciNumFormat) > Convert.ToDouble("30", ciNumFormat))
+                if (Convert.ToDouble(sZcLevel, ciNumFormat) < Convert.ToDouble(FitProConstants.ZCMINIMUM, ciNumFormat) || Convert.ToDouble(sZcLevel, ciNumFormat) > Convert.ToDouble(FitProConstants.ZCMAXIMUM, ciNumFormat))
                 {
                     MessageBox.Show(stringDBManager1.GetString(1649), stringDBManager1.GetString(103),
                         MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
@@ -361,7 +362,7 @@ public class FrmFtDailyCheckTestSettings : Form
             {
                 // ToInt32 rejects a decimal such as "200.0" with FormatException, where the other
                 // checks would accept it.
-                if (Convert.ToInt32(sMffcLevel, ciNumFormat) != 200)
+                if (Convert.ToInt32(sMffcLevel, ciNumFormat) != FitProConstants.MAX_FF_N95_VALUE)
                 {
                     MessageBox.Show(stringDBManager1.GetString("MAX_FF_CHECK_SETTING_RANGE_ERROR"), stringDBManager1.GetString(103),
                         MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
@@ -383,8 +384,8 @@ public class FrmFtDailyCheckTestSettings : Form
         {
             try
             {
-                if (Convert.ToDouble(sMffcLevel, ciNumFormat) < Convert.ToDouble("10000", ciNumFormat)
-                    || Convert.ToDouble(sMffcLevel, ciNumFormat) > Convert.ToDouble("1000000", ciNumFormat))
+                if (Convert.ToDouble(sMffcLevel, ciNumFormat) < Convert.ToDouble(FitProConstants.MFFMINIMUM, ciNumFormat)
+                    || Convert.ToDouble(sMffcLevel, ciNumFormat) > Convert.ToDouble(FitProConstants.MFFMAXIMUM, ciNumFormat))
                 {
                     MessageBox.Show(stringDBManager1.GetString("MAX_FF_CHECK_SETTING_RANGE_ERROR"), stringDBManager1.GetString(103),
                         MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
@@ -470,11 +471,11 @@ public class FrmFtDailyCheckTestSettings : Form
         FitProSettingsManager FPsetMgr = FitProSettingsManager.GetFitProSettingsManager();
         if (UsingN95)
         {
-            FFDlySet_txtBx1.Text = "30";
+            FFDlySet_txtBx1.Text = FitProConstants.N95PCDEFAULT;
         }
         else
         {
-            FFDlySet_txtBx1.Text = "1000";
+            FFDlySet_txtBx1.Text = FitProConstants.PCDEFAULT;
         }
     }
 
@@ -485,11 +486,11 @@ public class FrmFtDailyCheckTestSettings : Form
     {
         if (UsingN95)
         {
-            FFDlySet_txtBx2.Text = "30";
+            FFDlySet_txtBx2.Text = FitProConstants.N95ZCDEFAULT;
         }
         else
         {
-            FFDlySet_txtBx2.Text = "30";
+            FFDlySet_txtBx2.Text = FitProConstants.ZCDEFAULT;
         }
     }
 
@@ -500,11 +501,11 @@ public class FrmFtDailyCheckTestSettings : Form
     {
         if (UsingN95)
         {
-            FFDlySet_txtBx3.Text = "200";
+            FFDlySet_txtBx3.Text = FitProConstants.N95MFFDEFAULT;
         }
         else
         {
-            FFDlySet_txtBx3.Text = "25000";
+            FFDlySet_txtBx3.Text = FitProConstants.MFFDEFAULT;
         }
     }
 
