@@ -613,7 +613,7 @@ namespace FitPro
         private bool ValidateFitFactorWarningLevel()
         {
             int MIN = 100;
-            int MAX = 999000;
+            int MAX = FitProConstants.MAX_DISP_FF_PASSLVL;
             int num = 0;
 
             bool isValid = true;

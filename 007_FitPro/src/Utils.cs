@@ -3,6 +3,7 @@ using System.IO;
 using System.Windows.Forms;
 using System.ComponentModel;
 using System.Globalization;
+using FitTestData;
 
 
 namespace FitPro
@@ -303,8 +304,8 @@ namespace FitPro
         public string FormatFitFactor(double ffValue, bool N95present)
         {
             // Values above 999000.875 are capped at 999000. For example, 1.2e6 gives "999000".
-            if (ffValue > 999000.875)
-                ffValue = 999000;
+            if (ffValue > FitProConstants.MAX_DISP_FF)
+                ffValue = FitProConstants.MAX_DISP_FF_PASSLVL;
 
             string strTemp;
 
