@@ -92,10 +92,10 @@ namespace FTDriverModule_8020M
         uint m_exerciseNum;
         bool m_displayStatus;
         /// <summary>
-        /// Sized by literal 13 rather than a constant; indexed directly by exercise number, so
+        /// Sized by MAX_EXERCISE_NUM (13); indexed directly by exercise number, so
         /// valid indexes are 0 to 12 and anything else throws IndexOutOfRangeException.
         /// </summary>
-        uint[] m_maskSampleTime = new uint[13];
+        uint[] m_maskSampleTime = new uint[MAX_EXERCISE_NUM];
         /// <summary>
         /// Holds TOTAL_FFPL_LOCS (12) levels, so valid locations are MIN_FFPL_LOC to MAX_FFPL_LOC,
         /// 0 to 11.
