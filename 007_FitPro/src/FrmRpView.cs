@@ -1251,8 +1251,7 @@ namespace FitPro
         private string GetDefaultColWidth(int repIndex)
         {
             string strW = "1.5in";
-            int nrep = repIndex;
-            switch (nrep)
+            switch (repIndex)
             {
                 case 0:
                     strW = "1.5in";

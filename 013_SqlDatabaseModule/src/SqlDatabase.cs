@@ -251,8 +251,7 @@ namespace SqlDatabaseModule
                 // So we don't lock forever
                 connectionString.Append("Connect Timeout=10;"); 
 
-                string s = connectionString.ToString();
-                return s;
+                return connectionString.ToString();
             }
         }
 

@@ -1191,8 +1191,7 @@ namespace PortaCountEmulator
 		#region Tube Lock
 		public string GetLockState()
 		{
-            string lockStatus = "UNSET";
-            return lockStatus;
+            return "UNSET";
 		}
 
 		public bool LockUnit(bool lockUnit)

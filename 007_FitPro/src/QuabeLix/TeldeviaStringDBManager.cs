@@ -109,9 +109,7 @@ namespace QuabeLix
 
         public int GetLanguageCode(int index)
         {
-            int rc = languageCode;  //current language
-
-            return rc;
+            return languageCode;  //current language
         }
 
         public int GetLanguageCodeStr(int index, ref string lanCodeStr)

@@ -46,8 +46,7 @@ namespace FitTestData
             {
                 return DateTime.Now;
             }
-            DateTime dt = (DateTime)dateTime;
-            return dt;
+            return (DateTime)dateTime;
         }
         public static bool ParseDbBool(object field)
         {
