@@ -50,7 +50,6 @@ namespace FitPro
         private TeldeviaStringDBManager stringDBManager1;
         private FrmMainWindow refPtr;
         private FitTestData.IFitTestDatabase database;
-        private CultureInfo ci;
 
         #region Database accessor
 
@@ -127,12 +126,6 @@ namespace FitPro
             stringDBManager1.SetCurrentLanguageByIndex(FPsetMgr.@set.LanguageCode);
 
             stringDBManager1.UpdateStrings();
-            var cul = "en-US";
-
-            // The culture is looked up from the configured language. Test and due dates are parsed
-            // back with the current culture, which formatted them.
-            cul = stringDBManager1.GetLocaleString(FPsetMgr.@set.LanguageCode);
-            ci = new CultureInfo(cul);
         }
 
 
