@@ -241,8 +241,7 @@ namespace FitTestData
 				// The date is read in the layout export writes, so day and month are not swapped.
 				string date = token[i++];
 				DateTime parsed;
-				testDateTime = (DateTime.TryParseExact(date, dateTimeFormat[dateTimeFormatIndex], null, System.Globalization.DateTimeStyles.None, out parsed)
-					|| DateTime.TryParseExact(date, dateTimeFormat[dateTimeFormatIndex], System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out parsed))
+				testDateTime = DbTools.TryParseExportDate(date, dateTimeFormat[dateTimeFormatIndex], System.Globalization.CultureInfo.InvariantCulture, out parsed)
 					? parsed : DbTools.ParseDateTime(date);
 				minParticleResult = int.Parse(token[i++]);
 				zeroCountResult = int.Parse(token[i++]);

@@ -9,6 +9,16 @@ namespace FitTestData
         public static System.Globalization.CultureInfo DbToolsCulture = new System.Globalization.CultureInfo("en-US");
 
         /// <summary>
+        /// Reads a date written in the given export format, with the current culture or else with
+        /// culture. Returns false for text in another layout.
+        /// </summary>
+        public static bool TryParseExportDate(string text, string format, System.Globalization.CultureInfo culture, out DateTime result)
+        {
+            return DateTime.TryParseExact(text, format, System.Globalization.CultureInfo.CurrentCulture, System.Globalization.DateTimeStyles.None, out result)
+                || DateTime.TryParseExact(text, format, culture, System.Globalization.DateTimeStyles.None, out result);
+        }
+
+        /// <summary>
         /// Parses a "day-month-year hour:minute:second" string, with '/' or '-' between the date
         /// parts. A missing time part or fewer than three date parts throws
         /// IndexOutOfRangeException before the try block. A value that splits correctly but is out

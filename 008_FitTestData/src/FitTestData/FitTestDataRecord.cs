@@ -808,11 +808,7 @@ namespace FitTestData
         private DateTime parseDateTime(string text, CultureInfo culture)
         {
             DateTime result;
-            string format = dateTimeFormat[dateTimeFormatIndex];
-            if (DateTime.TryParseExact(text, format, CultureInfo.CurrentCulture,
-                    DateTimeStyles.None, out result)
-                || DateTime.TryParseExact(text, format, culture,
-                    DateTimeStyles.None, out result))
+            if (DbTools.TryParseExportDate(text, dateTimeFormat[dateTimeFormatIndex], culture, out result))
             {
                 return result;
             }
