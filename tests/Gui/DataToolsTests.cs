@@ -19,6 +19,19 @@ namespace FitPro.Tests
             GuiKit.Pump();
         }
 
+        /// <summary>Opens Data Record Tools copying the records that include checks from source to destination.</summary>
+        private static DataRecordToolsForm OpenCopy(string settings, DatabaseManager.DbInfo sourceInfo, DatabaseManager.DbInfo destinationInfo, string include)
+        {
+            DataRecordToolsForm form = new DataRecordToolsForm(settings, new ExportFlashParameters(), FitTestSettings.PersistentSettings.Instance);
+            form.Show();
+            GuiKit.Pump();
+            Choose(GuiKit.Get<ComboBox>(form, "databaseList"), sourceInfo);
+            Choose(GuiKit.Get<ComboBox>(form, "destinationList"), destinationInfo);
+            GuiKit.Get<CheckBox>(form, include).Checked = true;
+            GuiKit.Pump();
+            return form;
+        }
+
         [Fact]
         public void DataRecordToolsCopiesPeopleIntoAnotherDatabase()
         {
@@ -29,14 +42,8 @@ namespace FitPro.Tests
             Assert.True(source.AddNewTestSubjectRecord(GuiKit.Person("TWO", "BOB", "2")));
 
             using (TempFolder settings = new TempFolder())
-            using (DataRecordToolsForm form = new DataRecordToolsForm(settings.Path, new ExportFlashParameters(), FitTestSettings.PersistentSettings.Instance))
+            using (DataRecordToolsForm form = OpenCopy(settings.Path, sourceInfo, destinationInfo, "includePeopleRecords"))
             {
-                form.Show();
-                GuiKit.Pump();
-                Choose(GuiKit.Get<ComboBox>(form, "databaseList"), sourceInfo);
-                Choose(GuiKit.Get<ComboBox>(form, "destinationList"), destinationInfo);
-                GuiKit.Get<CheckBox>(form, "includePeopleRecords").Checked = true;
-                GuiKit.Pump();
                 List<string> messages = GuiKit.AnsweringYes(() => GuiKit.Click(form, "BtnCopy"));
                 Assert.Equal(2, messages.Count);
                 Assert.Equal("DB_COPY_CONFIRM", messages[0]);
@@ -58,14 +65,8 @@ namespace FitPro.Tests
             Assert.True(source.AddNewTestResultRecord(new FitTestDataRecord { Person = GuiKit.Person("KIM", "BO", "2"), Mask = mask, Protocol = protocols[0], TestDateTime = new DateTime(2024, 5, 6, 10, 0, 0) }));
 
             using (TempFolder settings = new TempFolder())
-            using (DataRecordToolsForm form = new DataRecordToolsForm(settings.Path, new ExportFlashParameters(), FitTestSettings.PersistentSettings.Instance))
+            using (DataRecordToolsForm form = OpenCopy(settings.Path, sourceInfo, destinationInfo, "includeFitTestRecords"))
             {
-                form.Show();
-                GuiKit.Pump();
-                Choose(GuiKit.Get<ComboBox>(form, "databaseList"), sourceInfo);
-                Choose(GuiKit.Get<ComboBox>(form, "destinationList"), destinationInfo);
-                GuiKit.Get<CheckBox>(form, "includeFitTestRecords").Checked = true;
-                GuiKit.Pump();
                 // Last name is LEE, OR test date is 6 May 2024: both tests.
                 RecordSelectorControl selector = GuiKit.Get<RecordSelectorControl>(form, "fitTestRecordSelector1");
                 RecordSelectGridControl grid = GuiKit.Get<RecordSelectGridControl>(selector, "fitTestSelectGridControl1");
