@@ -568,7 +568,7 @@ namespace FitPro
             else if (tableName == "People")
             {
                 // Without the inactive flag, or for report indexes up to TEST_TAKEN, only people
-                // whose PersonInactive equals true are searched.
+                // who are not inactive are searched, as the people reports list them.
                 if (database.SupportsInactiveFlag && theReport.m_nReportIndex
                     > (int)Report.REPORT.TEST_TAKEN)
                 {
@@ -579,7 +579,7 @@ namespace FitPro
                     FitTestData.SearchExpression sexpExpInactiveFlag =
                             new FitTestData.SearchExpression(
                                     "PersonInactive",
-                                    FitTestData.SearchCriteria.Comparer.EqualTo,
+                                    FitTestData.SearchCriteria.Comparer.NotEqualTo,
                                     true);
                     ret = database.SearchPeople(sexpExpInactiveFlag, out dataSet, cols, cols);
                 }
@@ -858,8 +858,8 @@ namespace FitPro
                     // The value is rewritten in the en-US short pattern. That matches the
                     // mm/dd/yyyy form of SQL Server CONVERT style 101, and it is the culture Load
                     // parses it back with.
-                    condition1 = dt.ToString(cultUs.DateTimeFormat.ShortDatePattern);
-                    sbTmp.AppendFormat("(CONVERT(datetime,{0},101)) {1} '{2}')", tmp0, val1, condition1);
+                    condition1 = dt.ToString(cultUs.DateTimeFormat.ShortDatePattern, cultUs);
+                    sbTmp.AppendFormat("(CONVERT(datetime,CONVERT(varchar,{0},101)) {1} '{2}')", tmp0, val1, condition1);
                     DateTime noHourDT = new DateTime(dt.Year, dt.Month, dt.Day,0,0,0);
 
                     string st1 = noHourDT.ToString(cultUs.DateTimeFormat.ShortDatePattern);
@@ -944,8 +944,8 @@ namespace FitPro
                     string dType = m_arrlDataType[idx].ToString();
                     if (string.Compare(dType, "System.DateTime", true) == 0)
                     {
-                        condition = DateTime.Parse(condition, cultRcd).ToString(cultUs.DateTimeFormat.ShortDatePattern);
-                        sbTmp.AppendFormat("(convert(datetime,{0},101)) {1} '{2}')", tmp, val, condition);
+                        condition = DateTime.Parse(condition, cultRcd).ToString(cultUs.DateTimeFormat.ShortDatePattern, cultUs);
+                        sbTmp.AppendFormat("(convert(datetime,convert(varchar,{0},101)) {1} '{2}')", tmp, val, condition);
                     }
                     else
                     {

@@ -240,6 +240,64 @@ namespace FitPro.Tests
             Assert.Equal(new[] { new[] { "Last Name" }, new[] { "Fox" }, new[] { "Lee" }, new[] { "Ng" } }, page);
         }
 
+        /// <summary>Runs the record selection step with the conditions the report holds, as a modify does.</summary>
+        DialogResult SelectRecords(Report rep, string culture = null)
+        {
+            // The step reads its string table beside the process's executable, which is the test runner here.
+            string table = Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), "xlation.data.tbl");
+            bool copied = !File.Exists(table);
+            if (copied)
+                File.Copy(Path.Combine(BinDir, "xlation.data.tbl"), table);
+            System.Globalization.CultureInfo previous = System.Threading.Thread.CurrentThread.CurrentCulture;
+            if (culture != null)
+                System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo(culture);
+            try
+            {
+                using (FrmRecordSelectionCriteria form = new FrmRecordSelectionCriteria(ref rep, db))
+                {
+                    form.Show();
+                    GuiKit.Pump();
+                    GuiKit.Click(form, "FRSC_btnNext");
+                    return form.DialogResult;
+                }
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = previous;
+                if (copied)
+                    File.Delete(table);
+            }
+        }
+
+        [Fact]
+        public void DateConditionsAreStoredAsMonthDayYearInABalancedFilter()
+        {
+            AddFitTest(AddPerson("Lee", "Ann"), new DateTime(2026, 12, 17), true);
+            Report rep = new Report
+            {
+                m_strReportName = "Due", m_nReportIndex = 9, m_strTable = "FTfittest", m_strSQLBase = "SELECT * FROM FTfittest",
+                m_strFilter0 = "RetestDueDate", m_strFilter0DataType = "System.DateTime", m_strCondition0 = "=", m_strValue0 = "12/17/2026",
+                m_strFilterUnion = "AND",
+                m_strFilter1 = "TestDateTime", m_strFilter1DataType = "System.DateTime", m_strCondition1 = "<", m_strValue1 = "12/17/2025"
+            };
+            // A culture whose dates the step shows with dashes.
+            Assert.Equal(DialogResult.OK, SelectRecords(rep, "sv-SE"));
+            Assert.Equal("12/17/2026", rep.m_strValue0);
+            Assert.Equal("12/17/2025", rep.m_strValue1);
+            Assert.Equal("SELECT * FROM FTfittest WHERE (CONVERT(datetime,CONVERT(varchar,RetestDueDate,101)) = '12/17/2026')"
+                + " AND (convert(datetime,convert(varchar,TestDateTime,101)) < '12/17/2025')", rep.GetFullQuery());
+        }
+
+        [Fact]
+        public void PeopleReportConditionIsPickedAmongTheActivePeople()
+        {
+            AddPerson("Ek", "Cy", inactive: true);
+            AddPerson("Lee", "Ann");
+            Report rep = new Report { m_strReportName = "People", m_nReportIndex = 0, m_strTable = "People", m_strFilter0 = "LastName", m_strCondition0 = "=", m_strValue0 = "Lee" };
+            Assert.Equal(DialogResult.OK, SelectRecords(rep));
+            Assert.Equal("Lee", rep.m_strValue0);
+        }
+
         [Fact]
         public void ColumnStepRefusesAFieldPickedTwice()
         {
