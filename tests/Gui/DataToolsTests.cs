@@ -1,5 +1,8 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
+using System.Data;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -122,6 +125,32 @@ namespace FitPro.Tests
             }
             Assert.Equal("BACK", GuiKit.People(destination).Single().LastName);
             Assert.Contains(GuiKit.Masks(destination), m => m.Manufacturer == "MK" && m.PassLevel == 500);
+        }
+
+        [Fact]
+        public void ImportedFitTestKeepsAnExerciseWithoutExcludeFlagIncluded()
+        {
+            // An older exchange file: EXCLUDE1 is empty, as the protocol import reads it too.
+            DataSet flash = new DataSet();
+            DataTable respirator = flash.Tables.Add("RESPIRATOR");
+            foreach (string column in new[] { "RESPIRATORID", "MANUFACTURER", "MASKMODEL", "MASKSTYLE", "FFPASSLEVEL", "DESCRIPTION" })
+                respirator.Columns.Add(column);
+            respirator.Rows.Add("1", "MK", "M1", "HALF", "100", "MK M1 HALF");
+            DataTable protocol = flash.Tables.Add("PROTOCOL");
+            foreach (string column in new[] { "PROTOCOLID", "PROTOCOLNAME", "EXERCISE1", "MASKSAMPLE1", "EXCLUDE1" })
+                protocol.Columns.Add(column);
+            protocol.Rows.Add("1", "OLD", "NORMAL BREATHING", "60", DBNull.Value);
+            DataTable fitTest = flash.Tables.Add("FITTEST");
+            foreach (string column in new[] { "TESTDATE", "LASTNAME", "FIRSTNAME", "IDNUMBER", "MASKID", "PROTOCOLID" })
+                fitTest.Columns.Add(column);
+            fitTest.Rows.Add("2024-05-06 07:08:09", "LEE", "ANN", "1", "1", "1");
+
+            IFitTestDatabase destination = GuiKit.NewDatabase();
+            Assert.True(DataRecordTools.CopyFittestDatasetToDstDb(flash, null, destination, new ArrayList(), new ArrayList(), CultureInfo.InvariantCulture));
+            List<FitTestDataRecord> copied;
+            Assert.True(destination.SearchFitTestData(new SearchExpression(), out copied, null));
+            Assert.Equal("NORMAL BREATHING", copied.Single().Protocol.Exercise[0].Name);
+            Assert.False(copied.Single().Protocol.Exercise[0].Exclude);
         }
     }
 }

@@ -568,8 +568,8 @@ namespace FitTestData
             {
               protocol.Exercise[item].Name             = dr[exerciseName].ToString();
               protocol.Exercise[item].MaskSampleTime   = dr[exerciseSampleTime].ToString().Length > 0 ? Convert.ToInt32(dr[exerciseSampleTime].ToString()) : 0;
-              // Here a null EXCLUDE value means the exercise is not excluded. The struct path in
-              // CopyProtDataRowToDestStruct instead treats null as excluded.
+              // Here a null EXCLUDE value means the exercise is not excluded, as in the struct
+              // path of CopyProtDataRowToDestStruct.
               protocol.Exercise[item].Exclude          = dr[excludeFlag] != DBNull.Value && Convert.ToBoolean(dr[excludeFlag]);
             }
           }
@@ -1679,9 +1679,8 @@ namespace FitTestData
               }
               else
               {
-                // A null exclude flag marks the exercise as excluded. This is the opposite of the
-                // default used in CopyProtDatasetToDstDb.
-                proto.m_PROTO_EXCLD[0] = true;
+                // A null exclude flag leaves the exercise included, as CopyProtDatasetToDstDb does.
+                proto.m_PROTO_EXCLD[0] = false;
               }
             }
             else if (dr.Table.Columns[col].ColumnName == "EXERCISE2")
@@ -1715,7 +1714,7 @@ namespace FitTestData
               }
               else
               {
-                proto.m_PROTO_EXCLD[1] = true;
+                proto.m_PROTO_EXCLD[1] = false;
               }
             }
             else if (dr.Table.Columns[col].ColumnName == "EXERCISE3")
@@ -1749,7 +1748,7 @@ namespace FitTestData
               }
               else
               {
-                proto.m_PROTO_EXCLD[2] = true;
+                proto.m_PROTO_EXCLD[2] = false;
               }
             }
             else if (dr.Table.Columns[col].ColumnName == "EXERCISE4")
@@ -1783,7 +1782,7 @@ namespace FitTestData
               }
               else
               {
-                proto.m_PROTO_EXCLD[3] = true;
+                proto.m_PROTO_EXCLD[3] = false;
               }
             }
             else if (dr.Table.Columns[col].ColumnName == "EXERCISE5")
@@ -1817,7 +1816,7 @@ namespace FitTestData
               }
               else
               {
-                proto.m_PROTO_EXCLD[4] = true;
+                proto.m_PROTO_EXCLD[4] = false;
               }
             }
             else if (dr.Table.Columns[col].ColumnName == "EXERCISE6")
@@ -1851,7 +1850,7 @@ namespace FitTestData
               }
               else
               {
-                proto.m_PROTO_EXCLD[5] = true;
+                proto.m_PROTO_EXCLD[5] = false;
               }
             }
             else if (dr.Table.Columns[col].ColumnName == "EXERCISE7")
@@ -1885,7 +1884,7 @@ namespace FitTestData
               }
               else
               {
-                proto.m_PROTO_EXCLD[6] = true;
+                proto.m_PROTO_EXCLD[6] = false;
               }
             }
             else if (dr.Table.Columns[col].ColumnName == "EXERCISE8")
@@ -1919,7 +1918,7 @@ namespace FitTestData
               }
               else
               {
-                proto.m_PROTO_EXCLD[7] = true;
+                proto.m_PROTO_EXCLD[7] = false;
               }
             }
             else if (dr.Table.Columns[col].ColumnName == "EXERCISE9")
@@ -1953,7 +1952,7 @@ namespace FitTestData
               }
               else
               {
-                proto.m_PROTO_EXCLD[8] = true;
+                proto.m_PROTO_EXCLD[8] = false;
               }
             }
             else if (dr.Table.Columns[col].ColumnName == "EXERCISE10")
@@ -1987,7 +1986,7 @@ namespace FitTestData
               }
               else
               {
-                proto.m_PROTO_EXCLD[9] = true;
+                proto.m_PROTO_EXCLD[9] = false;
               }
             }
             else if (dr.Table.Columns[col].ColumnName == "EXERCISE11")
@@ -2021,7 +2020,7 @@ namespace FitTestData
               }
               else
               {
-                proto.m_PROTO_EXCLD[10] = true;
+                proto.m_PROTO_EXCLD[10] = false;
               }
             }
             else if (dr.Table.Columns[col].ColumnName == "EXERCISE12")
@@ -2055,7 +2054,7 @@ namespace FitTestData
               }
               else
               {
-                proto.m_PROTO_EXCLD[11] = true;
+                proto.m_PROTO_EXCLD[11] = false;
               }
             }
             else if (dr.Table.Columns[col].ColumnName == "PERIOD")
