@@ -376,7 +376,7 @@ namespace FitTestData
         /// <summary>
         /// Unlike the other copy methods, overwrite here deletes the existing daily check and saves
         /// the new one. The result of the delete is not checked. If the save then fails, the old
-        /// record is already gone and only an error is counted. A successful overwrite counts as
+        /// record is saved back and an error is counted. A successful overwrite counts as
         /// success only, not as an overwrite.
         /// </summary>
         public static RecordCopyStats CopyDailyCheckRecords(IFitTestDatabase source, IFitTestDatabase destination, SearchExpression searchExpression, bool overwrite, DbToolsProgressDelegate progressReport)
@@ -389,9 +389,15 @@ namespace FitTestData
             foreach (DailyCheckRecord dcRecord in dailyCheckRecords)
             {
                 if (progressReport != null) { progressReport("DAILY_CHECK_RECORDS", 1 + (int)(((float)i++ / (float)dailyCheckRecords.Count) * 100)); }
+                List<DailyCheckRecord> replaced = new List<DailyCheckRecord>();
                 if (destination.DailyCheckRecordExists(dcRecord))
                 {
-                    if (overwrite) { destination.DeleteDailyCheckRecord(dcRecord); }
+                    if (overwrite)
+                    {
+                        destination.SearchDailyCheck(new SearchExpression("SN", SearchCriteria.Comparer.EqualTo, dcRecord.SN), out replaced);
+                        replaced = replaced.FindAll(r => r.TestDateTime == dcRecord.TestDateTime);
+                        destination.DeleteDailyCheckRecord(dcRecord);
+                    }
                     else
                     {
                         copyStats.totalSkipped++;
@@ -403,6 +409,7 @@ namespace FitTestData
                 {
                     copyStats.errorMessages.Add(destination.LastError);
                     copyStats.totalError++;
+                    replaced.ForEach(r => destination.SaveDailyCheckRecord(r, false));
                 }
                 else
                 {
