@@ -22,22 +22,14 @@ namespace FitPro.Tests
     public class ReportTests : IDisposable
     {
         static readonly string BinDir = Path.GetDirectoryName(typeof(ReportTests).Assembly.Location);
-        readonly FrmMainWindow mainWindow;
+        // DBreportManager takes the translation manager of the main window, Application.OpenForms[0];
+        // the kit opens it without the program's start-up (Load), with the string table of bin/.
+        readonly MainWindowKit kit = new MainWindowKit();
         readonly IFitTestDatabase db = GuiKit.NewDatabase();
         readonly object manager;
 
         public ReportTests()
         {
-            // DBreportManager takes the translation manager of the main window,
-            // Application.OpenForms[0]. The program's start-up (Load) is not run here, and the
-            // translation table is found beside bin/ rather than beside the test runner.
-            // Forms an earlier test left open would stand before it in OpenForms.
-            GuiKit.CloseOpenForms();
-            mainWindow = new FrmMainWindow();
-            mainWindow.Load -= (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), mainWindow, "FrmMainWindow_Load");
-            mainWindow.translationManager.TranslationFileName =
-                string.Concat(Enumerable.Repeat("../", 30)) + Path.Combine(BinDir, "xlation.data.tbl").TrimStart('/');
-            mainWindow.Show();
             Type type = typeof(FrmMainWindow).Assembly.GetType("FitPro.DBreportManager");
             manager = Activator.CreateInstance(type, true);
             type.GetProperty("Database").SetValue(manager, db);
@@ -46,8 +38,7 @@ namespace FitPro.Tests
 
         public void Dispose()
         {
-            // Disposed, not closed: closing is the program's exit (confirmation, backup).
-            mainWindow.Dispose();
+            kit.Dispose();
         }
 
         bool Generate(string method, params object[] args)
@@ -243,11 +234,6 @@ namespace FitPro.Tests
         /// <summary>Runs the record selection step with the conditions the report holds, as a modify does.</summary>
         DialogResult SelectRecords(Report rep, string culture = null)
         {
-            // The step reads its string table beside the process's executable, which is the test runner here.
-            string table = Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), "xlation.data.tbl");
-            bool copied = !File.Exists(table);
-            if (copied)
-                File.Copy(Path.Combine(BinDir, "xlation.data.tbl"), table);
             System.Globalization.CultureInfo previous = System.Threading.Thread.CurrentThread.CurrentCulture;
             if (culture != null)
                 System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo(culture);
@@ -264,8 +250,6 @@ namespace FitPro.Tests
             finally
             {
                 System.Threading.Thread.CurrentThread.CurrentCulture = previous;
-                if (copied)
-                    File.Delete(table);
             }
         }
 
