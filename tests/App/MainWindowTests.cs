@@ -19,10 +19,6 @@ namespace FitPro.Tests
             string bin = Path.GetDirectoryName(typeof(FrmMainWindow).Assembly.Location);
             string home = Path.Combine(Path.GetTempPath(), "fitpro-app-" + Guid.NewGuid().ToString("N"));
             string cwd = Environment.CurrentDirectory;
-            // The program reads its string table beside the process's executable, which is the test runner here.
-            string table = Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), "xlation.data.tbl");
-            bool copyTable = !File.Exists(table);
-            if (copyTable) File.Copy(Path.Combine(bin, "xlation.data.tbl"), table);
             AppDomain domain = AppDomain.CreateDomain("FitPro", null, new AppDomainSetup { ApplicationBase = bin });
             try
             {
@@ -44,7 +40,6 @@ namespace FitPro.Tests
             {
                 AppDomain.Unload(domain);
                 Environment.CurrentDirectory = cwd;
-                if (copyTable) File.Delete(table);
                 if (Directory.Exists(home)) Directory.Delete(home, true);
             }
         }

@@ -20,18 +20,13 @@ namespace FitPro.Tests
     {
         public readonly FrmMainWindow Main;
         static readonly string bin = Path.GetDirectoryName(typeof(FrmMainWindow).Assembly.Location);
-        readonly string table = Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), "xlation.data.tbl");
-        readonly bool copied;
 
         public MainWindowKit()
         {
-            copied = !File.Exists(table);
-            if (copied)
-                File.Copy(Path.Combine(bin, "xlation.data.tbl"), table);
             GuiKit.CloseOpenForms();
             Main = new FrmMainWindow();
             Main.Load -= (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), Main, "FrmMainWindow_Load");
-            // The main window's own strings come from the table in bin/, even where an older copy lies beside the runner.
+            // The main window's own strings come from the table in bin/; the forms it opens read the copy beside the runner (tests/run.sh).
             Main.translationManager.TranslationFileName = string.Concat(Enumerable.Repeat("../", 30)) + Path.Combine(bin, "xlation.data.tbl").TrimStart('/');
             Main.translationManager.SetCurrentLanguageByIndex(0);
             Main.Show();
@@ -67,8 +62,6 @@ namespace FitPro.Tests
         {
             // Disposed, not closed: closing is the program's exit (confirmation, backup).
             Main.Dispose();
-            if (copied)
-                File.Delete(table);
         }
     }
 

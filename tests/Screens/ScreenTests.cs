@@ -24,11 +24,6 @@ namespace FitPro.Tests
         {
             // The settings folder of the program (PersistentSettings) follows XDG_CONFIG_HOME, which the step sets.
             string config = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
-            // The program reads its string table beside the process's executable, which is the test runner here.
-            string bin = Path.GetDirectoryName(typeof(ScreenTests).Assembly.Location);
-            string table = Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), "xlation.data.tbl");
-            bool copyTable = !File.Exists(table);
-            if (copyTable) File.Copy(Path.Combine(bin, "xlation.data.tbl"), table);
             using (TempFolder settings = new TempFolder())
             using (TempFolder data = new TempFolder())
             {
@@ -39,7 +34,6 @@ namespace FitPro.Tests
                 finally
                 {
                     Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", config);
-                    if (copyTable) File.Delete(table);
                 }
             }
         }
