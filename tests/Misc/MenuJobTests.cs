@@ -19,15 +19,13 @@ namespace FitPro.Tests
     internal sealed class MainWindowKit : IDisposable
     {
         public readonly FrmMainWindow Main;
-        static readonly string bin = Path.GetDirectoryName(typeof(FrmMainWindow).Assembly.Location);
 
         public MainWindowKit()
         {
             GuiKit.CloseOpenForms();
             Main = new FrmMainWindow();
             Main.Load -= (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), Main, "FrmMainWindow_Load");
-            // The main window's own strings come from the table in bin/; the forms it opens read the copy beside the runner (tests/run.sh).
-            Main.translationManager.TranslationFileName = string.Concat(Enumerable.Repeat("../", 30)) + Path.Combine(bin, "xlation.data.tbl").TrimStart('/');
+            // The string table lies beside the runner (tests/run.sh), where the program looks for it.
             Main.translationManager.SetCurrentLanguageByIndex(0);
             Main.Show();
             GuiKit.Pump();

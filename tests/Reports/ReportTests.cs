@@ -23,7 +23,7 @@ namespace FitPro.Tests
     {
         static readonly string BinDir = Path.GetDirectoryName(typeof(ReportTests).Assembly.Location);
         // DBreportManager takes the translation manager of the main window, Application.OpenForms[0];
-        // the kit opens it without the program's start-up (Load), with the string table of bin/.
+        // the kit opens it without the program's start-up (Load).
         readonly MainWindowKit kit = new MainWindowKit();
         readonly IFitTestDatabase db = GuiKit.NewDatabase();
         readonly object manager;
